@@ -192,7 +192,7 @@ namespace AccessModule
         /// These fields are static, so every AccessDB instance shares the same settings file and
         /// catalog.
         /// </summary>
-        static Ini.IniFileAccess ini = new Ini.IniFileAccess(AppDomain.CurrentDomain.BaseDirectory + "\\FMEAEx6.ini");
+        static Ini.IniFile ini = new Ini.IniFile(AppDomain.CurrentDomain.BaseDirectory + "\\FMEAEx6.ini");
         public static ADOX.Catalog cat = new ADOX.CatalogClass();
         private static string UserID = "";
         private static string Password = "";

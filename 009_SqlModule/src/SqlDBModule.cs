@@ -12,7 +12,7 @@ namespace SqlModule
 		/// Set outside the code shown here; none of these members assign it.
 		/// </summary>
 		public static ADOX.Catalog cat;
-		static  Ini.IniFile iniobj;
+		static  Ini.IniFile iniobj=new Ini.IniFile(AppDomain.CurrentDomain.BaseDirectory+"FMEAEx6.ini");
 		static string datasource;
 		static string initialcatlog;
 		static string UserID;
@@ -33,7 +33,20 @@ namespace SqlModule
 			return readpassw;
 		}
 
-		public static string connstring;
+		/// <summary>
+		/// Built from FMEAEx6.ini [serverdetails] each time a connection is made, so details saved by
+		/// frmServerDetails are used from the next SqlDBModule on.
+		/// </summary>
+		public static string connstring
+		{
+			get
+			{
+				datasource=iniobj.IniReadValue("serverdetails","datasource");
+				initialcatlog=iniobj.IniReadValue("serverdetails","catalog");
+				UserID=iniobj.IniReadValue("serverdetails","userid");
+				return "Data Source="+datasource+";Initial Catalog="+initialcatlog+";User ID="+UserID+";Password="+readpassword()+";";
+			}
+		}
 		/// <summary>
 		/// Encodes as UTF-8 bytes, then base64. Example: "abc" becomes "YWJj". A null argument
 		/// surfaces as a plain Exception whose text has the inner message appended directly, with
