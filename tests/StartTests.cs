@@ -10,6 +10,7 @@ using Xunit;
 
 namespace FMEA.Tests
 {
+    [Collection("data layer")]
     public class StartTests
     {
         [Fact]
