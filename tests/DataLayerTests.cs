@@ -12,7 +12,8 @@ using Xunit;
 namespace FMEAWindows.Tests
 {
     /// <summary>
-    /// A fresh App_Data/FMEAEx6.mdb made from the schema script at the path AccessDB builds (with backslashes), and FMEAEx6.ini [serverdetails] naming a fresh SQL Server catalog in a temp folder.
+    /// A fresh FMEAEx6.mdb made from the schema script at the path AccessDB builds (App_Data with backslashes), and
+    /// FMEAEx6.ini [serverdetails] naming a fresh SQL Server catalog in a temp folder.
     /// </summary>
     public class DataLayerFixture : IDisposable
     {
@@ -32,7 +33,8 @@ namespace FMEAWindows.Tests
             }
             // Where AccessDB will look (under xunit on Mono, BaseDirectory has no trailing slash).
             string mdb = DataProviders.SqliteStandIn.LocalPath(AccessDB.getDBPath(false));
-            File.Delete(mdb);
+            if (File.Exists(mdb))
+                File.Delete(mdb);
             DataProviders.SqliteStandIn.CreateFromScript(mdb, script);
 
             var ini = new Ini.IniFile(AppDomain.CurrentDomain.BaseDirectory + "FMEAEx6.ini");
@@ -57,9 +59,9 @@ namespace FMEAWindows.Tests
     {
         readonly AccessDB con = new AccessDB();
 
-        int NewFmea(string number, string type = "Design FMEA")
+        int NewFmea(string number)
         {
-            con.insertHeaderDetails(number, "Pump " + number, type, "Cooling", new DateTime(2024, 3, 5, 9, 30, 15), new DateTime(2024, 6, 1),
+            con.insertHeaderDetails(number, "Pump " + number, "Design FMEA", "Cooling", new DateTime(2024, 3, 5, 9, 30, 15), new DateTime(2024, 6, 1),
                 "Design team", "A. Writer", "MY2025", "Not Released").ExecuteNonQuery();
             return con.readNewFmeaID();
         }
