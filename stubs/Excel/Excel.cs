@@ -150,6 +150,8 @@ namespace Microsoft.Office.Interop.Excel
         {
             ISheet sheet = wb.CreateSheet(Name);
             Dictionary<string, ICellStyle> styles = new Dictionary<string, ICellStyle>();
+            IFont bold = wb.CreateFont();
+            bold.IsBold = true;
             foreach (KeyValuePair<long, CellData> kv in Data)
             {
                 int r = (int)(kv.Key / (MaxCol + 1)), c = (int)(kv.Key % (MaxCol + 1));
@@ -162,7 +164,7 @@ namespace Microsoft.Office.Interop.Excel
                 else if (v is int || v is long || v is short || v is double || v is float || v is decimal)
                     cell.SetCellValue(Convert.ToDouble(v));
                 else if (v != null) cell.SetCellValue(Convert.ToString(v));
-                cell.CellStyle = Style(wb, styles, d, v is DateTime);
+                cell.CellStyle = Style(wb, styles, bold, d, v is DateTime);
             }
             foreach (int[] m in Merges)
                 sheet.AddMergedRegion(new CellRangeAddress(m[0] - 1, m[2] - 1, m[1] - 1, m[3] - 1));
@@ -170,18 +172,13 @@ namespace Microsoft.Office.Interop.Excel
                 sheet.SetColumnWidth(w.Key - 1, (int)Math.Min(255 * 256, w.Value * 256));
         }
 
-        private static ICellStyle Style(XSSFWorkbook wb, Dictionary<string, ICellStyle> cache, CellData d, bool date)
+        private static ICellStyle Style(XSSFWorkbook wb, Dictionary<string, ICellStyle> cache, IFont bold, CellData d, bool date)
         {
             string key = d.Bold + "|" + d.Wrap + "|" + d.HAlign + "|" + d.VAlign + "|" + d.Fill + "|" + d.Border + "|" + date;
             ICellStyle st;
             if (cache.TryGetValue(key, out st)) return st;
             XSSFCellStyle s = (XSSFCellStyle)wb.CreateCellStyle();
-            if (d.Bold)
-            {
-                IFont f = wb.CreateFont();
-                f.IsBold = true;
-                s.SetFont(f);
-            }
+            if (d.Bold) s.SetFont(bold);
             s.WrapText = d.Wrap;
             if (d.HAlign == -4108) s.Alignment = HorizontalAlignment.Center;
             else if (d.HAlign == -4131) s.Alignment = HorizontalAlignment.Left;
