@@ -396,5 +396,26 @@ namespace FMEAWindows.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+
+        internal static System.Drawing.Bitmap importformpfc {
+            get {
+                object obj = ResourceManager.GetObject("importformpfc", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static System.Drawing.Bitmap inspection_16by16 {
+            get {
+                object obj = ResourceManager.GetObject("inspection_16by16", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        internal static System.Drawing.Bitmap operation_16by16 {
+            get {
+                object obj = ResourceManager.GetObject("operation_16by16", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }
