@@ -21,7 +21,6 @@ namespace FMEAReports
 {
     public partial class FrmAudittrail : Form
     {
-        public static Ini.IniFile ini;
         private void btn_AtMembersLoginShow_Click(object sender, System.EventArgs e)
         {
 

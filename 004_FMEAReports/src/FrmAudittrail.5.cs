@@ -20,7 +20,6 @@ namespace FMEAReports
 {
     public partial class FrmAudittrail : Form
     {
-        public static IniFile ini;        
 
         #region FMEA Information
         //Show the report on click the button

@@ -17,7 +17,6 @@ namespace FMEAReports
 {
     public partial class FrmAudittrail : Form
     {
-        public static IniFile ini=new IniFile();
 		
         private void btn_AtInactiveLoginsShow_Click(object sender, EventArgs e)
         {

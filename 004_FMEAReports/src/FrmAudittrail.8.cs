@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using Stimulsoft.Report.Export;
-using Stimulsoft.Report.Engine;
-using connect;
 using Ini;
 
 namespace FMEAReports

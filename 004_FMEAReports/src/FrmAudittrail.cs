@@ -440,12 +440,6 @@ namespace FMEAReports
             if (dgvATFmeaVisitHistorySelectFMEA.IsCurrentCellDirty)
                     dgvATFmeaVisitHistorySelectFMEA.CommitEdit(DataGridViewDataErrorContexts.Commit);
         }
-        /// <summary>
-        /// Custom-field ids, kept parallel to the combo items, so index 4 onward of the combo maps
-        /// to the same index here. It is static, so every instance of the form shares this one
-        /// list.
-        /// </summary>
-        public static ArrayList TagIDs = new ArrayList();
 
         /// <summary>
         /// Lists every record, with the same layout as a search. Unticked records come first, and

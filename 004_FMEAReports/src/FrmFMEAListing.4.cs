@@ -14,7 +14,6 @@ using System.Drawing;
 using Stimulsoft.Report.Components.Table;
 using Stimulsoft.Report.Components;
 using Stimulsoft.Base.Drawing;
-using Stimulsoft.Base.Localization;
 using Stimulsoft.Base.Services;
 using Ini;
 namespace FMEAReports

@@ -13,13 +13,10 @@ using Stimulsoft.Report.Components;
 using Stimulsoft.Report.Export;
 using Stimulsoft.Report.Components.Table;
 using System.Text;
-using Stimulsoft.Report.Chart;
 using ResizeImage;
 using System.IO;
 using FlexCell;
-using RoundNumbers;
 using Microsoft.Win32;
-using Stimulsoft.Report.Components.ShapeTypes;
 namespace FMEAReports
 {
     public partial class FrmFMEAListing : Form
