@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text;
 using Microsoft.Office.Interop.Excel;
 using System.Data;
@@ -8,7 +7,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using SqlModule;
 using System.IO;
-using Excel = Microsoft.Office.Interop.Excel;
 using DataTable = System.Data.DataTable;
 
 namespace FMEAWindows

@@ -2,22 +2,11 @@ using System;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using RibbonMenuButtonControl;
-using System.Diagnostics;
-using FlexCell;
-using AccessModule;
-using SqlModule;
-using Stimulsoft.Report;
-
 
 namespace FMEAWindows
 {
     public partial class frmFMEATree : System.Windows.Forms.Form
     {
-        public static int FMID;
-
-
-
         /// <summary>
         /// Handles a new tree selection by working out which level the selected node sits at (FMEA
         /// description, item or step, function, requirement or failure mode), then enabling only

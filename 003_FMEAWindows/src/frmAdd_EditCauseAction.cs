@@ -1,10 +1,8 @@
 using System.Windows.Forms;
 using System;
-using System.Drawing;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
-using System.Xml.Serialization;
 
 namespace FMEAWindows
 {

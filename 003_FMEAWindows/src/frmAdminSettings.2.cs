@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Data.OleDb;
@@ -28,9 +27,9 @@ namespace FMEAWindows
                     dgvDesignD.Rows[noofrecords].Cells["RatingDesignD"].Value = Convert.ToInt32(oledbReader["Rating"]);
                     dgvDesignD.Rows[noofrecords].Cells["RatingDesignD"].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     if (oledbReader["checkYN"].ToString() == "true")
-                        dgvDesignD.Rows[noofrecords].Cells["CheckYNDesignD"].Value = 1;
+                        dgvDesignD.Rows[noofrecords].Cells["CheckYNDesignD"].Value = true;
                     else
-                        dgvDesignD.Rows[noofrecords].Cells["CheckYNDesignD"].Value = 0;
+                        dgvDesignD.Rows[noofrecords].Cells["CheckYNDesignD"].Value = false;
                     noofrecords++;
                 }
                 oledbReader.Close();
@@ -49,9 +48,9 @@ namespace FMEAWindows
                     dgvDesignD.Rows[noofrecords].Cells["RatingDesignD"].Value = Convert.ToInt32(sqlReader["Rating"]);
                     dgvDesignD.Rows[noofrecords].Cells["RatingDesignD"].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     if (sqlReader["checkYN"].ToString() == "true")
-                        dgvDesignD.Rows[noofrecords].Cells["CheckYNDesignD"].Value = 1;
+                        dgvDesignD.Rows[noofrecords].Cells["CheckYNDesignD"].Value = true;
                     else
-                        dgvDesignD.Rows[noofrecords].Cells["CheckYNDesignD"].Value = 0;
+                        dgvDesignD.Rows[noofrecords].Cells["CheckYNDesignD"].Value = false;
                     noofrecords++;
                 }
                 sqlReader.Close();

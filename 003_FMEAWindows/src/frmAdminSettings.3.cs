@@ -1,13 +1,8 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using System.Collections;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using AccessModule;
-using SqlModule;
-using Microsoft.Win32;
 
 namespace FMEAWindows
 {

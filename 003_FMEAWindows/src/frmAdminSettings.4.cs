@@ -6,7 +6,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using AccessModule;
-using SqlModule;
 
 namespace FMEAWindows
 {
@@ -16,11 +15,6 @@ namespace FMEAWindows
     public partial class frmAdminSettings : Form
     {
         private TextBox txt_portnumber;
-
-        /// <summary>
-        /// Handles Ini operation.
-        /// </summary>
-        public static Ini.IniFile ini;
 
         /// <summary>
         /// Applies a new common data pool folder, and for Access also the database file path. Files
@@ -239,8 +233,10 @@ namespace FMEAWindows
             txtDocumentNo.Text = "";
             txtRevNo.Text = "";
             txtDate.Text = "";
-            // This assumes a current cell exists. CurrentCell is null when the grid is empty or
-            // has nothing selected, and the dereference here would throw.
+            // CurrentCell is null when the grid is empty or has nothing selected, and its value is
+            // still null while the load adds a row.
+            if (dgvReportsList.CurrentCell == null || dgvReportsList.CurrentCell.Value == null)
+                return;
             string reportname = dgvReportsList.CurrentCell.Value.ToString();
             if (Properties.Settings.Default.Database == "AccessDB")
             {

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Data.OleDb;
 using System.Management;
 using System.Windows.Forms ;

@@ -1,13 +1,3 @@
-using System;
-using System.Windows.Forms;
-using System.Data.Sql;
-using System.Data.OleDb;
-using System.Data.SqlClient;
-using System.Management;
-using Ini;
-using FMEAAdministration;
-using Microsoft.Office.Interop.Excel;
-using Microsoft.Win32;
 namespace FMEAWindows
 {
     public partial class frmAdminSettings : System.Windows.Forms.Form

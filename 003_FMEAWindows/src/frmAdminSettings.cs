@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using AccessModule;
-using SqlModule;
 
 namespace FMEAWindows
 {
@@ -297,12 +295,13 @@ namespace FMEAWindows
                     dgvProcessS.Rows[i].Cells["RatingProcessS"].Value = Convert.ToInt32(dr["Rating"]);
                     // Centring is set per cell as each row is filled, not on the column.
                     dgvProcessS.Rows[i].Cells["RatingProcessS"].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-                    // The string comparison is case-sensitive. Only a stored "true" gives 1.
-                    // "True", "1", null or anything else gives 0.
+                    // The string comparison is case-sensitive. Only a stored "true" checks the box.
+                    // "True", "1", null or anything else leaves it clear. The update reads the
+                    // box back with Convert.ToInt32, which gives 1 for checked.
                     if (dr["CheckYN"].ToString() == "true")
-                        dgvProcessS.Rows[i].Cells["CheckYNProcessS"].Value = 1;
+                        dgvProcessS.Rows[i].Cells["CheckYNProcessS"].Value = true;
                     else
-                        dgvProcessS.Rows[i].Cells["CheckYNProcessS"].Value = 0;
+                        dgvProcessS.Rows[i].Cells["CheckYNProcessS"].Value = false;
                     i++;
                 }
                 dr.Close();
@@ -310,7 +309,7 @@ namespace FMEAWindows
             }
             else if (Properties.Settings.Default.Database == "SqlDB")
             {
-                // Server branch: same columns and the same 0/1 rule as the Access branch above.
+                // Server branch: same columns and the same check rule as the Access branch above.
                 SqlDataReader dr = sqlcon.readProcessSeverity();
                 while (dr.Read())
                 {
@@ -322,9 +321,9 @@ namespace FMEAWindows
                     dgvProcessS.Rows[i].Cells["RatingProcessS"].Value = Convert.ToInt32(dr["Rating"]);
                     dgvProcessS.Rows[i].Cells["RatingProcessS"].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     if (dr["CheckYN"].ToString() == "true")
-                        dgvProcessS.Rows[i].Cells["CheckYNProcessS"].Value = 1;
+                        dgvProcessS.Rows[i].Cells["CheckYNProcessS"].Value = true;
                     else
-                        dgvProcessS.Rows[i].Cells["CheckYNProcessS"].Value = 0;
+                        dgvProcessS.Rows[i].Cells["CheckYNProcessS"].Value = false;
                     i++;
                 }
                 dr.Close();
@@ -333,7 +332,7 @@ namespace FMEAWindows
         }
 
         /// <summary>
-        /// Fills the process occurrence scale: probability, failure rate, rating and the 0/1 check
+        /// Fills the process occurrence scale: probability, failure rate, rating and the check
         /// flag.
         /// </summary>
         private void BindProcessOccurrenceGrid()
@@ -353,9 +352,9 @@ namespace FMEAWindows
                     dgvProcessO.Rows[i].Cells["RatingProcessO"].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     // Only the exact lowercase "true" counts as checked.
                     if (dr["checkYN"].ToString() == "true")
-                        dgvProcessO.Rows[i].Cells["CheckYNProcessO"].Value = 1;
+                        dgvProcessO.Rows[i].Cells["CheckYNProcessO"].Value = true;
                     else
-                        dgvProcessO.Rows[i].Cells["CheckYNProcessO"].Value = 0;
+                        dgvProcessO.Rows[i].Cells["CheckYNProcessO"].Value = false;
                     i++;
                 }
                 dr.Close();
@@ -372,9 +371,9 @@ namespace FMEAWindows
                     dgvProcessO.Rows[i].Cells["RatingProcessO"].Value = Convert.ToInt32(dr["Rating"]);
                     dgvProcessO.Rows[i].Cells["RatingProcessO"].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     if (dr["checkYN"].ToString() == "true")
-                        dgvProcessO.Rows[i].Cells["CheckYNProcessO"].Value = 1;
+                        dgvProcessO.Rows[i].Cells["CheckYNProcessO"].Value = true;
                     else
-                        dgvProcessO.Rows[i].Cells["CheckYNProcessO"].Value = 0;
+                        dgvProcessO.Rows[i].Cells["CheckYNProcessO"].Value = false;
                     i++;
                 }
                 dr.Close();
@@ -403,11 +402,11 @@ namespace FMEAWindows
                     dgvProcessD.Rows[i].Cells["RatingProcessD"].Value = Convert.ToInt32(dr["Rating"]);
                     dgvProcessD.Rows[i].Cells["RatingProcessD"].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     // Exact, case-sensitive match on "true". Every other value, null included,
-                    // becomes 0.
+                    // leaves the box clear.
                     if (dr["checkYN"].ToString() == "true")
-                        dgvProcessD.Rows[i].Cells["CheckYNProcessD"].Value = 1;
+                        dgvProcessD.Rows[i].Cells["CheckYNProcessD"].Value = true;
                     else
-                        dgvProcessD.Rows[i].Cells["CheckYNProcessD"].Value = 0;
+                        dgvProcessD.Rows[i].Cells["CheckYNProcessD"].Value = false;
                     i++;
                 }
                 dr.Close();
@@ -425,9 +424,9 @@ namespace FMEAWindows
                     dgvProcessD.Rows[i].Cells["RatingProcessD"].Value = Convert.ToInt32(dr["Rating"]);
                     dgvProcessD.Rows[i].Cells["RatingProcessD"].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     if (dr["checkYN"].ToString() == "true")
-                        dgvProcessD.Rows[i].Cells["CheckYNProcessD"].Value = 1;
+                        dgvProcessD.Rows[i].Cells["CheckYNProcessD"].Value = true;
                     else
-                        dgvProcessD.Rows[i].Cells["CheckYNProcessD"].Value = 0;
+                        dgvProcessD.Rows[i].Cells["CheckYNProcessD"].Value = false;
                     i++;
                 }
                 dr.Close();
@@ -456,11 +455,11 @@ namespace FMEAWindows
                     dgvDesignS.Rows[i].Cells["RatingDesignS"].Value = Convert.ToInt32(dr["Rating"]);
                     dgvDesignS.Rows[i].Cells["RatingDesignS"].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     
-                    // Only the lowercase string "true" sets the check value to 1.
+                    // Only the lowercase string "true" checks the box.
                     if (dr["CheckYN"].ToString() == "true")
-                        dgvDesignS.Rows[i].Cells["CheckYNDesignS"].Value = 1;
+                        dgvDesignS.Rows[i].Cells["CheckYNDesignS"].Value = true;
                     else
-                        dgvDesignS.Rows[i].Cells["CheckYNDesignS"].Value = 0;
+                        dgvDesignS.Rows[i].Cells["CheckYNDesignS"].Value = false;
                     i++;
                 }
                 dr.Close();
@@ -478,9 +477,9 @@ namespace FMEAWindows
                     dgvDesignS.Rows[i].Cells["RatingDesignS"].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     
                     if (dr["CheckYN"].ToString() == "true")
-                        dgvDesignS.Rows[i].Cells["CheckYNDesignS"].Value = 1;
+                        dgvDesignS.Rows[i].Cells["CheckYNDesignS"].Value = true;
                     else
-                        dgvDesignS.Rows[i].Cells["CheckYNDesignS"].Value = 0;
+                        dgvDesignS.Rows[i].Cells["CheckYNDesignS"].Value = false;
                     i++;
                 }
                 dr.Close();
@@ -510,11 +509,11 @@ namespace FMEAWindows
                     // InvalidCastException.
                     dgvDesignO.Rows[i].Cells["RatingDesignO"].Value = Convert.ToInt32(dr["Rank"]);
                     dgvDesignO.Rows[i].Cells["RatingDesignO"].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-                    // Case-sensitive test: anything but "true" leaves the box at 0.
+                    // Case-sensitive test: anything but "true" leaves the box clear.
                     if (dr["checkYN"].ToString() == "true")                   
-                        dgvDesignO.Rows[i].Cells["CheckYNDesignO"].Value = 1;                    
+                        dgvDesignO.Rows[i].Cells["CheckYNDesignO"].Value = true;                    
                     else
-                        dgvDesignO.Rows[i].Cells["CheckYNDesignO"].Value = 0;
+                        dgvDesignO.Rows[i].Cells["CheckYNDesignO"].Value = false;
                     i++;
                 }
                 dr.Close();
@@ -522,7 +521,7 @@ namespace FMEAWindows
             }
             else if (Properties.Settings.Default.Database == "SqlDB")
             {
-                // Server branch: reads Rank as well, with the same 0/1 rule.
+                // Server branch: reads Rank as well, with the same check rule.
                 SqlDataReader dr = sqlcon.readDesignOccurrence();
                 while (dr.Read())
                 {
@@ -533,9 +532,9 @@ namespace FMEAWindows
                     dgvDesignO.Rows[i].Cells["RatingDesignO"].Value = Convert.ToInt32(dr["Rank"]);
                     dgvDesignO.Rows[i].Cells["RatingDesignO"].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     if (dr["checkYN"].ToString() == "true")
-                        dgvDesignO.Rows[i].Cells["CheckYNDesignO"].Value = 1;
+                        dgvDesignO.Rows[i].Cells["CheckYNDesignO"].Value = true;
                     else
-                        dgvDesignO.Rows[i].Cells["CheckYNDesignO"].Value = 0;
+                        dgvDesignO.Rows[i].Cells["CheckYNDesignO"].Value = false;
                     i++;
                 }
                 dr.Close();

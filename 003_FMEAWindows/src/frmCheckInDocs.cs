@@ -1,10 +1,8 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using SqlModule;
 using AccessModule;
-using System.Data.OleDb;
 using System.Data.SqlClient;
 
 namespace FMEAWindows

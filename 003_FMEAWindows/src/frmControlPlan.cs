@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
@@ -20,7 +19,6 @@ using Stimulsoft.Report.Components;
 using Stimulsoft.Report.Components.Table;
 
 
-using Ini;
 namespace FMEAWindows
 {
     public partial class frmControlPlan : Form

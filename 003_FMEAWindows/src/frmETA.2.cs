@@ -1,11 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using MindFusion.Diagramming;
-using MindFusion.Diagramming.Serialization;
-using FMEADll6_10_0_0;
-using FMEADll6_10_0_0.DataTier;
 using MindFusion.Diagramming.Layout;
 using System.Collections;
 

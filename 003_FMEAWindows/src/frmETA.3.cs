@@ -1,16 +1,11 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
 using MindFusion.Diagramming;
-using MindFusion.Diagramming.Export;
 using MindFusion.Diagramming.Layout;
 using System.Collections;
-using System.IO;
-using MindFusion.Drawing;
 using FMEAWindows.Properties;
-using FMEAWindows;
 
 namespace FMEAWindows
 {
@@ -109,7 +104,7 @@ namespace FMEAWindows
                                 second_end.TextColor = Color.LightGray;
                               
                                 ShapeNode middle_node = diagram1.Factory.CreateShapeNode(10, 20, 15, 10, MindFusion.Diagramming.Shapes.Rectangle);
-                                middle_node.Brush = new SolidBrush(Color.Yellow);
+                                middle_node.Brush = new MindFusion.Drawing.SolidBrush(Color.Yellow);
 
                                 // The connector to the yellow "Next Event" node has no text and no
                                 // arrowhead. The evaluator skips links with empty text, so this
@@ -149,7 +144,7 @@ namespace FMEAWindows
                             {
                                 al.Pen.Color = Color.Black;
                                 al.Pen.Width = 0.2f;
-                                al.Brush = new SolidBrush(Color.Black);
+                                al.Brush = new MindFusion.Drawing.SolidBrush(Color.Black);
                             }
                             // The layout keeps the root fixed and cascades left to right. The same
                             // settings are reapplied wherever the tree is rearranged.
@@ -365,7 +360,7 @@ namespace FMEAWindows
                     {
                         al.Pen.Color = Color.Black;
                         al.Pen.Width = 0.2f;
-                        al.Brush = new SolidBrush(Color.Black);
+                        al.Brush = new MindFusion.Drawing.SolidBrush(Color.Black);
                     }
 
                     double final_output = 0;
@@ -383,7 +378,7 @@ namespace FMEAWindows
 
                             l.Pen.Color = Color.Red;
                             l.Pen.Width = 0.7f;
-                            l.Brush = new SolidBrush(Color.Tomato);
+                            l.Brush = new MindFusion.Drawing.SolidBrush(Color.Tomato);
 
                             // Link text has the form "Yes (P: 50%)". Splitting on ':' and then '%'
                             // leaves " 50", which parses to 50. The part before '(' ("Yes ") is
@@ -467,7 +462,7 @@ namespace FMEAWindows
                     {
                         al.Pen.Color = Color.Black;
                         al.Pen.Width = 0.0f;
-                        al.Brush = new SolidBrush(Color.Black);
+                        al.Brush = new MindFusion.Drawing.SolidBrush(Color.Black);
                     }
 
                     list1.Clear();

@@ -5,15 +5,10 @@ using System.Windows.Forms;
 using System.IO;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using System.Drawing.Printing;
 using MindFusion.Diagramming;
-using MindFusion.Diagramming.WinForms;
 using AccessModule;
-using SqlModule;
-using Stimulsoft.Base;
 using Stimulsoft.Base.Drawing;
 using Stimulsoft.Report;
-using Stimulsoft.Report.Dictionary;
 using Stimulsoft.Report.Components;
 
 

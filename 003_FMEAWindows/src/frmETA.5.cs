@@ -1,15 +1,11 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Resources;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 
 
-using AccessModule;
-using SqlModule;
 using System.Collections;
 using MindFusion.Diagramming;
 using MindFusion.Diagramming.Layout;

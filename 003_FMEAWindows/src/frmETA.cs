@@ -1,17 +1,12 @@
 #region Using directives
 
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using MindFusion.Diagramming;
 using System.Collections;
 using System.Data.OleDb;
-using System.Threading;
-using System.Globalization;
-using Excel = Microsoft.Office.Interop.Excel;
 using AccessModule;
 using System.Data.SqlClient;
 using SqlModule;

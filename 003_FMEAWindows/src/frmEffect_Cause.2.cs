@@ -1,10 +1,7 @@
 using System;
-using System.ComponentModel;
 using System.Data;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using AccessModule;
-using SqlModule;
 using System.Data.SqlClient;
 
 namespace FMEAWindows

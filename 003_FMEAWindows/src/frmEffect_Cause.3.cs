@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 using System.Collections;
 using System.Net.Mail;
 using System.Net;
-using Excel=Microsoft.Office.Interop.Excel;
 
 namespace FMEAWindows
 {

@@ -1,17 +1,12 @@
 using System;
 using System.Collections;
-using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.IO;
 using System.Windows.Forms;
-using System.Configuration;
 using System.Net;
 using System.Net.Mail;
-using DevComponents.AdvTree;
-using FMEAWindows;
-using FMEAWindows.cs;
 namespace FMEAWindows
 {
     public partial class frmEffect_Cause : Form

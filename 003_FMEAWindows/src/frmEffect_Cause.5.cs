@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Forms;
-using AccessModule;
 using System.Data;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using SqlModule;
 
 namespace FMEAWindows
 {

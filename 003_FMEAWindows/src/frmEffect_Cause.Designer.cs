@@ -2,14 +2,10 @@ using System;
 using System.IO;
 using FMEAWindows.Properties;
 using System.Windows.Forms;
-using Microsoft.Office.Interop.Excel;
 using AccessModule;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using SqlModule;
-using MindFusion.Diagramming;
-using MindFusion.Drawing;
-using SplitterLib.Controls;
 
 namespace FMEAWindows
 {
@@ -265,7 +261,7 @@ namespace FMEAWindows
                     frmadmin.Show();
                     frmadmin.BringToFront();
                     frmadmin.Dock = DockStyle.Fill;
-                    frmadmin.tcAdminSettings.SelectedIndex = 4;
+                    frmadmin.tcAdminSettings.SelectedIndex = 2;
                 }
                 else
                 {
@@ -329,7 +325,7 @@ namespace FMEAWindows
                     frmadmin.Show();
                     frmadmin.BringToFront();
                     frmadmin.Dock = DockStyle.Fill;
-                    frmadmin.tcAdminSettings.SelectedIndex = 4;
+                    frmadmin.tcAdminSettings.SelectedIndex = 2;
                 }
                 else
                 {
@@ -367,7 +363,7 @@ namespace FMEAWindows
                     frmadmin.Show();
                     frmadmin.BringToFront();
                     frmadmin.Dock = DockStyle.Fill;
-                    frmadmin.tcAdminSettings.SelectedIndex = 4;
+                    frmadmin.tcAdminSettings.SelectedIndex = 2;
                 }
                 else
                 {

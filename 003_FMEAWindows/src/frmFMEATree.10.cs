@@ -4,22 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using ReadRegisteryDLL;
-using FMEA.My;
-using MindFusion.Drawing;
-using FMEAWindows.FMEAApp;
-using MindFusion.Diagramming;
-using MindFusion.Diagramming.Actions;
-using Excel = Microsoft.Office.Interop.Excel;
 using FMEAWindows.Properties;
-using DevComponents.DotNetBar;
-using System.Management;
 using Stimulsoft.Report.Components;
 using Stimulsoft.Report.Components.Table;
-using Stimulsoft.Report.Mail;
-using License;
-using License.Helpers;
-
 
 namespace FMEAWindows
 {

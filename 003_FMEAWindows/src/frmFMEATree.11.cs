@@ -1,34 +1,10 @@
 using System; 
 using System.Data;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Data.OleDb;
-using System.Resources;
-using System.Diagnostics;
-using AccessModule;
-using SqlModule;
-using Window;
-using License;
-using ReadRegisteryDLL;
-using FlexCell;
-using RibbonMenuButtonControl;
-using System.Data.Common;
-using System.Collections.Generic;
-using WindowsLicenseSystem;
-using FMEA_RemotableObjects;
-using MindFusion.Diagramming.WinForms;
-using MindFusion.Diagramming;
-using MindFusion.Diagramming.Layout;
-using MindFusion.Diagramming.Export.Pdf;
-using CollapsibleSplitter;
-using DevComponents.DotNetBar;
-using ToolStrip = System.Windows.Forms.ToolStrip;
 using Point = System.Drawing.Point;
-using Text = MindFusion.Diagramming.Text;
-using Stimulsoft.Report;
-using FMEAExe6;
 
 namespace FMEAWindows
 {
@@ -468,6 +444,14 @@ namespace FMEAWindows
         private void nodeexpand_Click(object sender, EventArgs e)
         {
             btn_Expand_Click(sender, e);
+        }
+        private void btn_collapse_Click(object sender, EventArgs e)
+        {
+            tvFMEA.CollapseAll();
+        }
+        private void btn_Expand_Click(object sender, EventArgs e)
+        {
+            tvFMEA.ExpandAll();
         }
         private void showeffect_Click(object sender, EventArgs e)
         {

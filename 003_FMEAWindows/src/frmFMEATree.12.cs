@@ -1,10 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Data.OleDb;
-using SqlModule;
-using AccessModule;
 
 namespace FMEAWindows
 {

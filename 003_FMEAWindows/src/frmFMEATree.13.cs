@@ -2,17 +2,11 @@ using System;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using ReadRegisteryDLL;
-using AccessModule;
-using SqlModule;
 
 namespace FMEAWindows
 {
     public partial class frmFMEATree : Form
     {
-        public static String copiedNodeType = String.Empty;
-        public static String copiedFMEA_Type =String.Empty;
-        
        /// <summary>
        /// Renames the selected tree node after a duplicate check against the open FMEA. Tree depth
        /// picks the kind: level 0 is Item or Process Step, 1 Function, 2 Requirement, 3 Failure

@@ -1,16 +1,10 @@
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using MessageBox=System.Windows.Forms.MessageBox;
 using System;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using EventArgs=System.EventArgs;
 using FMEAWindows.Properties;
-using RemotableObjects;
-using FMEAWindows.ReportFiles;
-using PValue=AccessModule.PValue;
-using SqlParameter=SqlModule.SqlParameter;
 
 namespace FMEAWindows
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using FMEAWindows.Properties;
-using AccessModule;
 using System.Data.OleDb;
-using SqlModule;
 using System.Data.SqlClient;
 using System.Data;
 
@@ -11,22 +9,19 @@ namespace FMEAWindows
 {
     public partial class frmFMEATree : Form
     {
-        /// <summary>
-        /// The copy source is held in static fields, so it is shared by every open frmFMEATree and
-        /// survives until the next copy overwrites it; paste_module reads all three and assumes
-        /// copiedNodeType is not null.
-        /// </summary>
-        public static string copiedNodeType;
-        public static int copiedNodeId;
-        public static string copiedFMEA_Type;
+        public void paste_module()
+        {
+            paste_module_Special(null);
+        }
 
         /// <summary>
         /// Pastes the copied node under the selected tree node. Both the database rows and the tree
         /// nodes are built from the stored copy, using new IDs, and then the siblings at the paste
         /// level get renumbered display orders. If the node type and selected level do not fit
-        /// together, nothing is pasted and no message is shown.
+        /// together, nothing is pasted and no message is shown. A plain paste (frm null) copies
+        /// every level below the node; paste special copies only the levels checked in frm.
         /// </summary>
-        public void paste_module()
+        public void paste_module_Special(frmPasteSpecial frm)
         {
             // A paste is only allowed into an FMEA of the same type as the copy, compared
             // case-insensitively. Otherwise the user is told which type to select.
@@ -103,7 +98,7 @@ namespace FMEAWindows
                                 ni.Tag = newItemId;
 
                                 //Insert and Read the Functional Under the Inserted Item
-                                TreeNode node = insert_Function(copiedNodeId, newItemId);
+                                TreeNode node = insert_Function(copiedNodeId, newItemId, frm);
                                 for (int j = 0; j < node.Nodes.Count; j++)
                                 {
                                     ni.Nodes.Add(node.Nodes[j]);
@@ -205,7 +200,7 @@ namespace FMEAWindows
                                 ni.Tag = newItemId;
 
                                 //Insert and Read the Functional Under the Inserted Item
-                                TreeNode node = insert_Function(copiedNodeId, newItemId);
+                                TreeNode node = insert_Function(copiedNodeId, newItemId, frm);
                                 for (int j = 0; j < node.Nodes.Count; j++)
                                 {
                                     ni.Nodes.Add(node.Nodes[j]);
@@ -309,7 +304,7 @@ namespace FMEAWindows
                                 // insert_Req copies the requirements of the source function, with
                                 // their failure modes, effects and causes, under the new function
                                 // ID.
-                                TreeNode node = insert_Req(copiedNodeId, newfunId);
+                                TreeNode node = insert_Req(copiedNodeId, newfunId, frm);
                                 // selectednode is the item whose children are renumbered after the
                                 // insert, whichever level was clicked.
                                 TreeNode selectednode = null;
@@ -389,7 +384,7 @@ namespace FMEAWindows
                                 //Insert and Read the Requirement Under the Inserted Function
                                 TreeNode ni = new TreeNode(functionDescription, 2, 2);
                                 ni.Tag = newfunId;
-                                TreeNode node = insert_Req(copiedNodeId, newfunId);
+                                TreeNode node = insert_Req(copiedNodeId, newfunId, frm);
                                 TreeNode selectednode = null;
                                 for (int j = 0; j < node.Nodes.Count; j++)
                                 {
@@ -477,7 +472,7 @@ namespace FMEAWindows
                                 ni.Tag = newReqId;
                                 // insert_FM copies the source requirement's failure modes, with
                                 // their effects and causes, under the new requirement.
-                                TreeNode node = insert_FM(copiedNodeId, newReqId);
+                                TreeNode node = insert_FM(copiedNodeId, newReqId, frm);
                                 TreeNode selectednode = null;
                                 for (int j = 0; j < node.Nodes.Count; j++)
                                 {
@@ -552,7 +547,7 @@ namespace FMEAWindows
                                 //Insert and Read the FM under the Inserted Requirement
                                 TreeNode ni = new TreeNode(reqDescription, 3, 3);
                                 ni.Tag = newReqId;
-                                TreeNode node = insert_FM(copiedNodeId, newReqId);
+                                TreeNode node = insert_FM(copiedNodeId, newReqId, frm);
                                 TreeNode selectednode = null;
                                 for (int j = 0; j < node.Nodes.Count; j++)
                                 {
@@ -641,8 +636,8 @@ namespace FMEAWindows
                                 // Effects and causes are copied only in the database, keyed by the
                                 // source and new failure mode IDs. No tree nodes are built for
                                 // them.
-                                insert_Effect(copiedNodeId, newfmId);
-                                insert_Cause(copiedNodeId, newfmId);
+                                insert_Effect(copiedNodeId, newfmId, frm);
+                                insert_Cause(copiedNodeId, newfmId, frm);
 
                                 TreeNode selectednode = null;
                                 // Add the inserted FM to the treeview
@@ -713,8 +708,8 @@ namespace FMEAWindows
                                 //Add the inserted node to the tree
                                 TreeNode ni = new TreeNode(fmDescription, 4, 4);
                                 ni.Tag = newfmId;
-                                insert_Effect(copiedNodeId, newfmId);
-                                insert_Cause(copiedNodeId, newfmId);
+                                insert_Effect(copiedNodeId, newfmId, frm);
+                                insert_Cause(copiedNodeId, newfmId, frm);
 
                                 TreeNode selectednode = null;
                                 // Add the inserted FM to the treeview
@@ -749,6 +744,34 @@ namespace FMEAWindows
                 // copied node.
                 MessageBox.Show("Please select a " + copiedFMEA_Type + " to copy.", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
+        }
+
+        // Paste special copies a level only when its box is checked in frm; a plain paste copies all.
+        private TreeNode insert_Function(int id, int newId, frmPasteSpecial frm)
+        {
+            return frm == null ? insert_Function(id, newId) : getIndexOfType("Function", frm) != -1 ? insert_Function_Special(id, newId, frm) : new TreeNode();
+        }
+
+        private TreeNode insert_Req(int id, int newId, frmPasteSpecial frm)
+        {
+            return frm == null ? insert_Req(id, newId) : getIndexOfType("Requirement", frm) != -1 ? insert_Req_Special(id, newId, frm) : new TreeNode();
+        }
+
+        private TreeNode insert_FM(int id, int newId, frmPasteSpecial frm)
+        {
+            return frm == null ? insert_FM(id, newId) : getIndexOfType("Failure Mode", frm) != -1 ? insert_FM_Special(id, newId, frm) : new TreeNode();
+        }
+
+        private void insert_Effect(int id, int newId, frmPasteSpecial frm)
+        {
+            if (frm == null) insert_Effect(id, newId);
+            else if (getIndexOfType("Effect", frm) != -1) insert_Effect_Special(id, newId, frm);
+        }
+
+        private void insert_Cause(int id, int newId, frmPasteSpecial frm)
+        {
+            if (frm == null) insert_Cause(id, newId);
+            else if (getIndexOfType("Cause", frm) != -1) insert_Cause_Special(id, newId, frm);
         }
 
         //Function to insert copied function to selected Parent item

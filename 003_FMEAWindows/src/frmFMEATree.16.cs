@@ -1,28 +1,13 @@
 using System;
 using System.Collections;
-using System.ComponentModel;
 using System.Windows.Forms;
-using AccessModule;
-using SqlModule;
-using CollapsibleSplitter;
-using System.Diagnostics;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using Microsoft.Office.Interop.Excel;
-using FMEAWindows.diagramshapes_mindfusion_com;
 
 namespace FMEAWindows
 {
     public partial class frmFMEATree : Form
     {
-        public static ArrayList selectedFMList;
-        public static bool FmeaAttachDocsflag;
-        public static string copiedNodeType;
-        public static int copiedNodeId;
-        public static string copiedNodeText;
-        public static int FMID;
-        public static string copiedFMEA_Type;
-
         #region Insert new Cause branched node
         /// <summary>
         /// Copies every cause of failure mode copiedFMId, together with its actions, under newFMId.
@@ -866,6 +851,109 @@ namespace FMEAWindows
             }
         }
         #endregion
+
+        #region Paste Requirements and Failure Modes from clipboard
+        private void PasteRequirementsExcel_Click(object sender, EventArgs e)
+        {
+            PasteListExcel(2);
+        }
+
+        private void PasteFailureModesExcel_Click(object sender, EventArgs e)
+        {
+            PasteListExcel(3);
+        }
+
+        /// <summary>
+        /// Pastes clipboard lines as requirements (level 2) or failure modes (level 3), under the
+        /// selected parent or straight after the selected sibling, as PasteFunctionsExcel_Click does
+        /// one level up. Parent ids are found by text as tsbtnNewFM_Click finds them. One line that
+        /// already exists cancels the whole paste.
+        /// </summary>
+        private void PasteListExcel(int level)
+        {
+            try
+            {
+                string what = level == 2 ? "Requirement" : "Failure Mode";
+                TreeNode sel = tvFMEA.SelectedNode;
+                if (sel == null || sel.Level < level - 1 || sel.Level > level)
+                {
+                    MessageBox.Show("Please select " + (level == 2 ? "a Function or a Requirement" : "a Requirement or a Failure Mode") + " to Paste " + what + " Branch.", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return;
+                }
+                TreeNode parent = sel.Level == level ? sel.Parent : sel;
+                TreeNode func = level == 2 ? parent : parent.Parent;
+                bool acc = FMEAWindows.Properties.Settings.Default.Database == "AccessDB";
+                int fmeaid = int.Parse(FMEAWindows.Properties.Settings.Default.FmeaID);
+                string itemText = ReplaceSingleQuotes_Underscore(func.Parent.Text);
+                int id = txt_FMEAtype.Text != "Design FMEA" ? Convert.ToInt32(func.Parent.Tag) : acc ? con.getItemID(fmeaid, itemText) : sqlcon.getItemID(fmeaid, itemText);
+                id = acc ? con.getFuncID(id, ReplaceSingleQuotes_Underscore(func.Text)) : sqlcon.getFuncID(id, ReplaceSingleQuotes_Underscore(func.Text));
+                if (level == 3)
+                    id = acc ? con.getReqID(id, ReplaceSingleQuotes_Underscore(parent.Text)) : sqlcon.getReqID(id, ReplaceSingleQuotes_Underscore(parent.Text));
+                string[] lines = Clipboard.GetText().Split(new char[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
+                foreach (string line in lines)
+                {
+                    string text = ReplaceSingleQuotes_Underscore(line);
+                    int same = level == 2 ? (acc ? con.getSameReqCnt(id, text) : sqlcon.getSameReqCnt(id, text)) : (acc ? con.getSameFMCnt(id, text) : sqlcon.getSameFMCnt(id, text));
+                    if (same != 0)
+                    {
+                        MessageBox.Show("Same " + what + " already exists for this FMEA.", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        return;
+                    }
+                }
+                int at = sel == parent ? parent.Nodes.Count : sel.Index + 1;
+                foreach (string line in lines)
+                {
+                    string text = ReplaceSingleQuotes_Underscore(line);
+                    TreeNode node = new TreeNode(line, level + 1, level + 1);
+                    if (level == 2 && acc)
+                    {
+                        con.insertNewReq(id, text, 0).ExecuteNonQuery();
+                        node.Tag = con.readNewReqID();
+                    }
+                    else if (level == 2)
+                    {
+                        sqlcon.insertNewReq(id, text, 0).ExecuteNonQuery();
+                        node.Tag = sqlcon.readNewReqID();
+                    }
+                    else
+                    {
+                        if (acc)
+                        {
+                            con.insertNewFM(id, text, 0, "- Select -").ExecuteNonQuery();
+                            node.Tag = con.readNewFMID();
+                        }
+                        else
+                        {
+                            sqlcon.insertNewFM(id, text, 0, "- Select -").ExecuteNonQuery();
+                            node.Tag = sqlcon.readNewFMID();
+                        }
+                        node.Nodes.Add("Double Click to Goto Effects and Causes").ForeColor = System.Drawing.Color.Gray;
+                        node.Nodes[0].Tag = node.Tag;
+                    }
+                    parent.Nodes.Insert(at++, node);
+                }
+                //Update the display order of the requirements or failure modes
+                for (int i = 0; i < parent.Nodes.Count; i++)
+                {
+                    string text = ReplaceSingleQuotes_Underscore(parent.Nodes[i].Text);
+                    if (level == 2 && acc)
+                        con.updateReqDisplayOrder(id, text, i + 1).ExecuteNonQuery();
+                    else if (level == 2)
+                        sqlcon.updateReqDisplayOrder(id, text, i + 1).ExecuteNonQuery();
+                    else if (acc)
+                        con.updateFMDisplatOrder(id, text, i + 1).ExecuteNonQuery();
+                    else
+                        sqlcon.updateFMDisplatOrder(id, text, i + 1).ExecuteNonQuery();
+                }
+                parent.ExpandAll();
+                if (acc) con.CloseConnection(); else sqlcon.CloseConnection();
+            }
+            catch (Exception ex)
+            {
+                removemasterentry();
+                MessageBox.Show(ex.Message, "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+        }
+        #endregion
     }
-        
 }

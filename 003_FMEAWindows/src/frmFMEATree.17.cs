@@ -9,6 +9,21 @@ namespace FMEAWindows
 {
     public partial class frmFMEATree : System.Windows.Forms.Form
     {
+        /// <summary>
+        /// FMEA attachments live in the common data pool: the ini's datapoolPath for Access, the
+        /// stored "commondatapool" for SQL. A backslash is appended, so an unset pool leaves a lone
+        /// backslash, which the callers read as "no upload folder set".
+        /// </summary>
+        public void setPathValues()
+        {
+            string path = "";
+            if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
+                path = ini.IniReadValue("Info", "datapoolPath");
+            else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
+                path = sqlcon.getcommondatapool("commondatapool");
+            FMEAWindows.Properties.Settings.Default.FmeaAttachUploadPath = path + "\\";
+        }
+
         private void btn_showlinkage_Click(object sender, EventArgs e)
         {
             try
@@ -285,9 +300,9 @@ namespace FMEAWindows
                                 admin.Show();
                                 admin.BringToFront();
                                 admin.Dock = DockStyle.Fill;
-                                // Tab index 4 of the admin settings is the page the user is sent
+                                // Tab index 2 of the admin settings is the page the user is sent
                                 // to in order to set the attachment path.
-                                admin.tcAdminSettings.SelectedIndex = 4;
+                                admin.tcAdminSettings.SelectedIndex = 2;
                             }
                             else
                             {
@@ -761,7 +776,7 @@ namespace FMEAWindows
                                 admin.Show();
                                 admin.BringToFront();
                                 admin.Dock = DockStyle.Fill;
-                                admin.tcAdminSettings.SelectedIndex = 4;
+                                admin.tcAdminSettings.SelectedIndex = 2;
                             }
                             else
                             {

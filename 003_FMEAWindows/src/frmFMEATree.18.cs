@@ -5,12 +5,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.IO;
-using AccessModule;
-using SqlModule;
-using RibbonMenuButtonControl;
-using DevComponents.DotNetBar;
-using System.Management;
-
 
 namespace FMEAWindows
 {
@@ -756,7 +750,6 @@ namespace FMEAWindows
         {
             this.Close();
         }
-        public static string txtsearch;
 
         private void btn_DBSearch_Click(object sender, EventArgs e)
         {

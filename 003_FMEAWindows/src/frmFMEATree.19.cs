@@ -2,32 +2,13 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Data.OleDb;
-using System.Collections;
-using System.Collections.Generic;
-using Microsoft.Office.Interop.Excel;
-using MindFusion.Diagramming;
-using MindFusion.Diagramming.WinForms;
-
-using AccessModule;
-using SqlModule;
 using System.Data.SqlClient;
 using FMEAWindows.Properties;
-using System.Linq;
 
 namespace FMEAWindows
 {
     public partial class frmFMEATree : System.Windows.Forms.Form
     {
-        /// <summary>
-        /// Static, so the index path and flags survive this form closing when it hands off to the
-        /// effects and causes form.
-        /// </summary>
-        public static ArrayList selectedFMList = new ArrayList();
-
-        public static bool FmeaAttachDocsflag = false;
-
-        public static int FMID;
-
         private void tvFMEA_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             try
@@ -699,6 +680,63 @@ namespace FMEAWindows
             btn_open_Click(sender, e);
         }
 
+        /// <summary>
+        /// Opens the document selected in the linkage tree: the tool window for a diagram, chart or
+        /// plan, the file itself for an attachment. Header nodes (Tag "FN") open nothing.
+        /// </summary>
+        private void btn_open_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                TreeNode node = tv_linkage.SelectedNode;
+                if (node == null || node.Tag != null || node.Parent == null)
+                    return;
+                string name = ReplaceSingleQuotes_Underscore(node.Text);
+                bool acc = Settings.Default.Database == "AccessDB";
+                Settings.Default.cnt = 1;
+                Form frm = null;
+                switch (node.Parent.Text)
+                {
+                    case "P-Diagrams":
+                        frm = new frmPDiagram(IscloudLogin);
+                        frmPDiagram.pdiagramname = node.Text;
+                        frm.Tag = acc ? con.getPID(name) : sqlcon.getPID(name);
+                        break;
+                    case "Fault Tree Analysis(FTA)":
+                        frm = new frmFTA(IscloudLogin);
+                        frmFTA.FTAName = node.Text;
+                        frm.Tag = acc ? con.getFEBID(name, 1) : sqlcon.getFEBID(name, 1);
+                        break;
+                    case "Event Tree Analysis(ETA)":
+                        frm = new frmETA(IscloudLogin);
+                        frmETA.ETAName = node.Text;
+                        frm.Tag = acc ? con.getFEBID(name, 2) : sqlcon.getFEBID(name, 2);
+                        break;
+                    case "Process Flow Charts":
+                        frm = new frmPFC(IscloudLogin);
+                        frmPFC.PFC_name = node.Text;
+                        frm.Tag = acc ? con.getPFID(name) : sqlcon.getPFID(name);
+                        break;
+                    case "Control Plans":
+                        frm = new frmControlPlan(IscloudLogin);
+                        frmControlPlan.controlplan_num = node.Text;
+                        frm.Tag = acc ? con.getCPID(name) : sqlcon.getCPID(name);
+                        break;
+                    case "Attachments":
+                        setPathValues();
+                        System.Diagnostics.Process.Start(Settings.Default.FmeaAttachUploadPath + node.Text);
+                        return;
+                }
+                if (acc) con.CloseConnection(); else sqlcon.CloseConnection();
+                frm.MdiParent = this.MdiParent;
+                frm.Show();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
         private void checkin_Click(object sender, EventArgs e)
         {
             btn_showlinkage_Click(sender, e);
@@ -756,6 +794,56 @@ namespace FMEAWindows
         private void btn_movedown_Click(object sender, EventArgs e)
         {
             MoveDown(tvFMEA.SelectedNode);
+        }
+
+        private void MoveUp(TreeNode node)
+        {
+            MoveNode(node, -1);
+        }
+
+        private void MoveDown(TreeNode node)
+        {
+            MoveNode(node, 1);
+        }
+
+        /// <summary>
+        /// Moves an item, function, requirement or failure mode one place among its siblings and
+        /// stores the new order of all of them as their display order. The FMEA description stays
+        /// the first root node, so items move only between the root nodes after it.
+        /// </summary>
+        private void MoveNode(TreeNode node, int step)
+        {
+            try
+            {
+                if (node == null || node.Level > 3)
+                    return;
+                TreeNodeCollection nodes = node.Parent == null ? tvFMEA.Nodes : node.Parent.Nodes;
+                int first = node.Parent == null ? 1 : 0;
+                int index = node.Index + step;
+                if (node.Index < first || index < first || index >= nodes.Count)
+                    return;
+                nodes.Remove(node);
+                nodes.Insert(index, node);
+                tvFMEA.SelectedNode = node;
+                int parentId = node.Parent == null ? int.Parse(Settings.Default.FmeaID) : Convert.ToInt32(node.Parent.Tag);
+                bool acc = Settings.Default.Database == "AccessDB";
+                Action<int, int, int> update;
+                if (node.Level == 0)
+                    update = acc ? (Action<int, int, int>)con.update_DisplayOrder_Item : sqlcon.update_DisplayOrder_Item;
+                else if (node.Level == 1)
+                    update = acc ? (Action<int, int, int>)con.update_DisplayOrder_Function : sqlcon.update_DisplayOrder_Function;
+                else if (node.Level == 2)
+                    update = acc ? (Action<int, int, int>)con.update_DisplayOrder_Requirment : sqlcon.update_DisplayOrder_Requirment;
+                else
+                    update = acc ? (Action<int, int, int>)con.update_DisplayOrder_FM : sqlcon.update_DisplayOrder_FM;
+                for (int k = first; k < nodes.Count; k++)
+                    update(parentId, Convert.ToInt32(nodes[k].Tag), k + 1 - first);
+                if (acc) con.CloseConnection(); else sqlcon.CloseConnection();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
     }
 }

@@ -1,32 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using ReadRegistery;
-using System.Resources;
-using DevComponents.DotNetBar;
-using DevComponents.AdvTree;
-using DevComponents.DotNetBar.SuperGrid;
-using FMEAControls;
-using System.Diagnostics;
 using System.Data.OleDb;
-using DiagramIntegration;
-using System.Collections;
-using FMEAManager;
-using MindFusion.Diagramming;
-using MindFusion.Diagramming.Export;
-using MindFusion.Common.Reporting;
-using MindFusion.Diagramming.WinForms;
-using AccessModule;
-using SqlModule;
 using System.Data.SqlClient;
 using FMEAWindows.Properties;
-
-
-
 
 namespace FMEAWindows
 {

@@ -1,21 +1,6 @@
 using System;
 using System.Collections;
-using System.Windows.Forms;
-using System.Data.SqlClient;
-
-using MindFusion.Diagramming;
-using MindFusion.Diagramming.Export;
-using MindFusion.Diagramming.Layout;
-
-using System.Windows.Forms;
-using DevComponents.DotNetBar;
 using Ini;
-using MindFusion.Drawing;
-using DevComponents.DotNetBar.Controls;
-using FMEAWindows.ToolForms;
-using FMEAWindows.APQP;
-using Microsoft.Reporting.WinForms;
-using ReadRegisteryDLL;
 
 namespace FMEAWindows
 {

@@ -1,13 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
-using AccessModule;
-using Excel = Microsoft.Office.Interop.Excel;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Data;
-using SqlModule;
 using FMEAWindows.Properties;
 
 namespace FMEAWindows

@@ -3,11 +3,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 
-using SqlModule;
-using AccessModule;
-using ReadRegistery;
-
-
 namespace FMEAWindows
 {
     public partial class frmFMEATree : Form

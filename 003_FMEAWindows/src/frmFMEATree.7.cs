@@ -1,20 +1,12 @@
 using System;
-using System.Collections;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using AccessModule;
-using SqlModule;
-using FMEAWindows.Reports;
 
 namespace FMEAWindows
 {
 	public partial class frmFMEATree : System.Windows.Forms.Form
 	{
-		public static System.Collections.ArrayList selectedFMList = new System.Collections.ArrayList();
-		public static bool FmeaAttachDocsflag= false;
-		public static int FMID;
-
 		private void tsbtnDeleteIFnRFm_Click(object sender, EventArgs e)
 		{
 			try

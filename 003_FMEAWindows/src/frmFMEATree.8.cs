@@ -1,27 +1,17 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using FMEAWindows;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using FMEAWindows.Class_Code;
-
-using FMEAWindows.Class_Code.Class_FMEA;
-using FMEAWindows.Classes_and_Code;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Components;
 using Stimulsoft.Report.Components.Table;
 using Stimulsoft.Base.Drawing;
 using Stimulsoft.Base.Services;
 using Stimulsoft.Report.Export;
-using Stimulsoft.Report.Viewer;
-using Stimulsoft.Report.Components.Rich;
 
 namespace FMEAWindows
 {

@@ -1,32 +1,16 @@
 #region Using Directives
 using System;
 using System.Windows.Forms;
-using Stimulsoft.Report;
 using Stimulsoft.Report.Components;
-using Stimulsoft.Report.Components.Table;
-using Stimulsoft.Base;
-
-using Stimulsoft.Report.Export;
-using SqlModule; 
-using AccessModule; 
-using FMEAWindows.Properties;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Data;
-using System.Runtime.CompilerServices;
-
 #endregion
 
 namespace FMEAWindows
 {
 	public partial class frmFMEATree : Form
 	{
-        /// <summary>
-        /// The loops below declare a local FMID, which hides this static field inside those loops.
-        /// Code there reads the row's own identifier, not this value.
-        /// </summary>
-        public static int FMID;
-       
         #region FindInnerItem
 
         /// <summary>

@@ -1,19 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.Globalization;
-using System.Linq;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using FMEAWindows.Properties;
-using RibbonMenuButtonControl;
-using SqlModule;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace FMEAWindows
 {
@@ -1023,5 +1017,11 @@ namespace FMEAWindows
             System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
         }
         #endregion
+
+        /// <summary>Shows or hides the linkage tree beside the FMEA tree.</summary>
+        private void btn_linkages_Click(object sender, EventArgs e)
+        {
+            splitContainer1.Panel2Collapsed = !splitContainer1.Panel2Collapsed;
+        }
     }
 }

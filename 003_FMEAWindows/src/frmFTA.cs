@@ -12,13 +12,10 @@ using Stimulsoft.Report;
 using Stimulsoft.Report.Components;
 using Stimulsoft.Report.Components.Table;
 using Stimulsoft.Report.Export;
-using Stimulsoft.Report.Viewer;
 using AccessModule;
 using SqlModule;
-using System.Globalization;
 using System.Management;
 using System.IO;
-using System.Threading;
 
 namespace FMEAWindows
 {
@@ -1857,7 +1854,7 @@ namespace FMEAWindows
                         // The cloud logo is the first file found in pattern order jpg, png, bmp,
                         // gif, ico. If none is found, imgPath stays the folder, File.Exists is
                         // false and no logo is added.
-                        imgPath = Path.Combine(AccessModule.AccessDB.GlobalUserPath, "Company Logo");
+                        imgPath = System.IO.Path.Combine(AccessModule.AccessDB.GlobalUserPath, "Company Logo");
                         string[] patterns = new[] { "*.jpg", "*.png", "*.bmp", "*.gif", "*.ico" };
                         foreach (string pattern in patterns)
                         {

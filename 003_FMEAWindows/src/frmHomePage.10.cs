@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace FMEAWindows

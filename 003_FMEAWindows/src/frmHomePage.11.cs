@@ -2,13 +2,7 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using System.Linq;
 using System.Windows.Forms;
-using AccessModule;
-using SqlModule;
-using MindFusion.Diagramming.Export;
-using MindFusion.Diagramming.WinForms.Overview;
-using ReadRegisteryDLL;
 
 
 namespace FMEAWindows

@@ -3,8 +3,6 @@ using System.Data;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using AccessModule;
-using SqlModule;
 
 namespace FMEAWindows
     {

@@ -1,13 +1,8 @@
 using System;
 using System.Data;
-using System.Linq;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using System.Management;
-using MindFusion.Common;
-using MindFusion.Diagramming;
-using MindFusion.Diagramming.Export;
 
 namespace FMEAWindows
 {

@@ -1,11 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using AccessModule;
-using SqlModule;
-using System.Management;
-using System.Data.OleDb;
 
 namespace FMEAWindows
 {
@@ -180,7 +175,7 @@ namespace FMEAWindows
                 ToolStripMenuItem item1 = new ToolStripMenuItem("Open", img);
                 item1.Click += new EventHandler(openfmea_Click);
 
-                img = (Image)Properties.Resources.ResourceManager.GetObject("deletedocument");
+                img = (Image)Properties.Resources.ResourceManager.GetObject("deleteDocument");
                 ToolStripMenuItem item6 = new ToolStripMenuItem("SpreadSheetView", img);
                 item6.Click += new EventHandler(spreadsheetview_Click);
 
@@ -428,7 +423,7 @@ namespace FMEAWindows
                 ToolStripMenuItem item1 = new ToolStripMenuItem("Open", img);
                 item1.Click += new EventHandler(openfmea_Click);
 
-                img = (Image)Properties.Resources.ResourceManager.GetObject("deletedocument");
+                img = (Image)Properties.Resources.ResourceManager.GetObject("deleteDocument");
 
                 Image img1 = (Image)Properties.Resources.ResourceManager.GetObject("edit");
                 ToolStripMenuItem item7 = new ToolStripMenuItem("SpreadSheetView", img1);

@@ -1,21 +1,11 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Data.OleDb;
-using MindFusion.Diagramming.WinForms;
-using MindFusion.Diagramming;
 
 using Stimulsoft.Report.Components;
-using Stimulsoft.Report.Dictionary;
-using Stimulsoft.Report;
 using Stimulsoft.Report.Components.Table;
 using Stimulsoft.Base.Drawing;
-using Excel = Microsoft.Office.Interop.Excel;
 
-using Stimulsoft.Base.Json;
-using Stimulsoft.Base.Json.Linq;
-using System.Drawing.Drawing2D;
-using FlexCell;
 namespace FMEAWindows
 {
     public partial class frmHomePage : System.Windows.Forms.Form

@@ -2,11 +2,8 @@ namespace FMEAWindows
 {
     using System;
     using System.Data;
-    using System.Management;
     using System.Windows.Forms;
     using System.Data.OleDb;
-    using AccessModule;
-    using SqlModule;
     using System.Data.SqlClient;
 
     public partial class frmHomePage : Form

@@ -1,13 +1,8 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using AccessModule;
-using ReadRegisteryDLL;
-using Microsoft.Win32;
 using System.Data.OleDb;
-using SqlModule;
 using System.Data.SqlClient;
-using System.Management;
 
 namespace FMEAWindows
 {    

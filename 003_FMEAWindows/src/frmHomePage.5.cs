@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
 using System.Data.OleDb;
 using System.Data.SqlClient;
@@ -8,10 +6,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using System.Diagnostics;
 using AccessModule;
-using SqlModule;
-using Excel = Microsoft.Office.Interop.Excel;
 using Stimulsoft.Base.Drawing;
 using Stimulsoft.Base.Services;
 using Stimulsoft.Report;

@@ -1,21 +1,9 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using RibbonMenuButtonControl;
 
-using AccessModule;
 
-using SqlModule;
-using FMEAWindows.Class_Files;
 
-using Stimulsoft.Report;
-using Stimulsoft.Report.Units;
-using Stimulsoft.Report.Components;
-using Stimulsoft.Report.Dialogs;
-using Stimulsoft.Report.Chart;
-using Stimulsoft.Report.Components.Table;
-using Stimulsoft.Report.Components.ZipCode;
-using Stimulsoft.Report.Components.Design;
 
 namespace FMEAWindows
 {

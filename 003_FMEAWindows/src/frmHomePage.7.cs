@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using AccessModule;
-using SqlModule;
-using Stimulsoft.Report;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Data;

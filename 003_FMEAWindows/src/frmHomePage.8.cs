@@ -1,22 +1,9 @@
 using System;
-using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 
-using Excel = Microsoft.Office.Interop.Excel;
-using FMEAWindows;
-using FlexCell;
-using MindFusion.Diagramming;
-using MindFusion.Diagramming.Export.Pdf;
-using AccessModule;
-using SqlModule;
 using System.Data.SqlClient;
-using System.Security.Cryptography;
-using System.Data.Common;
 using System.Data.OleDb;
-using Microsoft.Win32;
-using Stimulsoft.Report;
-using RibbonMenuButtonControl;
 
 namespace FMEAWindows
 {

@@ -1,20 +1,8 @@
 using System;
-using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using AccessModule;
-using SqlModule;
-using ReadRegistery;
-using FMEAWindows;
-using License;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using FMEA_RemotableObjects.FMEARegistration;
-using System.Runtime.Remoting;
-using System.Runtime.Remoting.Channels;
-using System.Runtime.Remoting.Channels.Http;
-using Microsoft.Win32;
-using FMEA_RemotableObjects;
 
 namespace FMEAWindows
 {

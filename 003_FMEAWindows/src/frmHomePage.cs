@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Globalization;
-using FMEAWindows.DataClasses;
 using System.ComponentModel;
 
 namespace FMEAWindows

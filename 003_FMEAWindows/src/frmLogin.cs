@@ -41,6 +41,8 @@ namespace FMEAWindows
                     return;
                 }
                 this.Hide();
+                MDIFmea objMDI = new MDIFmea(IscloudLogin);
+                objMDI.Show();
             }
             catch (Exception ex)
             {

@@ -1,11 +1,9 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using MindFusion.Diagramming;
 using System.Runtime.Remoting;
 using FMEAWindows;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using FlexCell;
@@ -10,16 +9,13 @@ using System.Data.OleDb;
 using System.Drawing.Imaging;
 using System.IO;
 using AccessModule;
-using SqlModule;
 using ReadRegisteryDLL;
 using FMEAWindows.Properties;
-using System.Globalization;
 using System.Threading;
 using System.Data;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Components;
 using Stimulsoft.Report.Components.Table;
-using System.Drawing.Printing;
 using Stimulsoft.Base.Drawing;
 
 namespace FMEAWindows

@@ -166,9 +166,9 @@ namespace FMEAWindows
                     backup.Tag = txt_probabilityofYes.Text.ToString().ToString() + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString();
                     // Appending 1.ToString() joins text rather than adding, so with the counter at
                     // 20 this tag ends in "201".
-                    this.current_node.Tag = txt_probabilityofYes.Text.ToString().ToString() + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString()+1.ToString();
+                    current_node.Tag = txt_probabilityofYes.Text.ToString().ToString() + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString()+1.ToString();
                    
-					this.current_node.Text = txt_nextevent.Text;
+					current_node.Text = txt_nextevent.Text;
                     
 
 						ShapeNode tempYes = d1collection[0].Destination as ShapeNode;
@@ -212,13 +212,13 @@ namespace FMEAWindows
 						{
 
 
-							this.current_node.TextColor = Color.Black;
+							current_node.TextColor = Color.Black;
 							RectangleF r = new RectangleF();
 							r.X=current_node.Bounds.Left;
 							r.Y=current_node.Bounds.Top;
 							r.Height=10;
 							r.Width=15;
-							this.current_node.ResizeToFitText(FitSize.KeepHeight);
+							current_node.ResizeToFitText(FitSize.KeepHeight);
 
 							if(current_node.Text == "Next Event")
 							{
@@ -252,7 +252,7 @@ namespace FMEAWindows
                         // No in 24.
                         Properties.Settings.Default.unique_id = Properties.Settings.Default.unique_id + 1;
 
-                         this.current_node.Tag = txt_probabilityofYes.Text.ToString().ToString() + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString();
+                         current_node.Tag = txt_probabilityofYes.Text.ToString().ToString() + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString();
                          Properties.Settings.Default.unique_id = Properties.Settings.Default.unique_id + 1;
 						backup1.Tag = txt_probabilityofYes.Text.ToString().ToString() + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString();
 						backup1.Text = txt_nextevent.Text;
@@ -324,8 +324,8 @@ namespace FMEAWindows
                             Properties.Settings.Default.unique_id = Properties.Settings.Default.unique_id + 1;
 							previousnode_nextnode.Tag = txt_probabilityofYes.Text.ToString().ToString() + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString();
                             Properties.Settings.Default.unique_id = Properties.Settings.Default.unique_id + 1;
-							this.current_node.Tag = txt_probabilityofYes.Text.ToString().ToString() + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString();
-							this.current_node.Text = txt_nextevent.Text;
+							current_node.Tag = txt_probabilityofYes.Text.ToString().ToString() + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString();
+							current_node.Text = txt_nextevent.Text;
 
 
 							ShapeNode tempYes = d1collection[0].Destination as ShapeNode;
@@ -359,13 +359,13 @@ namespace FMEAWindows
 
 							if(colorflag == 1)
 							{
-								this.current_node.TextColor = Color.Black;
+								current_node.TextColor = Color.Black;
 								RectangleF r = new RectangleF();
 								r.X=current_node.Bounds.Left;
 								r.Y=current_node.Bounds.Top;
 								r.Height=10;
 								r.Width=15;
-								this.current_node.ResizeToFitText(FitSize.KeepRatio);
+								current_node.ResizeToFitText(FitSize.KeepRatio);
 
 								if(current_node.Text == "Next Event")
 								{

@@ -1,10 +1,8 @@
 using System;
 using System.Data;
-using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
 using SqlModule;
-using AccessModule;
 
 namespace FMEAWindows
 {

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.IO;

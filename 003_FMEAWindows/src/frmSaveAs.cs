@@ -4,13 +4,11 @@ Purpose    :   to open window for populating the details of new FMEA
 */
 
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Data.OleDb;
 using System.Text;
 using System.Windows.Forms;
-using AccessModule;
 
 namespace FMEAWindows
 {

@@ -1,9 +1,7 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 using AccessModule;
 using System.IO;
-using SqlModule;
 using System.Data.SqlClient;
 
 

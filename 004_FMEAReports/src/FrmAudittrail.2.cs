@@ -396,10 +396,10 @@ namespace FMEAReports
                         }
                     }
                     // The table is created with two rows (header plus one data row) and gains a
-                    // row per record and per analysis banner; the Access path adds one extra row
-                    // per record on top of that. Four rows are taken back here, so the final count
-                    // depends on which back end ran.
-                    stitable.RowCount = stitable.RowCount - 4;
+                    // row per record and per analysis banner, so one row is spare; it is taken
+                    // back here (as in the unvisited and inactive reports, which also start at
+                    // two rows).
+                    stitable.RowCount = stitable.RowCount - 1;
 
                     if (Properties.Settings.Default.Database == "AccessDB")
                     {

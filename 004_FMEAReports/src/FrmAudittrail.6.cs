@@ -261,7 +261,6 @@ namespace FMEAReports
                         if (AtFmeaAccessedDetails["FmeaID"].ToString() != "")
                         {
                             OleDbDataReader CurrentFmeaDetails = con.searchFMEADescription(Convert.ToInt32(AtFmeaAccessedDetails["FmeaID"]));
-                            CurrentFmeaDetails.Read();
 
 
 
@@ -356,7 +355,6 @@ namespace FMEAReports
                             if (dr["FmeaID"].ToString() != "")
                             {
                                 SqlDataReader CurrentFmeaDetails = sqlcon.searchFMEADescription(Convert.ToInt32(dr["FmeaID"]));
-                                CurrentFmeaDetails.Read();
 
                                 setdatacell(dataCell, Convert.ToString(Convert.ToDateTime(dr["AuditDate"]).ToShortDateString()), 1.5, 2.7, dataindex);
 

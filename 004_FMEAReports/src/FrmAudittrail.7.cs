@@ -51,7 +51,7 @@ namespace FMEAReports
             {
                 if (service2 is StiPdfExportService || service2 is StiHtml5ExportService || service2 is StiHtmlExportService)
                 {
-                    service1.Export(this.stiViewerControl1.Report);
+                    service1.Export(this.stiViewerControl2.Report);
                 }
                 else
                 {
@@ -59,7 +59,7 @@ namespace FMEAReports
                 }
             }
             else
-                service1.Export(this.stiViewerControl1.Report);
+                service1.Export(this.stiViewerControl2.Report);
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace FMEAReports
             {
                 if (service2 is StiPdfExportService || service2 is StiHtml5ExportService || service2 is StiHtmlExportService)
                 {
-                    service1.Export(this.stiViewerControl1.Report);
+                    service1.Export(this.stiViewerControl4.Report);
                 }
                 else
                 {
@@ -82,7 +82,7 @@ namespace FMEAReports
                 }
             }
             else
-                service1.Export(this.stiViewerControl1.Report);
+                service1.Export(this.stiViewerControl4.Report);
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace FMEAReports
             {
                 if (service2 is StiPdfExportService || service2 is StiHtml5ExportService || service2 is StiHtmlExportService)
                 {
-                    service1.Export(this.stiViewerControl1.Report);
+                    service1.Export(this.stiViewerControl3.Report);
                 }
                 else
                 {
@@ -105,7 +105,7 @@ namespace FMEAReports
                 }
             }
             else
-                service1.Export(this.stiViewerControl1.Report);
+                service1.Export(this.stiViewerControl3.Report);
         }
 
         protected override void Dispose(bool disposing)

@@ -785,9 +785,6 @@ namespace FMEAReports
                 dr1.Close();
                     sqlcon.CloseConnection();
                 }
-                // All cells are filled before the row count is cut, so only the last row is
-                // dropped.
-                stitable.RowCount = stitable.RowCount - 1;
                 // page is the same object as report.Pages[0]. Setting Portrait here is what lets
                 // every footer check below pass.
                 report.Pages[0].Orientation = StiPageOrientation.Portrait;
