@@ -197,6 +197,10 @@ namespace FMEAWindows
             {
                 components.Dispose();
             }
+            // Mono's DataGridView clears its selection while it is disposed; the selection handler
+            // must not run then, as the form has already left its MDI parent.
+            if (disposing && dgvFMEA != null)
+                dgvFMEA.SelectionChanged -= new EventHandler(dgvFMEA_SelectionChanged);
             base.Dispose(disposing);
         }
     }

@@ -180,6 +180,7 @@ namespace FMEAWindows
             this.txtSearch.Name = "txtSearch";
             this.txtSearch.Width = 220;
             this.txtSearch.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtSearch_KeyPress);
+            this.pbSearch.Image = Properties.Resources.search;
             this.pbSearch.Name = "pbSearch";
             this.pbSearch.Size = new System.Drawing.Size(20, 20);
             this.pbSearch.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
