@@ -634,7 +634,6 @@ namespace FMEAWindows
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.AutoSize = true;
             this.BackColor = System.Drawing.SystemColors.Control;
             this.BackgroundImage = global::FMEAWindows.Properties.Resources.white;
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
