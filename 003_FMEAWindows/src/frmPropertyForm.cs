@@ -6,9 +6,10 @@ namespace FMEAWindows
 {
     /// <summary>
     /// Property editor of an FTA basic event (frmFTA: double-click on the event symbol). The
-    /// symbol's Tag holds its probability of failure as text (0 to 1), which the FTA calculation
-    /// reads; the box above it (origin of the symbol's incoming link, "Output Event1") holds the
-    /// event's name as text and the same probability as Tag.
+    /// symbol's Text and Tag hold its probability of failure as text (0 to 1): the report and the
+    /// one-event calculation show the Text, and Tag says it is set. The box above it (origin of the
+    /// symbol's incoming link, "Output Event1") holds the event's name as text and the same
+    /// probability as Tag, which the tree calculation reads.
     /// </summary>
     public partial class frmPropertyForm : Form
     {
@@ -44,6 +45,7 @@ namespace FMEAWindows
                 return;
             }
             Snode.Tag = p.ToString();
+            Snode.Text = p.ToString();
             ShapeNode box = Box();
             if (box != null)
             {

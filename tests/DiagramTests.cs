@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FMEAWindows;
+using MindFusion.Diagramming;
+using MindFusion.Diagramming.WinForms;
+using Xunit;
+
+namespace FMEA.Tests
+{
+    /// <summary>
+    /// Fault tree (frmFTA) and event tree (frmETA) built through the forms' own handlers and mouse,
+    /// with their dialogs answered the way a user would.
+    /// </summary>
+    [Collection("data layer")]
+    public class DiagramTests
+    {
+        static void Set(string name, object value)
+        {
+            var s = (ApplicationSettingsBase)typeof(frmFTA).Assembly.GetType("FMEAWindows.Properties.Settings").GetProperty("Default").GetValue(null);
+            s[name] = value;
+        }
+
+        /// <summary>Runs action; message boxes are answered with answer, any other new dialog is handed to dialog.</summary>
+        static List<string> Run(Action action, Action<Form> dialog = null, DialogResult answer = DialogResult.Yes)
+        {
+            var messages = new List<string>();
+            var old = new HashSet<Form>(Ui.OpenForms());
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Ui.OpenForms().Where(f => f.Visible && !old.Contains(f)).ToList())
+                {
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (text != null) { messages.Add((string)text.GetValue(f)); f.DialogResult = answer; f.Close(); }
+                    else if (dialog != null) { old.Add(f); dialog(f); }
+                }
+            };
+            timer.Start();
+            try { action(); Application.DoEvents(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return messages;
+        }
+
+        static void Call(object owner, string handler, params object[] args)
+        {
+            owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(owner, args);
+        }
+
+        /// <summary>A mouse press and release on the view: from one diagram point to another, with a drag between.</summary>
+        static void Mouse(DiagramView view, PointF from, PointF to, MouseButtons button = MouseButtons.Left)
+        {
+            Point a = view.DocToClient(from), b = view.DocToClient(to);
+            Call(view, "OnMouseDown", new MouseEventArgs(button, 1, a.X, a.Y, 0));
+            if (a != b) Call(view, "OnMouseMove", new MouseEventArgs(button, 0, b.X, b.Y, 0));
+            Call(view, "OnMouseUp", new MouseEventArgs(button, 1, b.X, b.Y, 0));
+        }
+
+        static PointF Mid(DiagramNode n) { return new PointF(n.Bounds.X + n.Bounds.Width / 2, n.Bounds.Y + n.Bounds.Height / 2); }
+
+        static ShapeNode Node(Diagram d, string tip, int index = 0) { return d.Nodes.OfType<ShapeNode>().Where(n => n.ToolTip == tip).ElementAt(index); }
+
+        /// <summary>A new fault tree: top = OR(AND(0.1, 0.2), 0.3), placed with the tool buttons, the insert menu, a
+        /// dragged link and the property form.</summary>
+        static frmFTA FaultTree(out Diagram d, bool probabilities = true)
+        {
+            Set("cnt", 2);
+            var fta = new frmFTA(false);
+            fta.Show();
+            var view = Ui.Field<DiagramView>(fta, "diagramView1");
+            d = Ui.Field<Diagram>(fta, "diagram1");
+            Ui.Click(fta, "btn_orgate_Click");
+            Mouse(view, new PointF(60, 20), new PointF(60, 20));
+            ShapeNode top = Node(d, "Output Event");
+            Mouse(view, Mid(top), Mid(top));
+            Ui.Click(fta, "insertANDGateToolStripMenuItem_Click");
+            ShapeNode andBox = Node(d, "Output Event", 1);
+            Ui.Click(fta, "insertPrimaryBasicEventToolStripMenuItem_Click");
+            andBox.Selected = true;
+            Ui.Click(fta, "insertPrimaryBasicEventToolStripMenuItem_Click");
+            // A secondary event placed on its own and attached by dragging from its box to the OR gate.
+            Ui.Click(fta, "btn_secondarybasicevent_Click");
+            Mouse(view, new PointF(150, 80), new PointF(150, 80));
+            Mouse(view, Mid(Node(d, "Output Event1", 2)), Mid(Node(d, "OR Gate")));
+            for (int i = 0; probabilities && i < 3; i++)
+            {
+                ShapeNode ev = (ShapeNode)Node(d, "Output Event1", i).OutgoingLinks[0].Destination;
+                Point at = view.DocToClient(Mid(ev));
+                Call(view, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, at.X, at.Y, 0));
+                var prop = Ui.OpenForms().OfType<frmPropertyForm>().Single();
+                Ui.Field<TextBox>(prop, "txt_probability").Text = "0." + (i + 1);
+                Ui.Field<Button>(prop, "btn_ok").PerformClick();
+            }
+            return fta;
+        }
+
+        static List<string> Calculate(frmFTA fta, ShapeNode at)
+        {
+            Mouse(Ui.Field<DiagramView>(fta, "diagramView1"), Mid(at), Mid(at));
+            return Run(() => Ui.Click(fta, "btn_calculate_Click"));
+        }
+
+        [Fact]
+        public void FaultTreeIsBuiltAndItsEventsCalculated()
+        {
+            Diagram d;
+            frmFTA fta = FaultTree(out d, false);
+            ShapeNode top = Node(d, "Output Event"), orGate = Node(d, "OR Gate");
+            Assert.Equal(10, d.Nodes.Count);
+            Assert.Equal(9, d.Links.Count);
+            Assert.Equal(new[] { "Output Event", "Output Event1" }, orGate.OutgoingLinks.Select(l => l.Destination.ToolTip));
+            Assert.Equal(new[] { "Primary and Secondary events must be assigned a probability of failure." }, Calculate(fta, top));
+            fta.Dispose();
+
+            fta = FaultTree(out d);
+            top = Node(d, "Output Event");
+            Assert.Equal("0.3", ((ShapeNode)Node(d, "Output Event1", 2).OutgoingLinks[0].Destination).Text);
+            // AND multiplies, OR is 1 - (1 - 0.02)(1 - 0.3); the one-event answer is the event's own value.
+            Assert.Equal(new[] { "probability of a fault tree upto selected node is  0.31400000." }, Calculate(fta, top));
+            Assert.Equal(new[] { "probability of a fault tree upto selected node is  0.02000000." }, Calculate(fta, Node(d, "Output Event", 1)));
+            Assert.Equal(new[] { "Probability of a selected node is 0.2." }, Calculate(fta, Node(d, "Output Event1", 1)));
+            Assert.Equal("ans", top.Tag);
+            fta.Dispose();
+        }
+
+        [Fact]
+        public void FaultTreeRefusesGateLinksAndEmptyGatesAndDeletesAll()
+        {
+            Diagram d;
+            frmFTA fta = FaultTree(out d);
+            var view = Ui.Field<DiagramView>(fta, "diagramView1");
+            Ui.Click(fta, "btn_andgate_Click");
+            Mouse(view, new PointF(150, 150), new PointF(150, 150));
+            ShapeNode lone = Node(d, "AND Gate", 1);
+            Assert.Equal(new[] { "Every Gate should have atleast one downstream connection." }, Calculate(fta, Node(d, "Output Event", 2)));
+            // A drag from a gate draws nothing; a gate-to-gate link the control reports is taken away again.
+            Mouse(view, Mid(lone), Mid(Node(d, "OR Gate")));
+            Assert.Equal(10, d.Links.Count);
+            var link = new DiagramLink(d, lone, Node(d, "OR Gate"));
+            d.Links.Add(link);
+            Assert.Equal(new[] { "Gate to Gate Connection not Allowed." }, Run(() => Call(fta, "diagram1_LinkCreated_1", d, new LinkEventArgs(link))));
+            Assert.Equal(10, d.Links.Count);
+            Ui.Click(fta, "btn_cursorarrow_Click");
+            Mouse(view, new PointF(5, 250), new PointF(5, 250));
+            Assert.Equal(new[] { "Select Atleast one Node." }, Run(() => Ui.Click(fta, "btn_calculate_Click")));
+            // Deleting an event box takes its symbol; Ctrl+A and Delete clear the rest.
+            Node(d, "Output Event1").Selected = true;
+            Call(view, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            Assert.Equal(10, d.Nodes.Count);
+            Call(fta, "diagramView1_KeyDown", view, new KeyEventArgs(Keys.Control | Keys.A));
+            Call(view, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            Assert.Empty(d.Nodes);
+            fta.Dispose();
+        }
+    }
+}
