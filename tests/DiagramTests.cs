@@ -47,9 +47,52 @@ namespace FMEA.Tests
             return messages;
         }
 
-        static void Call(object owner, string handler, params object[] args)
+        static object Call(object owner, string method, params object[] args)
         {
-            owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(owner, args);
+            return owner.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(owner, args);
+        }
+
+        /// <summary>The data layer the forms use for the database named.</summary>
+        static object Db(string database) { return database == "SqlDB" ? (object)new SqlModule.SqlDBModule() : new AccessModule.AccessDB(); }
+
+        static bool Locked(object db, int type, int id)
+        {
+            var r = (System.Data.Common.DbDataReader)Call(db, "Read_Alllock", type, id);
+            bool locked = r.Read();
+            r.Close();
+            return locked;
+        }
+
+        /// <summary>Answers frmCaption with a name (checking the name it offers first, when given).</summary>
+        static Action<Form> Caption(string name, string offered = null)
+        {
+            return f =>
+            {
+                var c = (frmCaption)f;
+                if (offered != null) Assert.Equal(offered, c.txt_name.Text);
+                c.txt_name.Text = name;
+                Ui.Field<Button>(c, "btn_ok").PerformClick();
+            };
+        }
+
+        /// <summary>Nodes (tip, text, tag) and links (ends by node position) of a diagram.</summary>
+        static List<string> Shape(Diagram d)
+        {
+            return d.Nodes.Select(n => n.ToolTip + "|" + ((ShapeNode)n).Text + "|" + n.Tag)
+                .Concat(d.Links.Select(l => d.Nodes.IndexOf(l.Origin) + ">" + d.Nodes.IndexOf(l.Destination) + " " + l.Text)).ToList();
+        }
+
+        /// <summary>Opens a stored tree the way the home page does (cnt 1, the name, the id in Tag).</summary>
+        static T Open<T>(string name, int id) where T : Form
+        {
+            Set("cnt", 1);
+            MDIFmea.openfileflag = true;
+            var f = (T)Activator.CreateInstance(typeof(T), new object[] { false });
+            typeof(T).GetField(typeof(T) == typeof(frmFTA) ? "FTAName" : "ETAName").SetValue(null, name);
+            f.Tag = id;
+            f.Show();
+            return f;
         }
 
         /// <summary>A mouse press and release on the view: from one diagram point to another, with a drag between.</summary>
@@ -156,6 +199,43 @@ namespace FMEA.Tests
             Call(view, "OnKeyDown", new KeyEventArgs(Keys.Delete));
             Assert.Empty(d.Nodes);
             fta.Dispose();
+        }
+    
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void FaultTreeIsSavedLockedAndReopenedTheSame(string database)
+        {
+            Set("Database", database);
+            Set("UserID", 1);
+            object db = Db(database);
+            string name = "Pump's tree " + database;
+            Diagram d;
+            frmFTA fta = FaultTree(out d);
+            List<string> shape = Shape(d);
+            Assert.Equal(new[] { "Data saved successfully." }, Run(() => Ui.Click(fta, "btn_SaveFTA_Click"), Caption(name)));
+            int id = (int)Call(db, "Read_FEBMaster", name.Replace("'", "__"), 1);
+            Assert.Equal(id, Convert.ToInt32(fta.Tag));
+            Assert.True(Locked(db, 1, id));
+            Assert.Empty(Run(() => Ui.Click(fta, "btn_Close_Click")));
+            Assert.True(fta.IsDisposed);
+            Assert.False(Locked(db, 1, id));
+
+            frmFTA again = Open<frmFTA>(name, id);
+            Assert.Equal(shape, Shape(Ui.Field<Diagram>(again, "diagram1")));
+            Assert.Equal("Fault Tree Analysis - " + name, again.Text);
+            frmFTA other = null;
+            Assert.Contains("is being edited by", Run(() => other = Open<frmFTA>(name, id)).Single());
+            Assert.StartsWith("Read only - Fault Tree Analysis  being edited by", Run(() => Ui.Click(other, "btn_SaveFTA_Click")).Single());
+            Ui.Click(other, "btn_Cancel_Click");
+            Assert.True(Locked(db, 1, id));
+
+            Run(() => Ui.Click(again, "btn_SaveAs_Click"), Caption("Copy 2", "Copy of " + name));
+            int copy = (int)Call(db, "Read_FEBMaster", "Copy 2", 1);
+            Assert.Equal(copy, Convert.ToInt32(again.Tag));
+            Assert.False(Locked(db, 1, id));
+            Assert.True(Locked(db, 1, copy));
+            Ui.Click(again, "diagramView1_Click");
+            Assert.Equal(new[] { "Do you want to save the changes?" }, Run(() => again.Close(), null, DialogResult.No));
+            Assert.False(Locked(db, 1, copy));
         }
     }
 }

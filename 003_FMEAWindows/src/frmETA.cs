@@ -149,9 +149,9 @@ namespace FMEAWindows
                 // i is the stored id of the tree named ETAName; it is the key compared against
                 // ToolID in the lock rows and written into the new lock entry.
                 if (Properties.Settings.Default.Database == "AccessDB")
-                    i = con.getFEBID(ETAName, x);
+                    i = con.getFEBID(ReplaceSingleQuotes_Underscore(ETAName), x);
                 else if (Properties.Settings.Default.Database == "SqlDB")
-                    i = sqlcon.getFEBID(ETAName, x);
+                    i = sqlcon.getFEBID(ReplaceSingleQuotes_Underscore(ETAName), x);
 
                 if (Properties.Settings.Default.Database == "AccessDB")
                 {

@@ -121,9 +121,9 @@ namespace FMEAWindows
                 int modid = 1;
                 int toolid = 0;
                 if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
-                    toolid = con.getFEBID(FTAName, modid);
+                    toolid = con.getFEBID(ReplaceSingleQuotes_Underscore(FTAName), modid);
                 else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
-                    toolid = sqlcon.getFEBID(FTAName, modid);
+                    toolid = sqlcon.getFEBID(ReplaceSingleQuotes_Underscore(FTAName), modid);
                
 
                 if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
