@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using FMEAWindows;
 using MindFusion.Diagramming;
 using MindFusion.Diagramming.WinForms;
+using Stimulsoft.Report.Export;
 using Xunit;
 
 namespace FMEA.Tests
@@ -102,6 +103,18 @@ namespace FMEA.Tests
             Call(view, "OnMouseDown", new MouseEventArgs(button, 1, a.X, a.Y, 0));
             if (a != b) Call(view, "OnMouseMove", new MouseEventArgs(button, 0, b.X, b.Y, 0));
             Call(view, "OnMouseUp", new MouseEventArgs(button, 1, b.X, b.Y, 0));
+        }
+
+        /// <summary>Double-click on a node, type the text into the box that opens, and press Enter.</summary>
+        static void Edit(DiagramView view, DiagramNode node, string text)
+        {
+            Point at = view.DocToClient(Mid(node));
+            Call(view, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0));
+            Call(view, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0));
+            Call(view, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, at.X, at.Y, 0));
+            TextBox box = view.Controls.OfType<TextBox>().Single();
+            box.Text = text;
+            Call(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
         }
 
         static PointF Mid(DiagramNode n) { return new PointF(n.Bounds.X + n.Bounds.Width / 2, n.Bounds.Y + n.Bounds.Height / 2); }
@@ -236,6 +249,41 @@ namespace FMEA.Tests
             Ui.Click(again, "diagramView1_Click");
             Assert.Equal(new[] { "Do you want to save the changes?" }, Run(() => again.Close(), null, DialogResult.No));
             Assert.False(Locked(db, 1, copy));
+        }
+    
+        /// <summary>Reads the report shown in frmstimulsoftReport and writes it to a PDF file as the viewer's Save does.</summary>
+        static Action<Form> Report(List<string> lines, string pdf)
+        {
+            return f =>
+            {
+                var viewer = ((frmstimulsoftReport)f).stiViewerControl1;
+                lines.AddRange(viewer.Controls.OfType<TextBox>().Single().Lines);
+                new StiPdfExportService().Export(viewer.Report, pdf);
+                f.Close();
+            };
+        }
+
+        [Fact]
+        public void FaultTreeIsLaidOutPreviewedAndReported()
+        {
+            Set("Database", "AccessDB");
+            Diagram d;
+            frmFTA fta = FaultTree(out d);
+            Edit(Ui.Field<DiagramView>(fta, "diagramView1"), Node(d, "Output Event"), "Pump stops");
+            Edit(Ui.Field<DiagramView>(fta, "diagramView1"), Node(d, "Output Event1"), "Seal leaks");
+            Ui.Click(fta, "btn_layout_Click");
+            Assert.True(Node(d, "Output Event", 1).Bounds.Top > Node(d, "Output Event").Bounds.Bottom);
+            Image overview = null;
+            Run(() => Ui.Click(fta, "btn_preview_Click"), f => { overview = Ui.Field<PictureBox>(f, "pb_overview").Image; f.Close(); });
+            Assert.True(overview.Width > 100);
+            var lines = new List<string>();
+            string pdf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fta-report.pdf");
+            Run(() => Ui.Click(fta, "btn_ExporttoExcel_Click"), Report(lines, pdf));
+            Assert.Equal(new[] { "Fault Tree Analysis Report", "Sr. No. | Node Name | Probability", "1 | Pump stops | 0.314", "2 |  | 0.3" }, lines.Skip(1).Take(4));
+            Assert.Contains("5 | Seal leaks | 0.1", lines);
+            Assert.Contains("[image]", lines);
+            Assert.Contains("(1 | Pump stops | 0.314) Tj", File.ReadAllText(pdf));
+            fta.Dispose();
         }
     }
 }
