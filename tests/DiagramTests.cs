@@ -285,5 +285,81 @@ namespace FMEA.Tests
             Assert.Contains("(1 | Pump stops | 0.314) Tj", File.ReadAllText(pdf));
             fta.Dispose();
         }
+    
+        /// <summary>Answers frmProbability: the event's text, the Yes and No percentages and the two outcomes.</summary>
+        static Action<Form> Probability(string ev, string yes, string no, string yesText, string noText)
+        {
+            return f =>
+            {
+                Ui.Field<TextBox>(f, "txt_nextevent").Text = ev;
+                Ui.Field<TextBox>(f, "txt_probabilityofYes").Text = yes;
+                Ui.Field<TextBox>(f, "txt_probabilityofNo").Text = no;
+                Ui.Field<TextBox>(f, "txt_descriptionYes").Text = yesText;
+                Ui.Field<TextBox>(f, "txt_descriptionNo").Text = noText;
+                Ui.Field<Button>(f, "btn_Ok").PerformClick();
+            };
+        }
+
+        static ShapeNode Text(Diagram d, string text) { return d.Nodes.OfType<ShapeNode>().First(n => n.Text == text); }
+
+        /// <summary>A new event tree: "Pump runs", then "Power fails" Yes 30% "Trip" / No 70% "fire", then after
+        /// "Trip" "Backup starts" Yes 40% "Safe" / No 60% "Fire".</summary>
+        static frmETA EventTree(out Diagram d)
+        {
+            Set("cnt", 2);
+            var eta = new frmETA(false);
+            eta.Show();
+            var view = Ui.Field<DiagramView>(eta, "diagramView1");
+            d = Ui.Field<Diagram>(eta, "diagram1");
+            Mouse(view, Mid(d.Nodes[0]), Mid(d.Nodes[0]));
+            Call(eta, "diagramView1_KeyDown", view, new KeyEventArgs(Keys.F2));
+            TextBox box = view.Controls.OfType<TextBox>().Single();
+            box.Text = "Pump runs";
+            Call(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+            Mouse(view, Mid(d.Nodes[1]), Mid(d.Nodes[1]));
+            Run(() => Ui.Click(eta, "btn_Addbranch_Click"), Probability("Power fails", "30", "70", "Trip", "fire"));
+            ShapeNode trip = Text(d, "Trip");
+            Mouse(view, Mid(trip), Mid(trip));
+            Run(() => Ui.Click(eta, "btn_Addbranch_Click"), Probability("Backup starts", "40", "60", "Safe", "Fire"));
+            return eta;
+        }
+
+        [Fact]
+        public void EventTreeIsBuiltEditedAndCut()
+        {
+            Diagram d;
+            frmETA eta = EventTree(out d);
+            var view = Ui.Field<DiagramView>(eta, "diagramView1");
+            Assert.Equal(new[] { "Pump runs", "Power fails", "Trip", "fire", "Fire", "Safe", "Backup starts" }, d.Nodes.Select(n => ((ShapeNode)n).Text));
+            Assert.Equal(new[] { "", "Yes (P: 30%)", "No (P: 70%)", "", "Yes (P: 40%)", "No (P: 60%)" }, d.Links.Select(l => l.Text));
+            Assert.Equal(Color.Black, Text(d, "Pump runs").TextColor);
+            // A second branch on a node that has one is refused.
+            Mouse(view, Mid(Text(d, "Trip")), Mid(Text(d, "Trip")));
+            Assert.Equal(new[] { "Already Contain a Branch,You Cannot Add Another Branch." }, Run(() => Ui.Click(eta, "btn_Addbranch_Click")));
+
+            ShapeNode backup = Text(d, "Backup starts");
+            Mouse(view, Mid(backup), Mid(backup));
+            var shown = new List<string>();
+            Run(() => Ui.Click(eta, "btn_EditBranch_Click"), f =>
+            {
+                shown.AddRange(new[] { "txt_nextevent", "txt_probabilityofYes", "txt_probabilityofNo", "txt_descriptionYes", "txt_descriptionNo" }.Select(t => Ui.Field<TextBox>(f, t).Text));
+                Probability("Backup starts", "45", "55", "Safe", "Fire")(f);
+            });
+            Assert.Equal(new[] { "Backup starts", "40", "60", "Safe", "Fire" }, shown);
+            Assert.Equal("No (P: 55%)", d.Links.Last().Text);
+
+            Mouse(view, Mid(Text(d, "Trip")), Mid(Text(d, "Trip")));
+            Ui.Click(eta, "copyTextToolStripMenuItem_Click");
+            Mouse(view, Mid(Text(d, "fire")), Mid(Text(d, "fire")));
+            Ui.Click(eta, "pasteTextToolStripMenuItem_Click");
+            Assert.Equal(2, d.Nodes.Count(n => ((ShapeNode)n).Text == "Trip"));
+
+            // Deleting a branching event takes it and all below it.
+            Mouse(view, Mid(backup), Mid(backup));
+            Assert.Single(Run(() => Ui.Click(eta, "btn_deleteBranch_Click")));
+            Assert.Equal(4, d.Nodes.Count);
+            Assert.Equal(3, d.Links.Count);
+            eta.Dispose();
+        }
     }
 }
