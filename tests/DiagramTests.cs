@@ -361,5 +361,81 @@ namespace FMEA.Tests
             Assert.Equal(3, d.Links.Count);
             eta.Dispose();
         }
+    
+        [Fact]
+        public void EventTreeGivesPathProductsOfItsEvents()
+        {
+            Diagram d;
+            frmETA eta = EventTree(out d);
+            var view = Ui.Field<DiagramView>(eta, "diagramView1");
+            ShapeNode fire = Text(d, "Fire");
+            Mouse(view, Mid(fire), Mid(fire));
+            string said = null;
+            var red = new List<string>();
+            Run(() => Ui.Click(eta, "btn_EvaluateprobabilityofSelectedNode_Click"), f =>
+            {
+                said = Ui.Field<Label>(f, "lbl_probability").Text;
+                red.AddRange(d.Links.Where(l => l.Pen.Color == Color.Red).Select(l => l.Text));
+                f.Close();
+            });
+            // 30% Yes, then 60% No: 0.3 * 0.6.
+            Assert.Equal("Probability of the selected node : 18 %", said);
+            Assert.Equal(new[] { "Yes (P: 30%)", "No (P: 60%)" }, red.Where(t => t != ""));
+
+            // End events: "fire" and "Fire" are one outcome (70% + 18%); the report reads the grid the same way.
+            var grid = new List<string>();
+            Run(() => Ui.Click(eta, "btn_EvaluateProbabilityofAllEndEvents_Click"), f =>
+            {
+                var g = ((frmProbabilityofEndEvent)f).grid_PEE;
+                for (int r = 0; r < g.Rows; r++)
+                    grid.Add(string.Join("|", Enumerable.Range(0, 4).Select(c => g.Cell(r, c).Text)) + (g.Cell(r, 3).MergeCell ? " merged" : ""));
+                g.Cell(2, 1).SetFocus();
+                Ui.Click(f, "btn_showpath_Click");
+            });
+            Assert.Equal(new[] { "Sr. No.|End Event|Probability|Total Probability", "1|fire|70%|88% merged", "2|Fire|18%| merged", "3|Safe|12%|12%" }, grid);
+            Assert.Equal(new[] { "Yes (P: 30%)", "No (P: 60%)" }, d.Links.Where(l => l.Pen.Color == Color.Red && l.Text != "").Select(l => l.Text));
+            Ui.Click(eta, "btn_ResettheTree_Click");
+            Assert.DoesNotContain(d.Links, l => l.Pen.Color == Color.Red);
+            eta.Dispose();
+        }
+    
+        /// <summary>Answers a save-file dialog with a path, the way a user types it and presses Save.</summary>
+        static Action<Form> SaveAs(string path)
+        {
+            return f =>
+            {
+                object dialog = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic).GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                Func<string, object> field = n => typeof(FileDialog).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                ((ComboBox)field("fileNameComboBox")).Text = path;
+                ((Button)field("openSaveButton")).PerformClick();
+            };
+        }
+
+        [Fact]
+        public void EventTreeIsReportedWithTheLogoAndExportedToPdf()
+        {
+            Set("Database", "SqlDB");
+            var sql = new SqlModule.SqlDBModule();
+            sql.delete_companylogo("companylogo");
+            using (var logo = new Bitmap(400, 100))
+            using (var png = new MemoryStream())
+            {
+                logo.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                sql.save_logoDetails("companylogo", "logo.png", png.ToArray());
+            }
+            Diagram d;
+            frmETA eta = EventTree(out d);
+            var lines = new List<string>();
+            string pdf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "eta-report.pdf");
+            Run(() => Ui.Click(eta, "btn_report_Click"), Report(lines, pdf));
+            Assert.Equal(new[] { "[image]  Event Tree Analysis Report", "Sr. No. | End Event | Probability | Total Probability", "1 | fire | 70% | 88%",
+                "2 | Fire | 18% | ", "3 | Safe | 12% | 12%" }, lines.Skip(1).Take(5));
+            Assert.Contains("(1 | fire | 70% | 88%) Tj", File.ReadAllText(pdf));
+            string diagramPdf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "eta.pdf");
+            File.Delete(diagramPdf);
+            Run(() => Ui.Click(eta, "btn_ExportToExcel_Click"), SaveAs(diagramPdf));
+            Assert.Contains("/Subtype /Image", File.ReadAllText(diagramPdf));
+            eta.Dispose();
+        }
     }
 }
