@@ -437,5 +437,66 @@ namespace FMEA.Tests
             Assert.Contains("/Subtype /Image", File.ReadAllText(diagramPdf));
             eta.Dispose();
         }
+    
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void EventTreeIsSavedLockedAndReopenedTheSame(string database)
+        {
+            Set("Database", database);
+            Set("UserID", 1);
+            object db = Db(database);
+            string name = "Power loss " + database;
+            Diagram d;
+            frmETA eta = EventTree(out d);
+            List<string> shape = Shape(d);
+            Assert.Equal(new[] { "Data saved successfully." }, Run(() => Ui.Click(eta, "btn_SaveETA_Click"), Caption(name)));
+            int id = (int)Call(db, "Read_FEBMaster", name, 2);
+            Assert.True(Locked(db, 2, id));
+            Assert.Equal(new[] { "Data saved successfully." }, Run(() => Ui.Click(eta, "btn_SaveETA_Click")));
+            Assert.Equal("Event Tree Analysis - [ " + name + " ]", eta.Text);
+            Ui.Click(eta, "btn_Closewithoutsaving_Click");
+            Assert.True(eta.IsDisposed);
+            Assert.False(Locked(db, 2, id));
+
+            eta = Open<frmETA>(name, id);
+            d = Ui.Field<Diagram>(eta, "diagram1");
+            Assert.Equal(shape, Shape(d));
+            Assert.True(Locked(db, 2, id));
+            Mouse(Ui.Field<DiagramView>(eta, "diagramView1"), Mid(Text(d, "Fire")), Mid(Text(d, "Fire")));
+            string said = null;
+            Run(() => Ui.Click(eta, "btn_EvaluateprobabilityofSelectedNode_Click"), f => { said = Ui.Field<Label>(f, "lbl_probability").Text; f.Close(); });
+            Assert.Equal("Probability of the selected node : 18 %", said);
+
+            Run(() => Ui.Click(eta, "btn_SaveAs_Click"), Caption("Copy " + name, "Copy of " + name));
+            int copy = (int)Call(db, "Read_FEBMaster", "Copy " + name, 2);
+            Assert.False(Locked(db, 2, id));
+            Assert.True(Locked(db, 2, copy));
+            Assert.Empty(Run(() => Ui.Click(eta, "btn_SaveandClose_Click")));
+            Assert.True(eta.IsDisposed);
+            Assert.False(Locked(db, 2, copy));
+        }
+    
+        [Fact]
+        public void EventTreeOverviewAndLibraryTextsGoOnTheSelectedNode()
+        {
+            Diagram d;
+            frmETA eta = EventTree(out d);
+            Image overview = null;
+            Run(() => Ui.Click(eta, "btn_Preview_Click"), f => { overview = Ui.Field<PictureBox>(f, "pb_overview").Image; f.Close(); });
+            Assert.True(overview.Width > 100);
+            ShapeNode trip = Text(d, "Trip");
+            Mouse(Ui.Field<DiagramView>(eta, "diagramView1"), Mid(trip), Mid(trip));
+            var offered = new List<string>();
+            Run(() => Ui.Click(eta, "btn_library_Click"), f =>
+            {
+                var g = Ui.Field<FlexCell.Grid>(f, "grid_ImpactEvent");
+                offered.AddRange(Enumerable.Range(1, g.Rows - 1).Select(r => g.Cell(r, 1).Text));
+                g.Cell(6, 1).SetFocus();
+                Ui.Field<Button>(f, "btn_Assigntoselectednode").PerformClick();
+            });
+            // The texts typed in the tree, each once.
+            Assert.Equal(new[] { "Pump runs", "Power fails", "Trip", "fire", "Fire", "Safe", "Backup starts" }, offered);
+            Assert.Equal("Safe", trip.Text);
+            eta.Dispose();
+        }
     }
 }

@@ -82,9 +82,27 @@ namespace FMEAWindows
             frmPreview.ShowDialog();
         }
 
+        /// <summary>
+        /// Opens the impact/event library with the texts typed so far in this tree (grey texts are
+        /// placeholders) and puts the one assigned there on the selected node, as an in-place edit
+        /// would.
+        /// </summary>
         private void btn_library_Click(object sender, EventArgs e)
-        {            
-           
+        {
+            ArrayList texts = new ArrayList();
+            foreach (DiagramNode n in diagram1.Nodes)
+                if (((ShapeNode)n).TextColor != Color.LightGray)
+                    texts.Add(((ShapeNode)n).Text);
+            ShapeNode node = diagram1.ActiveItem as ShapeNode;
+            nodetext = "";
+            using (frmImpactEventLibrary library = new frmImpactEventLibrary(texts))
+                library.ShowDialog();
+            if (node != null && nodetext != "")
+            {
+                node.Text = nodetext;
+                node.TextColor = Color.Black;
+                diagram1_NodeTextEdited(diagram1, new EditNodeTextEventArgs(node));
+            }
         }
 
         private void ETA_KeyDown(object sender, KeyEventArgs e)

@@ -48,10 +48,10 @@ namespace FMEAWindows
         }
         private void btn_Assigntoselectednode_Click(object sender, EventArgs e)
         {
-            // Takes whichever cell is active, which may be the header, and hands it to frmETA
-            // through its nodetext member.
-            string a = grid_ImpactEvent.ActiveCell.Text;
-            frmETA.nodetext = a;
+            // Hands the text of the active row to frmETA through its nodetext member; the header
+            // row is no text of the library.
+            if (grid_ImpactEvent.ActiveCell.Row > 0)
+                frmETA.nodetext = grid_ImpactEvent.ActiveCell.Text;
             this.Close();
         }
         private void btn_Cancel_Click(object sender, EventArgs e)
