@@ -251,6 +251,14 @@ namespace FMEA.Tests
             Assert.False(Locked(db, 1, copy));
         }
     
+        /// <summary>A company logo picture in a file of its own.</summary>
+        static string Logo()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fmea-logo.png");
+            using (var logo = new Bitmap(400, 100)) logo.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+            return path;
+        }
+
         /// <summary>Reads the report shown in frmstimulsoftReport and writes it to a PDF file as the viewer's Save does.</summary>
         static Action<Form> Report(List<string> lines, string pdf)
         {
@@ -266,7 +274,10 @@ namespace FMEA.Tests
         [Fact]
         public void FaultTreeIsLaidOutPreviewedAndReported()
         {
-            Set("Database", "AccessDB");
+            Set("Database", "SqlDB");
+            var sql = new SqlModule.SqlDBModule();
+            sql.delete_companylogo("companylogo");
+            sql.save_logoDetails("companylogo", "logo.png", File.ReadAllBytes(Logo()));
             Diagram d;
             frmFTA fta = FaultTree(out d);
             Edit(Ui.Field<DiagramView>(fta, "diagramView1"), Node(d, "Output Event"), "Pump stops");
@@ -279,7 +290,7 @@ namespace FMEA.Tests
             var lines = new List<string>();
             string pdf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fta-report.pdf");
             Run(() => Ui.Click(fta, "btn_ExporttoExcel_Click"), Report(lines, pdf));
-            Assert.Equal(new[] { "Fault Tree Analysis Report", "Sr. No. | Node Name | Probability", "1 | Pump stops | 0.314", "2 |  | 0.3" }, lines.Skip(1).Take(4));
+            Assert.Equal(new[] { "[image]  Fault Tree Analysis Report", "Sr. No. | Node Name | Probability", "1 | Pump stops | 0.314", "2 |  | 0.3" }, lines.Skip(1).Take(4));
             Assert.Contains("5 | Seal leaks | 0.1", lines);
             Assert.Contains("[image]", lines);
             Assert.Contains("(1 | Pump stops | 0.314) Tj", File.ReadAllText(pdf));
@@ -414,15 +425,8 @@ namespace FMEA.Tests
         [Fact]
         public void EventTreeIsReportedWithTheLogoAndExportedToPdf()
         {
-            Set("Database", "SqlDB");
-            var sql = new SqlModule.SqlDBModule();
-            sql.delete_companylogo("companylogo");
-            using (var logo = new Bitmap(400, 100))
-            using (var png = new MemoryStream())
-            {
-                logo.Save(png, System.Drawing.Imaging.ImageFormat.Png);
-                sql.save_logoDetails("companylogo", "logo.png", png.ToArray());
-            }
+            Set("Database", "AccessDB");
+            frmETA.ini.IniWriteValue("Info", "companyLogoPath", Logo());
             Diagram d;
             frmETA eta = EventTree(out d);
             var lines = new List<string>();
@@ -431,6 +435,7 @@ namespace FMEA.Tests
             Assert.Equal(new[] { "[image]  Event Tree Analysis Report", "Sr. No. | End Event | Probability | Total Probability", "1 | fire | 70% | 88%",
                 "2 | Fire | 18% | ", "3 | Safe | 12% | 12%" }, lines.Skip(1).Take(5));
             Assert.Contains("(1 | fire | 70% | 88%) Tj", File.ReadAllText(pdf));
+            frmETA.ini.IniWriteValue("Info", "companyLogoPath", "");
             string diagramPdf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "eta.pdf");
             File.Delete(diagramPdf);
             Run(() => Ui.Click(eta, "btn_ExportToExcel_Click"), SaveAs(diagramPdf));
