@@ -348,16 +348,31 @@ namespace FMEA.Tests
             Mouse(view, Mid(Text(d, "Trip")), Mid(Text(d, "Trip")));
             Assert.Equal(new[] { "Already Contain a Branch,You Cannot Add Another Branch." }, Run(() => Ui.Click(eta, "btn_Addbranch_Click")));
 
+            // A first branch added in another tree leaves nothing behind for this edit.
+            Set("cnt", 2);
+            var other = new frmETA(false);
+            other.Show();
+            Diagram o = Ui.Field<Diagram>(other, "diagram1");
+            Mouse(Ui.Field<DiagramView>(other, "diagramView1"), Mid(o.Nodes[1]), Mid(o.Nodes[1]));
+            Run(() => Ui.Click(other, "btn_Addbranch_Click"), Probability("Leak", "10", "90", "Stop", "Run"));
+            other.Dispose();
             ShapeNode backup = Text(d, "Backup starts");
             Mouse(view, Mid(backup), Mid(backup));
             var shown = new List<string>();
             Run(() => Ui.Click(eta, "btn_EditBranch_Click"), f =>
             {
                 shown.AddRange(new[] { "txt_nextevent", "txt_probabilityofYes", "txt_probabilityofNo", "txt_descriptionYes", "txt_descriptionNo" }.Select(t => Ui.Field<TextBox>(f, t).Text));
-                Probability("Backup starts", "45", "55", "Safe", "Fire")(f);
+                Probability("Backup starts", "100", "0", "Safe", "Fire")(f);
             });
             Assert.Equal(new[] { "Backup starts", "40", "60", "Safe", "Fire" }, shown);
-            Assert.Equal("No (P: 55%)", d.Links.Last().Text);
+            Assert.Equal("No (P: 0%)", d.Links.Last().Text);
+            // No branch after a 0% branch; a branch given up in the dialog is taken away again.
+            Mouse(view, Mid(Text(d, "Fire")), Mid(Text(d, "Fire")));
+            Assert.Equal(new[] { "Probability of Previous Branch is 0\nYou cannot add the Branch." }, Run(() => Ui.Click(eta, "btn_Addbranch_Click")));
+            Mouse(view, Mid(Text(d, "Safe")), Mid(Text(d, "Safe")));
+            Run(() => Ui.Click(eta, "btn_Addbranch_Click"), f => Ui.Field<Button>(f, "btn_Cancel").PerformClick());
+            Assert.Equal(7, d.Nodes.Count);
+            Assert.Null(Text(d, "Safe").Tag);
 
             Mouse(view, Mid(Text(d, "Trip")), Mid(Text(d, "Trip")));
             Ui.Click(eta, "copyTextToolStripMenuItem_Click");

@@ -51,7 +51,7 @@ namespace FMEAWindows
 		public   int unique_id= 9;
         /// <summary>
         /// colorflag is cleared once the OK handler has used it. mainflag is cleared on Cancel and
-        /// after the mainflag edit path.
+        /// after OK, so a later edit (in any event tree) does not take the add path.
         /// </summary>
         public static int flag = 0;
         public static int colorflag = 0;
@@ -234,6 +234,7 @@ namespace FMEAWindows
 						}		
 						
 			          this.Close();
+			          mainflag = 0;
 					}
 					else if (mainflag== 1)
 					{
