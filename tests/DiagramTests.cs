@@ -96,22 +96,24 @@ namespace FMEA.Tests
             return f;
         }
 
-        /// <summary>A mouse press and release on the view: from one diagram point to another, with a drag between.</summary>
-        static void Mouse(DiagramView view, PointF from, PointF to, MouseButtons button = MouseButtons.Left)
+        /// <summary>A left mouse press and release on the view: from one diagram point to another, with a drag between.</summary>
+        static void Mouse(DiagramView view, PointF from, PointF to)
         {
             Point a = view.DocToClient(from), b = view.DocToClient(to);
-            Call(view, "OnMouseDown", new MouseEventArgs(button, 1, a.X, a.Y, 0));
-            if (a != b) Call(view, "OnMouseMove", new MouseEventArgs(button, 0, b.X, b.Y, 0));
-            Call(view, "OnMouseUp", new MouseEventArgs(button, 1, b.X, b.Y, 0));
+            Call(view, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, a.X, a.Y, 0));
+            if (a != b) Call(view, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, b.X, b.Y, 0));
+            Call(view, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, b.X, b.Y, 0));
         }
 
-        /// <summary>Double-click on a node, type the text into the box that opens, and press Enter.</summary>
-        static void Edit(DiagramView view, DiagramNode node, string text)
+        static void DoubleClick(DiagramView view, DiagramNode node)
         {
             Point at = view.DocToClient(Mid(node));
-            Call(view, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0));
-            Call(view, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0));
             Call(view, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, at.X, at.Y, 0));
+        }
+
+        /// <summary>Types into the in-place edit box open on the view and presses Enter.</summary>
+        static void Type(DiagramView view, string text)
+        {
             TextBox box = view.Controls.OfType<TextBox>().Single();
             box.Text = text;
             Call(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
@@ -145,9 +147,7 @@ namespace FMEA.Tests
             Mouse(view, Mid(Node(d, "Output Event1", 2)), Mid(Node(d, "OR Gate")));
             for (int i = 0; probabilities && i < 3; i++)
             {
-                ShapeNode ev = (ShapeNode)Node(d, "Output Event1", i).OutgoingLinks[0].Destination;
-                Point at = view.DocToClient(Mid(ev));
-                Call(view, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, at.X, at.Y, 0));
+                DoubleClick(view, Node(d, "Output Event1", i).OutgoingLinks[0].Destination);
                 var prop = Ui.OpenForms().OfType<frmPropertyForm>().Single();
                 Ui.Field<TextBox>(prop, "txt_probability").Text = "0." + (i + 1);
                 Ui.Field<Button>(prop, "btn_ok").PerformClick();
@@ -280,8 +280,13 @@ namespace FMEA.Tests
             sql.save_logoDetails("companylogo", "logo.png", File.ReadAllBytes(Logo()));
             Diagram d;
             frmFTA fta = FaultTree(out d);
-            Edit(Ui.Field<DiagramView>(fta, "diagramView1"), Node(d, "Output Event"), "Pump stops");
-            Edit(Ui.Field<DiagramView>(fta, "diagramView1"), Node(d, "Output Event1"), "Seal leaks");
+            var view = Ui.Field<DiagramView>(fta, "diagramView1");
+            foreach (var edit in new[] { Tuple.Create(Node(d, "Output Event"), "Pump stops"), Tuple.Create(Node(d, "Output Event1"), "Seal leaks") })
+            {
+                Mouse(view, Mid(edit.Item1), Mid(edit.Item1));
+                DoubleClick(view, edit.Item1);
+                Type(view, edit.Item2);
+            }
             Ui.Click(fta, "btn_layout_Click");
             Assert.True(Node(d, "Output Event", 1).Bounds.Top > Node(d, "Output Event").Bounds.Bottom);
             Image overview = null;
@@ -324,9 +329,7 @@ namespace FMEA.Tests
             d = Ui.Field<Diagram>(eta, "diagram1");
             Mouse(view, Mid(d.Nodes[0]), Mid(d.Nodes[0]));
             Call(eta, "diagramView1_KeyDown", view, new KeyEventArgs(Keys.F2));
-            TextBox box = view.Controls.OfType<TextBox>().Single();
-            box.Text = "Pump runs";
-            Call(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+            Type(view, "Pump runs");
             Mouse(view, Mid(d.Nodes[1]), Mid(d.Nodes[1]));
             Run(() => Ui.Click(eta, "btn_Addbranch_Click"), Probability("Power fails", "30", "70", "Trip", "fire"));
             ShapeNode trip = Text(d, "Trip");
