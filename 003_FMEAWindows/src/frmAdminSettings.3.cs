@@ -335,11 +335,14 @@ namespace FMEAWindows
                             sqlcon.CloseConnection();
                         }
                         int i = 0;
+                        // The list is filled afresh: after a search it held fewer rows than there are users.
+                        dgvUserMgmt.Rows.Clear();
                         if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
                         {
                             OleDbDataReader dr2 = con.readAdminUserDtls();
                             while (dr2.Read())
                             {
+                                dgvUserMgmt.Rows.Add();
                                 dgvUserMgmt.Rows[i].Tag = dr2["UserID"].ToString();
                                 dgvUserMgmt.Rows[i].Cells["colFirstName"].Value = ReplaceUnderscore_SingleQuotes(dr2["FirstName"].ToString());
                                 dgvUserMgmt.Rows[i].Cells["colLastName"].Value = ReplaceUnderscore_SingleQuotes(dr2["LastName"].ToString());

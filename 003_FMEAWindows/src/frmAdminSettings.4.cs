@@ -64,8 +64,8 @@ namespace FMEAWindows
                         oldpath = datapoolPath;
                         newpath = txtBrowseGeneralGuidelinedoc.Text;
 
-                        //Get the Files
-                        string[] dirFiles = Directory.GetFiles(oldpath);
+                        //Get the Files (none while no pool was set before, as in a fresh ini)
+                        string[] dirFiles = oldpath == "" ? new string[0] : Directory.GetFiles(oldpath);
                         string[] filenames = new string[dirFiles.Length];
                         for (int count = 0; count < dirFiles.Length; count++)
                         {
@@ -350,10 +350,10 @@ namespace FMEAWindows
                                 string filename = fi.Name;
                                 // The base directory already ends in a separator, so plain
                                 // concatenation gives "<base>Company Logo". The copy overwrites a
-                                // logo with the same name.
+                                // logo with the same name; the reports open that copy.
                                 string path1 = Path.Combine(AppDomain.CurrentDomain.BaseDirectory + "Company Logo", fi.Name);
                                 fi.CopyTo(path1, true);
-                                txtCompanyLogo.Text = AppDomain.CurrentDomain.BaseDirectory + "Company Logo\\" + filename;
+                                txtCompanyLogo.Text = path1;
                                 ini.IniWriteValue("Info", "CompanyLogoPath", txtCompanyLogo.Text);
                                 Properties.Settings.Default.CompanyLogo = txtCompanyLogo.Text;
                             }
@@ -395,9 +395,9 @@ namespace FMEAWindows
                             // checked.
                             int ID_DEL = sqlcon.delete_companylogo("companylogo");
                             string uncpath = ResolveToUNC(filename);
-                            // The part after the last backslash is the bare file name. For
+                            // The part after the last separator is the bare file name. For
                             // example, "C:\img\logo.png" gives "logo.png".
-                            string[] name= filename.Split('\\');
+                            string[] name= filename.Split('\\', '/');
                             int ID = sqlcon.save_logoDetails("companylogo", name[name.Length-1], bytes);
                             if (ID > 0)
                             {

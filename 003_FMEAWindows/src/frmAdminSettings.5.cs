@@ -184,9 +184,18 @@ namespace FMEAWindows
             else
             {
                 string sDL = GetDriveLetter(pPath);
-                oMO.Path = new ManagementPath(string.Format("Win32_LogicalDisk='{0}'", sDL));
-                uint iDriveType = System.Convert.ToUInt32(oMO["DriveType"]);
-                string sUNCPath = System.Convert.ToString(oMO["ProviderName"]);
+                uint iDriveType = 0;
+                string sUNCPath = "";
+                try
+                {
+                    oMO.Path = new ManagementPath(string.Format("Win32_LogicalDisk='{0}'", sDL));
+                    iDriveType = System.Convert.ToUInt32(oMO["DriveType"]);
+                    sUNCPath = System.Convert.ToString(oMO["ProviderName"]);
+                }
+                catch (NotImplementedException)
+                {
+                    // Mono has no WMI: the drive counts as a local one.
+                }
                 oMO = null;
                 //DRIVE_REMOTE = 4
                 if (iDriveType == 4)

@@ -44,9 +44,10 @@ namespace FMEAWindows
             }
               
             setPathValues();
-            // Row index counter: it must equal the index of the row just added. That holds only if
-            // dgvReportsList starts empty, because this grid is not cleared before filling.
+            // Row index counter: it must equal the index of the row just added, so the grid is
+            // cleared first (the unblock buttons load the form again).
             int i = 0;
+            dgvReportsList.Rows.Clear();
             // Only "AccessDB" and "SqlDB" are handled here and in every Bind method. Any other
             // Database setting leaves these grids empty and throws nothing.
             if (Properties.Settings.Default.Database == "AccessDB")

@@ -290,6 +290,12 @@ namespace FMEAWindows
             this.btn_DeleteLink.AutoSize = true;
             this.btn_DeleteLink.Text = "Delete Link";
             this.btn_DeleteLink.Click += new System.EventHandler(this.btn_DeleteLink_Click);
+            // the guideline and template documents of the common data pool
+            System.Windows.Forms.Button btn_guidelines = new System.Windows.Forms.Button { AutoSize = true, Name = "btn_guidelines", Text = "Guidelines" };
+            btn_guidelines.Click += delegate { using (Form f = new frmViewGeneralGuidelineDocs(IscloudLogin)) f.ShowDialog(); };
+            System.Windows.Forms.Button btn_templates = new System.Windows.Forms.Button { AutoSize = true, Name = "btn_templates", Text = "Templates" };
+            btn_templates.Click += delegate { using (Form f = new frmViewTemplateDocs(IscloudLogin)) f.ShowDialog(); };
+            this.pnlLinkage.Controls.AddRange(new System.Windows.Forms.Control[] { btn_guidelines, btn_templates });
             // frmFMEATree
             this.ClientSize = new System.Drawing.Size(1000, 650);
             this.Controls.Add(this.splitContainer1);

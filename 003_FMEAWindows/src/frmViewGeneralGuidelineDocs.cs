@@ -48,40 +48,13 @@ namespace FMEAWindows
             // handlers.
             cmbSearchIn.SelectedItem = cmbSearchIn.Items[0];
             BindGeneralGuidelineDocs();
-            int count = 0;
-            // If the Database setting is neither "AccessDB" nor "SqlDB", count stays 0 and the
-            // path ends up as "\\".
-            if(FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
-                count = con.countFileUploadPath();
-            else if(FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
-                count = sqlcon.countFileUploadPath();
-            // The path is read only when exactly one upload-path record exists. With zero records
-            // or several, the path stays empty.
-            if (count == 1)
-            {
-                if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
-                {
-                    System.Data.OleDb.OleDbDataReader dr = con.readFileUploadPath();
-                    // If several rows are returned, the last one read wins.
-                    while (dr.Read())
-                    {
-                        strGeneralGuidelineDocsPath = dr["GeneralGuidelineDoc"].ToString();
-                    }
-                    // The reader is closed before its connection.
-                    dr.Close();
-                    con.CloseConnection();
-                }
-                else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
-                {
-                    SqlDataReader dr = sqlcon.readFileUploadPath();
-                    while (dr.Read())
-                    {
-                        strGeneralGuidelineDocsPath = dr["GeneralGuidelineDoc"].ToString();
-                    }
-                    dr.Close();
-                    sqlcon.CloseConnection();
-                }
-            }
+            // The documents lie in the common data pool set on the admin screen's upload tab: the
+            // ini's datapoolPath for Access, the "commondatapool" row for SqlDB. Any other
+            // Database setting leaves the path empty.
+            if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
+                strGeneralGuidelineDocsPath = frmAdminSettings.ini.IniReadValue("Info", "datapoolPath");
+            else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
+                strGeneralGuidelineDocsPath = sqlcon.getcommondatapool("commondatapool");
             // The separator is appended even when no folder was read, so an unset path becomes
             // exactly "\\". For example, "C:\Docs" becomes "C:\Docs\", and an empty value becomes
             // "\\", which the View button treats as "no folder configured".
@@ -104,6 +77,8 @@ namespace FMEAWindows
                     // count.
                     dgvGeneralGuideline.Rows.Add();
                     dgvGeneralGuideline.Rows[count].Cells["DocName"].Value = dr["FileName"].ToString();
+                    // The View button deletes a row whose file is gone by this DocID.
+                    dgvGeneralGuideline.Rows[count].Tag = dr["DocID"].ToString();
                     dgvGeneralGuideline.Rows[count].Cells["Description"].Value = dr["Narration"].ToString();
                     count = count + 1;
                 }
@@ -117,6 +92,7 @@ namespace FMEAWindows
                 {
                     dgvGeneralGuideline.Rows.Add();
                     dgvGeneralGuideline.Rows[count].Cells["DocName"].Value = dr["FileName"].ToString();
+                    dgvGeneralGuideline.Rows[count].Tag = dr["DocID"].ToString();
                     dgvGeneralGuideline.Rows[count].Cells["Description"].Value = dr["Narration"].ToString();
                     count = count + 1;
                 }
@@ -154,6 +130,7 @@ namespace FMEAWindows
                     {
                         dgvGeneralGuideline.Rows.Add();
                         dgvGeneralGuideline.Rows[count].Cells["DocName"].Value = dr["FileName"].ToString();
+                        dgvGeneralGuideline.Rows[count].Tag = dr["DocID"].ToString();
                         dgvGeneralGuideline.Rows[count].Cells["Description"].Value = dr["Narration"].ToString();
                         count = count + 1;
                     }
@@ -167,6 +144,7 @@ namespace FMEAWindows
                     {
                         dgvGeneralGuideline.Rows.Add();
                         dgvGeneralGuideline.Rows[count].Cells["DocName"].Value = dr["FileName"].ToString();
+                        dgvGeneralGuideline.Rows[count].Tag = dr["DocID"].ToString();
                         dgvGeneralGuideline.Rows[count].Cells["Description"].Value = dr["Narration"].ToString();
                         count = count + 1;
                     }
@@ -218,6 +196,7 @@ namespace FMEAWindows
                 {
                     dgvGeneralGuideline.Rows.Add();
                     dgvGeneralGuideline.Rows[count].Cells["DocName"].Value = dr["FileName"].ToString();
+                    dgvGeneralGuideline.Rows[count].Tag = dr["DocID"].ToString();
                     dgvGeneralGuideline.Rows[count].Cells["Description"].Value = dr["Narration"].ToString();
                     count = count + 1;
                 }
@@ -231,6 +210,7 @@ namespace FMEAWindows
                 {
                     dgvGeneralGuideline.Rows.Add();
                     dgvGeneralGuideline.Rows[count].Cells["DocName"].Value = dr["FileName"].ToString();
+                    dgvGeneralGuideline.Rows[count].Tag = dr["DocID"].ToString();
                     dgvGeneralGuideline.Rows[count].Cells["Description"].Value = dr["Narration"].ToString();
                     count = count + 1;
                 }

@@ -26,41 +26,12 @@ namespace FMEAWindows
             // All reads it.
             cmbSearchIn.SelectedItem = cmbSearchIn.Items[0];
             BindTemplateDocs();
-            int i = 0;
-            // The Database setting picks the backend; any other value leaves the count at 0 and no
-            // path is read.
+            // The documents lie in the common data pool set on the admin screen's upload tab: the
+            // ini's datapoolPath for Access, the "commondatapool" row for SqlDB.
             if (global::FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
-                i = con.countFileUploadPath();
+                strTemplateDocsPath = frmAdminSettings.ini.IniReadValue("Info", "datapoolPath");
             else if (global::FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
-                i = sqlcon.countFileUploadPath();
-            // The path is read only when exactly one row exists; zero or several rows leave it
-            // empty.
-            if (i == 1)
-            {
-                if (global::FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
-                {
-                    System.Data.OleDb.OleDbDataReader dr = con.readFileUploadPath();
-
-                    while (dr.Read())
-                    {
-                        // If the reader returns several rows, the last one wins.
-                        strTemplateDocsPath = dr["TemplateManagement"].ToString();
-                    }
-                    dr.Close();
-                    con.CloseConnection();
-                }
-                else if (global::FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
-                {
-                    System.Data.SqlClient.SqlDataReader dr = sqlcon.readFileUploadPath();
-
-                    while (dr.Read())
-                    {
-                        strTemplateDocsPath = dr["TemplateManagement"].ToString();
-                    }
-                    dr.Close();
-                    sqlcon.CloseConnection();
-                }
-            }
+                strTemplateDocsPath = sqlcon.getcommondatapool("commondatapool");
             // Always appends a separator, so with no configured path the value becomes "\\".
             // btn_ViewDocs_Click tests for exactly that value.
             strTemplateDocsPath += "\\";
@@ -82,6 +53,8 @@ namespace FMEAWindows
                 {
                     dgvTemplate.Rows.Add();
                     dgvTemplate.Rows[i].Cells["DocName"].Value = dr["FileName"].ToString();
+                    // The View button deletes a row whose file is gone by this TemplateID.
+                    dgvTemplate.Rows[i].Tag = dr["TemplateID"].ToString();
                     dgvTemplate.Rows[i].Cells["Description"].Value = dr["Narration"].ToString();
                     i++;
                 }
@@ -96,6 +69,7 @@ namespace FMEAWindows
                 {
                     dgvTemplate.Rows.Add();
                     dgvTemplate.Rows[i].Cells["DocName"].Value = dr["FileName"].ToString();
+                    dgvTemplate.Rows[i].Tag = dr["TemplateID"].ToString();
                     dgvTemplate.Rows[i].Cells["Description"].Value = dr["Narration"].ToString();
                     i++;
                 }
@@ -127,6 +101,7 @@ namespace FMEAWindows
                     {
                         dgvTemplate.Rows.Add();
                         dgvTemplate.Rows[j].Cells["DocName"].Value = dr["FileName"].ToString();
+                        dgvTemplate.Rows[j].Tag = dr["TemplateID"].ToString();
                         dgvTemplate.Rows[j].Cells["Description"].Value = dr["Narration"].ToString();
                         j++;
                     }
@@ -140,6 +115,7 @@ namespace FMEAWindows
                     {
                         dgvTemplate.Rows.Add();
                         dgvTemplate.Rows[j].Cells["DocName"].Value = dr["FileName"].ToString();
+                        dgvTemplate.Rows[j].Tag = dr["TemplateID"].ToString();
                         dgvTemplate.Rows[j].Cells["Description"].Value = dr["Narration"].ToString();
                         j++;
                     }
@@ -185,6 +161,7 @@ namespace FMEAWindows
                 {
                     dgvTemplate.Rows.Add();
                     dgvTemplate.Rows[j].Cells["DocName"].Value = dr["FileName"].ToString();
+                    dgvTemplate.Rows[j].Tag = dr["TemplateID"].ToString();
                     dgvTemplate.Rows[j].Cells["Description"].Value = dr["Narration"].ToString();
                     j++;
                 }
@@ -198,6 +175,7 @@ namespace FMEAWindows
                 {
                     dgvTemplate.Rows.Add();
                     dgvTemplate.Rows[j].Cells["DocName"].Value = dr["FileName"].ToString();
+                    dgvTemplate.Rows[j].Tag = dr["TemplateID"].ToString();
                     dgvTemplate.Rows[j].Cells["Description"].Value = dr["Narration"].ToString();
                     j++;
                 }
