@@ -143,7 +143,11 @@ namespace FMEA.Tests
             Get<TextBox>(f, "txtLastName").Text = "Lee-Smith";
             Assert.Equal(new[] { "updated Successfully" }, Click(f, "btn_saveupdateuser_Click"));
             // The list shows every user again, each once.
-            Assert.Equal(Column(users, "colLogin").Distinct().Count(), users.Rows.Count);
+            dynamic data = Data(db);
+            var all = new DataTable();
+            all.Load(data.readAdminUserDtls());
+            data.CloseConnection();
+            Assert.Equal(all.Rows.Cast<DataRow>().Select(r => r["Login"].ToString()), Column(users, "colLogin"));
             Assert.Contains("Lee-Smith", Column(users, "colLastName"));
 
             Select(users, r => r.Cells["colLogin"].Value.Equals("ann" + db));
@@ -218,9 +222,9 @@ namespace FMEA.Tests
         }
 
         /// <summary>The reports program's member login history of the administrator, as its viewer shows it.</summary>
-        static string MemberLoginReport()
+        static string MemberLoginReport(string db = "AccessDB")
         {
-            new AccessDB().insertAuditTrailDetails(1, 0, new DateTime(2003, 4, 5, 9, 0, 0).ToString(), 0).ExecuteNonQuery();
+            Data(db).insertAuditTrailDetails(1, 0, new DateTime(2003, 4, 5, 9, 0, 0).ToString(), 0).ExecuteNonQuery();
             var report = new R.FrmAudittrail(false);
             report.Show();
             Find<TabControl>(report, "tcAuditTrail").SelectedIndex = 1;
@@ -236,25 +240,31 @@ namespace FMEA.Tests
 
         static T Find<T>(Control form, string name) where T : Control { return (T)form.Controls.Find(name, true)[0]; }
 
-        [Fact]
-        public void ReportsCarryTheLogoPickedHereUntilItIsRemoved()
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void ReportsCarryTheLogoPickedHereUntilItIsRemoved(string db)
         {
             string logo = Path.Combine(NewFolder(), "logo.png");
             using (var image = new Bitmap(400, 100)) image.Save(logo);
             Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "Company Logo");
-            var f = Admin("AccessDB", 3);
-            Assert.Equal(new[] { "The logo you are trying to assign will be resized to fit on the reports.\nDo you want to continue?" },
-                Click(f, "btn_browselogo_Click", d =>
-                {
-                    var all = new List<Control> { d };
-                    for (int i = 0; i < all.Count; i++) all.AddRange(all[i].Controls.Cast<Control>());
-                    all.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = logo;
-                    all.OfType<Button>().First(b => b.Text == "Open").PerformClick();
-                }));
-            Assert.True(File.Exists(frmAdminSettings.ini.IniReadValue("Info", "companyLogoPath")));
-            Assert.Contains("[image]", MemberLoginReport());
-            Click(f, "btn_removepath_Click");
-            Assert.DoesNotContain("[image]", MemberLoginReport());
+            var f = Admin(db, 3);
+            List<string> said = Click(f, "btn_browselogo_Click", d =>
+            {
+                var all = new List<Control> { d };
+                for (int i = 0; i < all.Count; i++) all.AddRange(all[i].Controls.Cast<Control>());
+                all.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = logo;
+                all.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            });
+            Assert.Equal("The logo you are trying to assign will be resized to fit on the reports.\nDo you want to continue?", said[0]);
+            Assert.Equal("logo.png", Path.GetFileName(Get<TextBox>(f, "txtCompanyLogo").Text));
+            object reports = typeof(R.frmLogin).Assembly.GetType("FMEAReports.Properties.Settings").GetProperty("Default").GetValue(null);
+            reports.GetType().GetProperty("Database").SetValue(reports, db);
+            try
+            {
+                Assert.Contains("[image]", MemberLoginReport(db));
+                Click(f, "btn_removepath_Click");
+                Assert.DoesNotContain("[image]", MemberLoginReport(db));
+            }
+            finally { reports.GetType().GetProperty("Database").SetValue(reports, "AccessDB"); }
         }
 
         [Fact]

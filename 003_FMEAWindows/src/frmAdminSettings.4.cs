@@ -418,7 +418,8 @@ namespace FMEAWindows
         }
 
         /// <summary>
-        /// Clears the logo. Without cloud login it blanks the ini value and settings. With a cloud
+        /// Clears the logo. Without cloud login it blanks the ini value and settings, and with
+        /// SqlDB deletes the stored logo the reports read. With a cloud
         /// login it deletes the image files in the user's logo folder. That folder must already
         /// exist, or Directory.GetFiles throws, and no try/catch handles it here.
         /// </summary>
@@ -429,6 +430,8 @@ namespace FMEAWindows
                 ini.IniWriteValue("Info", "CompanyLogoPath", "");
                 Properties.Settings.Default.CompanyLogo = "";
                 txtCompanyLogo.Text = "";
+                if (Properties.Settings.Default.Database == "SqlDB")
+                    sqlcon.delete_companylogo("companylogo");
             }
             else if (IscloudLogin)
             {
