@@ -347,6 +347,7 @@ namespace FMEA.Tests
             Click(f, "btn_purgeall_Click");
             Assert.Equal(0, locks.Rows.Count);
             Assert.False(data.Read_locks().Read());
+            data.deleteFMEA(fmea).ExecuteNonQuery();
             data.CloseConnection();
         }
 
