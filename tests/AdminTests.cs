@@ -32,6 +32,7 @@ namespace FMEA.Tests
             foreach (Form f in Ui.OpenForms().ToList()) f.Dispose();
             Set("Database", "AccessDB");
             frmAdminSettings.ini.IniWriteValue("Info", "datapoolPath", "");
+            if (Directory.Exists(temp)) Directory.Delete(temp, true);
         }
 
         /// <summary>The data layer of the database in use, called by the forms' own method names.</summary>
