@@ -370,10 +370,10 @@ namespace AccessModule
         {
             if (con.State == ConnectionState.Closed)
                 con.Open();
-            // MAX over an empty table yields DBNull rather than null. Convert.ToInt32 throws
-            // InvalidCastException on DBNull, so this needs at least one row in tblCPMaster.
+            // MAX over an empty table yields DBNull, taken as 0 (as the SQL module does).
             OleDbCommand cmdget = new OleDbCommand("SELECT MAX(CPID) AS CurrCPID FROM tblCPMaster", con);
-            int cpid = Convert.ToInt32(cmdget.ExecuteScalar());
+            object max = cmdget.ExecuteScalar();
+            int cpid = max == DBNull.Value ? 0 : Convert.ToInt32(max);
             return cpid;
         }
         public int getCPProdLinkage(int cpid)

@@ -1324,14 +1324,14 @@ namespace FMEAWindows
         {
             int id = -1;
             if (Properties.Settings.Default.Database == "AccessDB")
-                id = con.getCPID(ReplaceSingleQuotes_Underscore (controlplan_num));
+                id = con.getCPID(ReplaceSingleQuotes_Underscore(grid_controlplan.Cell(5, 3).Text));
             else if (Properties.Settings.Default.Database == "SqlDB")
-                id = sqlcon.getCPID(ReplaceSingleQuotes_Underscore(controlplan_num));
+                id = sqlcon.getCPID(ReplaceSingleQuotes_Underscore(grid_controlplan.Cell(5, 3).Text));
             StiReport report = new StiReport();
 
             page = report.Pages[0];
 
-            // The id comes from the static controlplan_num. An id of 0 gives the generic title.
+            // The id comes from this plan's number in (5,3). An id of 0 (not saved) gives the generic title.
             if (id != 0)
             {
                 if (Properties.Settings.Default.Database == "AccessDB")

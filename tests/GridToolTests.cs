@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AccessModule;
+using FMEAWindows;
+using Xunit;
+
+namespace FMEA.Tests
+{
+    /// <summary>
+    /// The grid tools (process flow chart, control plan, P-diagram) through their forms, kept in the database and
+    /// read back, on AccessDB and SqlDB.
+    /// </summary>
+    [Collection("data layer")]
+    public class GridToolTests : IDisposable
+    {
+        static readonly object settings = typeof(frmPFC).Assembly.GetType("FMEAWindows.Properties.Settings").GetProperty("Default").GetValue(null);
+        static void Set(string name, object value) { settings.GetType().GetProperty(name).SetValue(settings, value); }
+
+        public GridToolTests()
+        {
+            Set("UserID", 1);
+            Set("DemoMode", false);
+            Set("flag", false);
+        }
+
+        public void Dispose()
+        {
+            Set("Database", "AccessDB");
+            foreach (Form f in Ui.OpenForms().ToList()) f.Dispose();
+        }
+
+        /// <summary>Runs a handler; message boxes get the given answer, and the first other dialog goes to onDialog.</summary>
+        static List<string> Run(Action action, DialogResult answer = DialogResult.OK, Action<Form> onDialog = null)
+        {
+            var said = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Ui.OpenForms().ToList())
+                {
+                    if (!f.Visible) continue;
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (text != null) { said.Add((string)text.GetValue(f)); f.DialogResult = answer; }
+                    else if (onDialog != null && f.Modal) { Action<Form> d = onDialog; onDialog = null; d(f); }
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return said;
+        }
+
+        static T Open<T>(T form, string database, string name = null, object tag = null) where T : Form
+        {
+            Set("Database", database);
+            Set("cnt", name == null ? 2 : 1);
+            if (name != null)
+            {
+                frmPFC.PFC_name = name;
+                frmControlPlan.controlplan_num = name;
+                frmPDiagram.pdiagramname = name;
+            }
+            form.Tag = tag;
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        /// <summary>The id of a stored tool by name, as the tool tabs look it up before opening it.</summary>
+        static int Id(string db, string tool, string name)
+        {
+            object layer = db == "AccessDB" ? (object)new AccessDB() : new SqlModule.SqlDBModule();
+            return (int)layer.GetType().GetMethod(tool).Invoke(layer, new object[] { name });
+        }
+
+        static T Reopen<T>(Func<T> make, string db, string tool, string name) where T : Form
+        {
+            return Open(make(), db, name, Id(db, tool, name));
+        }
+
+        /// <summary>The text of the report a tool's report button shows.</summary>
+        static string Report(Form form)
+        {
+            string text = null;
+            Run(() => Click(form, "btn_report_Click"), DialogResult.OK, f =>
+            {
+                text = ((frmstimulsoftReport)f).stiViewerControl1.Controls[0].Text;
+                f.Close();
+            });
+            return text;
+        }
+
+        /// <summary>Save As through the name dialog.</summary>
+        static List<string> SaveAs(Form form, string name)
+        {
+            return Run(() => Click(form, "btn_SaveAs_Click"), DialogResult.OK, f =>
+            {
+                ((frmCaption)f).txt_name.Text = name;
+                Ui.Click(f, "btn_ok_Click");
+            });
+        }
+
+        static void Click(Form form, string handler) { Ui.Click(form, handler); }
+        static FlexCell.Grid Grid(Form form, string name) { return Ui.Field<FlexCell.Grid>(form, name); }
+        static void Type(Form form, string box, string text) { Ui.Field<TextBox>(form, box).Text = text; }
+
+        static void Row(FlexCell.Grid grid, int row, params string[] texts)
+        {
+            grid.Cell(row, 1).SetFocus();
+            for (int i = 0; i < texts.Length; i++) grid.Cell(row, i + 1).Text = texts[i];
+        }
+
+        static List<string> Rows(FlexCell.Grid grid, int first, int cols)
+        {
+            var rows = new List<string>();
+            for (int r = first; r < grid.Rows; r++)
+                rows.Add(string.Join("|", Enumerable.Range(1, cols).Select(c => grid.Cell(r, c).Text)));
+            return rows;
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void FlowChartRowOperationsAndSymbolsAreSavedAndReopened(string db)
+        {
+            var pfc = Open(new frmPFC(false), db);
+            var grid = Grid(pfc, "grid_PFC");
+            Type(pfc, "txt_PFCName", "Line's " + db);
+            Row(grid, 2, "10", "Tool wear", "Turn", "", "Shaft");
+            Click(pfc, "operationToolStripMenuItem_Click");
+            Row(grid, 3, "30", "Gauge", "Measure");
+            Click(pfc, "inspectionToolStripMenuItem_Click");
+            Click(pfc, "insertRowAboveToolStripMenuItem_Click");
+            Row(grid, 3, "20", "Heat", "Harden");
+            Click(pfc, "delayToolStripMenuItem_Click");
+            Click(pfc, "removeImageToolStripMenuItem_Click");
+            Click(pfc, "insertRowBelowToolStripMenuItem_Click");
+            grid.Range(2, 1, 2, 5).SelectCells();
+            Click(pfc, "copyRowToolStripMenuItem_Click");
+            grid.Range(4, 1, 4, 5).SelectCells();
+            Click(pfc, "pasteRowToolStripMenuItem_Click");
+            grid.Cell(4, 1).Text = "25";
+            grid.Range(5, 1, 5, 5).SelectCells();
+            Click(pfc, "cutRowToolStripMenuItem_Click");
+            Click(pfc, "deleteRowToolStripMenuItem_Click");
+            string[] rows = { "10|Tool wear|Turn||Shaft", "20|Heat|Harden||", "25|Tool wear|Turn||Shaft", "||||" };
+            Assert.Equal(rows, Rows(grid, 2, 5));
+            Assert.Equal(new[] { "Data saved successfully." }, Run(() => Click(pfc, "btn_SavePFC_Click")));
+            Click(pfc, "btn_Closewithoutsaving_Click");
+
+            var again = Reopen(() => new frmPFC(false), db, "getPFID", "Line__s " + db);
+            Assert.Equal("Process Flow Chart - Line's " + db, again.Text);
+            Assert.Equal(rows, Rows(Grid(again, "grid_PFC"), 2, 5));
+            Assert.Equal(new[] { "operation", "white", "white", "white" }, Enumerable.Range(2, 4).Select(r => Grid(again, "grid_PFC").Cell(r, 4).ImageKey));
+        }
+    }
+}
