@@ -87,7 +87,7 @@ namespace FMEA.Tests
             string text = null;
             Run(() => Click(form, "btn_report_Click"), DialogResult.OK, f =>
             {
-                text = ((frmstimulsoftReport)f).stiViewerControl1.Controls[0].Text;
+                text = ((frmstimulsoftReport)f).stiViewerControl1.Controls[0].Text.Replace("\r", "");
                 f.Close();
             });
             return text;
@@ -153,6 +153,39 @@ namespace FMEA.Tests
             Assert.Equal("Process Flow Chart - Line's " + db, again.Text);
             Assert.Equal(rows, Rows(Grid(again, "grid_PFC"), 2, 5));
             Assert.Equal(new[] { "operation", "white", "white", "white" }, Enumerable.Range(2, 4).Select(r => Grid(again, "grid_PFC").Cell(r, 4).ImageKey));
+            string report = Report(again);
+            Assert.Contains("Process Flow Chart : Line's " + db + " Report", report);
+            Assert.Contains("1 | 10 | Tool wear | Turn | Operation | Shaft\n2 | 20 | Heat | Harden | None | \n3 | 25 | Tool wear | Turn |  | Shaft", report);
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void FlowChartIsLockedWhileOpenCopiedAndAsksBeforeClosingUnsaved(string db)
+        {
+            var pfc = Open(new frmPFC(false), db);
+            Type(pfc, "txt_PFCName", "Cell " + db);
+            Row(Grid(pfc, "grid_PFC"), 2, "10", "Wear", "Cut");
+            Run(() => Click(pfc, "btn_SavePFC_Click"));
+            frmPFC other = null;
+            Assert.Equal(new[] { "This Process Flow Chart 'Cell " + db + "' is being edited by 'Administrator'.\nOpening read only..." },
+                Run(() => other = Reopen(() => new frmPFC(false), db, "getPFID", "Cell " + db)));
+            Assert.StartsWith("Read only - Process Flow Chart being edited by Administrator Since ", Run(() => Click(other, "btn_SavePFC_Click")).Single());
+            Click(other, "btn_Closewithoutsaving_Click");
+
+            Assert.Empty(SaveAs(pfc, "Cell copy " + db));
+            Assert.Equal("Process Flow Chart - Cell copy " + db, pfc.Text);
+            Grid(pfc, "grid_PFC").Cell(2, 3).Text = "Saw";
+            Assert.Equal(new[] { "Do you want to save the changes?" }, Run(() => pfc.Close(), DialogResult.Cancel));
+            Assert.True(pfc.Visible);
+            Assert.Equal(new[] { "Do you want to save the changes?", "Data saved successfully." }, Run(() => pfc.Close(), DialogResult.Yes));
+
+            var copy = Reopen(() => new frmPFC(false), db, "getPFID", "Cell copy " + db);
+            Assert.Equal(new[] { "10|Wear|Saw||", "||||" }, Rows(Grid(copy, "grid_PFC"), 2, 5));
+            Assert.Empty(Run(() => copy.Close()));
+            Assert.Empty(Run(() => Reopen(() => new frmPFC(false), db, "getPFID", "Cell copy " + db).Dispose()));
+            var first = Reopen(() => new frmPFC(false), db, "getPFID", "Cell " + db);
+            Assert.Equal(new[] { "10|Wear|Cut||", "||||" }, Rows(Grid(first, "grid_PFC"), 2, 5));
+            Assert.Empty(Run(() => Click(first, "btn_SaveandClose_Click")));
+            Assert.False(first.Visible);
         }
     }
 }

@@ -2299,6 +2299,11 @@ namespace FMEAWindows
 
                     chk_change(id, headerID, sender, e);
                 }
+                // Not clicked: the lock is released without asking.
+                else if (Properties.Settings.Default.Database == "AccessDB")
+                    con.deletelock(id, headerID).ExecuteNonQuery();
+                else if (Properties.Settings.Default.Database == "SqlDB")
+                    sqlcon.deletelock(id, headerID).ExecuteNonQuery();
                 
             }
            

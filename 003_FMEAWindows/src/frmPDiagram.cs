@@ -1234,7 +1234,7 @@ namespace FMEAWindows
 						}
 					}
 					// The current picture is re-encoded as JPEG into imagebyte. When the picture
-					// box is empty, imagebyte keeps whatever it held before.
+					// box is empty, imagebyte stays null (a removed picture is not stored).
 					if (pb_pdiagarmimage.Image != null)
 					{
 						Bitmap options;
@@ -1436,7 +1436,7 @@ namespace FMEAWindows
 			databand.Height = 0.2;
 			databand.Name = "DataBand";
 			page.Components.Add(databand);
-			report.ReportName = "Process Flow Chart : " + txt_pdiagramname.Text + " Report";
+			report.ReportName = "P-Diagram : " + txt_pdiagramname.Text + " Report";
 			StiText textobj = new StiText(new RectangleD(1, 0, 5.5, 0.5));
 			textobj.Text = report.ReportName;
 			textobj.HorAlignment = StiTextHorAlignment.Center;
@@ -2059,6 +2059,7 @@ namespace FMEAWindows
 		private void btn_removeimage_Click(object sender, EventArgs e)
 		{
 			if (pb_pdiagarmimage.Image != null) pb_pdiagarmimage.Image = null;
+			imagebyte = null;
 		}
 		#region "Stimulsoft related settings"
 		private void setheader(StiTableCell headerCell, string headertext, double cellwidth)

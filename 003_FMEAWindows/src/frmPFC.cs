@@ -466,10 +466,10 @@ namespace FMEAWindows
                                 {
                                     flagclosed = true;
                                     lockedpfc = true;
-                                    MessageBox.Show("This Parameter Diagram '" + con.getPFCName(pfcid) + "' is being edited by '" + name.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                    MessageBox.Show("This Process Flow Chart '" + con.getPFCName(pfcid) + "' is being edited by '" + name.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     // lockedpfc and this text are what btn_SavePFC_Click shows
                                     // when a save is attempted on the locked chart.
-                                    message = "Read only - Parameter Diagram  being edited by " + name.ToString() + " Since " + tooldnt.ToShortDateString() + " " + tooldnt.ToShortTimeString();
+                                    message = "Read only - Process Flow Chart being edited by " + name.ToString() + " Since " + tooldnt.ToShortDateString() + " " + tooldnt.ToShortTimeString();
                                     break;
                                 }
                                 else if (toolid != pfcid)
@@ -521,8 +521,8 @@ namespace FMEAWindows
                                 {
                                     flagclosed = true;
                                     lockedpfc = true;
-                                    MessageBox.Show("This Parameter Diagram '" + sqlcon.getPFCName(pfcid) + "' is being edited by '" + name.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                                    message = "Read only - Parameter Diagram  being edited by " + name.ToString() + " Since " + tooldnt.ToShortDateString() + " " + tooldnt.ToShortTimeString();
+                                    MessageBox.Show("This Process Flow Chart '" + sqlcon.getPFCName(pfcid) + "' is being edited by '" + name.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                    message = "Read only - Process Flow Chart being edited by " + name.ToString() + " Since " + tooldnt.ToShortDateString() + " " + tooldnt.ToShortTimeString();
                                     break;
                                 }
                                 else if (toolid != pfcid)
@@ -2104,8 +2104,8 @@ namespace FMEAWindows
         }
         /// <summary>
         /// Prompts only when this form holds a lock on a stored chart (openewflag true and
-        /// flagclosed false). A new chart never saved, a chart opened read-only or locked, or a
-        /// close through the buttons closes without a prompt.
+        /// flagclosed false) and something changed. A new chart never saved, a chart opened
+        /// read-only or locked, or a close through the buttons closes without a prompt.
         /// </summary>
         private void frmPFC_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -2202,6 +2202,11 @@ namespace FMEAWindows
                     {
                         chk_change(toolid, typeid, sender, e);
                     }
+                    // Nothing changed: the lock is released without asking.
+                    else if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
+                        con.deletelock(toolid, typeid).ExecuteNonQuery();
+                    else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
+                        sqlcon.deletelock(toolid, typeid).ExecuteNonQuery();
 
 
 
