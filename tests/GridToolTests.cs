@@ -69,16 +69,18 @@ namespace FMEA.Tests
             return form;
         }
 
-        /// <summary>The id of a stored tool by name, as the tool tabs look it up before opening it.</summary>
-        static int Id(string db, string tool, string name)
+        /// <summary>Calls the data layer of the database; a command it returns is run.</summary>
+        static object Call(string db, string method, params object[] args)
         {
             object layer = db == "AccessDB" ? (object)new AccessDB() : new SqlModule.SqlDBModule();
-            return (int)layer.GetType().GetMethod(tool).Invoke(layer, new object[] { name });
+            object r = layer.GetType().GetMethod(method).Invoke(layer, args);
+            MethodInfo run = r == null ? null : r.GetType().GetMethod("ExecuteNonQuery");
+            return run != null ? run.Invoke(r, null) : r;
         }
 
         static T Reopen<T>(Func<T> make, string db, string tool, string name) where T : Form
         {
-            return Open(make(), db, name, Id(db, tool, name));
+            return Open(make(), db, name, Call(db, tool, name));
         }
 
         /// <summary>The text of the report a tool's report button shows.</summary>
@@ -186,6 +188,138 @@ namespace FMEA.Tests
             Assert.Equal(new[] { "10|Wear|Cut||", "||||" }, Rows(Grid(first, "grid_PFC"), 2, 5));
             Assert.Empty(Run(() => Click(first, "btn_SaveandClose_Click")));
             Assert.False(first.Visible);
+        }
+
+        static string Plan(Form cp, int[] rows, params int[] cols)
+        {
+            var g = Grid(cp, "grid_controlplan");
+            return string.Join("|", rows.SelectMany(r => cols.Select(c => g.Cell(r, c).Text)));
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void ControlPlanHeaderAndRowsAreSavedReopenedAndReported(string db)
+        {
+            var cp = Open(new frmControlPlan(false), db);
+            var grid = Grid(cp, "grid_controlplan");
+            grid.Cell(3, 3).Text = "1";
+            grid.Cell(5, 3).Text = "CP's " + db;
+            grid.Cell(7, 3).Text = "P-100";
+            grid.Cell(9, 3).Text = "Bracket";
+            grid.Cell(5, 13).Text = "3/4/2024";
+            Row(grid, 16, "10", "Cut", "Saw", "1", "Length", "", "", "50 mm", "Rule", "5", "1/h", "SPC", "Stop line");
+            Row(grid, 17, "30", "Drill");
+            Click(cp, "insertRowAboveToolStripMenuItem_Click");
+            Row(grid, 17, "20", "Bend");
+            Click(cp, "insertRowBelowToolStripMenuItem_Click");
+            grid.Range(16, 1, 16, 13).SelectCells();
+            Click(cp, "copyRowToolStripMenuItem_Click");
+            grid.Range(18, 1, 18, 13).SelectCells();
+            Click(cp, "pasteRowToolStripMenuItem_Click");
+            grid.Cell(18, 1).Text = "25";
+            grid.Range(19, 1, 19, 13).SelectCells();
+            Click(cp, "cutRowToolStripMenuItem_Click");
+            Click(cp, "deleteRowToolStripMenuItem_Click");
+            int[] rows = { 16, 17, 18, 19 };
+            string saved = Plan(cp, rows, 1, 2, 3, 13);
+            Assert.Equal("10|Cut|Saw|Stop line|20|Bend|||25|Cut|Saw|Stop line||||", saved);
+            Assert.Equal(new[] { "Data saved successfully." }, Run(() => Click(cp, "btn_SaveCP_Click")));
+            Click(cp, "btn_Closewithoutsaving_Click");
+
+            var again = Reopen(() => new frmControlPlan(false), db, "getCPID", "CP__s " + db);
+            Assert.Equal("Control Plan - CP's " + db, again.Text);
+            Assert.Equal(saved, Plan(again, rows, 1, 2, 3, 13));
+            Assert.Equal("||1|CP's " + db + "|P-100|Bracket|3/4/2024|", Plan(again, new[] { 3 }, 1, 2, 3) + "|" + Plan(again, new[] { 5, 7, 9 }, 3) + "|" + Plan(again, new[] { 5, 6 }, 13));
+            string report = Report(again);
+            Assert.Contains("Control Plan : CP's " + db + " Report", report);
+            Assert.Contains("Control Plan Type :   Production", report);
+            Assert.Contains("1 | 10 | Cut | Saw | 1 | Length |  |  | 50 mm | Rule | 5 | 1/h | SPC | Stop line\n2 | 20 | Bend |", report);
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void ControlPlanCoreTeamIsAssignedAndStepsImportedFromProcessFmea(string db)
+        {
+            Call(db, "insertNewUser", "Cora", "", "", "", "cora" + db, "pw", "Cora " + db, "User");
+            Call(db, "insertHeaderDetails", "PF-" + db, "Press", "Process FMEA", "Line", DateTime.Today, DateTime.Today, "T", "W", "M", "Released");
+            int fmea = (int)Call(db, "readNewFmeaID");
+            Call(db, "insertNewItem", fmea, "Cut blank", 1, "10");
+            Call(db, "insertNewItem", fmea, "Bend", 2, "20");
+            var cp = Open(new frmControlPlan(false), db);
+            var grid = Grid(cp, "grid_controlplan");
+            grid.Cell(3, 1).Text = "1";
+            grid.Cell(5, 3).Text = "CP-T " + db;
+            grid.Cell(7, 3).Text = "P-1";
+            Assert.Equal(new[] { "This control plan needs to be saved before importing\n'Process step id' and 'Process step description' from PFMEA." },
+                Run(() => Click(cp, "tsim_importfrompfmea_Click")));
+
+            Run(() => cp.GetType().GetMethod("grid_controlplan_ButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cp, new object[] { null, null }), DialogResult.OK, d =>
+            {
+                foreach (DataGridViewRow r in Ui.Field<DataGridView>(d, "dgvUsers").Rows)
+                {
+                    if (r.Cells[0].Value.ToString() == "Cora " + db) r.Cells[1].Value = true;
+                    if (r.Cells[0].Value.ToString() == "Administrator") r.Cells[2].Value = true;
+                }
+                Ui.Click(d, "btn_save_Click");
+            });
+            Assert.Equal("Administrator, Cora " + db, grid.Cell(7, 7).Text);
+            Run(() => Click(cp, "btn_SaveCP_Click"));
+
+            grid.Cell(16, 1).SetFocus();
+            Run(() => Click(cp, "tsim_importfrompfmea_Click"), DialogResult.OK, d =>
+            {
+                var import = (frmPFCImport)d;
+                import.dgvFMEA.CurrentCell = import.dgvFMEA.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Tag == fmea).Cells[0];
+                foreach (DataGridViewRow r in import.dgvpfcdata.Rows) r.Cells[0].Value = true;
+                Ui.Field<Button>(import, "btn_import").PerformClick();
+            });
+            Assert.Equal("||10|Cut blank|20|Bend", Plan(cp, new[] { 16, 17, 18 }, 1, 2));
+            Assert.Equal(1, Call(db, "getCPLinkage", Convert.ToInt32(cp.Tag)));
+            Run(() => Click(cp, "btn_SaveandClose_Click"));
+
+            var again = Reopen(() => new frmControlPlan(false), db, "getCPID", "CP-T " + db);
+            Assert.Equal("10|Cut blank|20|Bend|||Administrator, Cora " + db, Plan(again, new[] { 16, 17, 18 }, 1, 2) + "|" + Plan(again, new[] { 7 }, 7));
+            // A plan made after it starts without that team.
+            var next = NewPlan(db, "CP-U " + db);
+            Assert.False(((System.Data.Common.DbDataReader)Call(db, "readCoreTeamCP", Convert.ToInt32(next.Tag))).Read());
+        }
+
+        static frmControlPlan NewPlan(string db, string name)
+        {
+            var cp = Open(new frmControlPlan(false), db);
+            var grid = Grid(cp, "grid_controlplan");
+            grid.Cell(3, 2).Text = "1";
+            grid.Cell(5, 3).Text = name;
+            grid.Cell(7, 3).Text = "P-2";
+            Row(grid, 16, "10", "Weld");
+            Assert.Equal(new[] { "Data saved successfully." }, Run(() => Click(cp, "btn_SaveCP_Click")));
+            return cp;
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void ControlPlanIsLockedWhileOpenCopiedAndAsksBeforeClosingClicked(string db)
+        {
+            var cp = NewPlan(db, "CP-L " + db);
+            frmControlPlan other = null;
+            Assert.Equal(new[] { "This Control Plan 'CP-L " + db + "' is being edited by 'Administrator'.\nOpening read only..." },
+                Run(() => other = Reopen(() => new frmControlPlan(false), db, "getCPID", "CP-L " + db)));
+            Assert.StartsWith("Read only - Control Plan being edited by Administrator Since ", Run(() => Click(other, "btn_SaveCP_Click")).Single());
+            Click(other, "btn_Closewithoutsaving_Click");
+
+            Assert.Empty(SaveAs(cp, "CP-M " + db));
+            Assert.Equal("Control Plan - CP-M " + db, cp.Text);
+            Grid(cp, "grid_controlplan").Cell(16, 2).Text = "Braze";
+            Click(cp, "grid_controlplan_Click");
+            Assert.Equal(new[] { "Do you want to save the changes?" }, Run(() => cp.Close(), DialogResult.Cancel));
+            Assert.True(cp.Visible);
+            Assert.Equal(new[] { "Do you want to save the changes?" }, Run(() => cp.Close(), DialogResult.No));
+
+            var copy = Reopen(() => new frmControlPlan(false), db, "getCPID", "CP-M " + db);
+            Assert.Equal("10|Weld", Plan(copy, new[] { 16 }, 1, 2));
+            Assert.Empty(Run(() => copy.Close()));
+            var first = Reopen(() => new frmControlPlan(false), db, "getCPID", "CP-L " + db);
+            Grid(first, "grid_controlplan").Cell(16, 2).Text = "Braze";
+            Assert.Empty(Run(() => Click(first, "btn_SaveandClose_Click")));
+            Assert.Empty(Run(() => copy = Reopen(() => new frmControlPlan(false), db, "getCPID", "CP-M " + db)));
+            Assert.Equal("10|Braze", Plan(Reopen(() => new frmControlPlan(false), db, "getCPID", "CP-L " + db), new[] { 16 }, 1, 2));
         }
     }
 }

@@ -103,6 +103,9 @@ namespace FMEAWindows
         private void Form1_Load(object sender, EventArgs e)
         {
             flagforinterface = true;
+            // The core team statics start empty; an opened plan fills them below.
+            userid = null;
+            role = null;
             grid_controlplan.Rows = 17;
             grid_controlplan.Cols = 14;
 
@@ -1335,9 +1338,9 @@ namespace FMEAWindows
             if (id != 0)
             {
                 if (Properties.Settings.Default.Database == "AccessDB")
-                    report.ReportName = "Control Plan : " + con.getCPName(id) + " Report";
+                    report.ReportName = "Control Plan : " + ReplaceUnderscore_SingleQuotes(con.getCPName(id)) + " Report";
                 else if (Properties.Settings.Default.Database == "SqlDB")
-                    report.ReportName = "Control Plan : " + sqlcon.getCPName(id) + " Report";
+                    report.ReportName = "Control Plan : " + ReplaceUnderscore_SingleQuotes(sqlcon.getCPName(id)) + " Report";
             }
             else
             {
@@ -1494,7 +1497,7 @@ namespace FMEAWindows
             DataBand.Components.Add(rptname);
 
             rptname = new StiText(new RectangleD(1.1, 0.83, 5, 0.5));
-            rptname.Text = ReplaceSingleQuotes_Underscore(grid_controlplan.Cell(5, 3).Text);
+            rptname.Text = ReplaceUnderscore_SingleQuotes(grid_controlplan.Cell(5, 3).Text);
             rptname.Font = new Font("Microsoft Sans Serif", 7, FontStyle.Underline);
             DataBand.Components.Add(rptname);
 
@@ -1503,7 +1506,7 @@ namespace FMEAWindows
             DataBand.Components.Add(rptname);
 
             rptname = new StiText(new RectangleD(1.1, 1.13, 5, 0.5));
-            rptname.Text = ReplaceSingleQuotes_Underscore(grid_controlplan.Cell(7, 3).Text);
+            rptname.Text = ReplaceUnderscore_SingleQuotes(grid_controlplan.Cell(7, 3).Text);
             rptname.Font = new Font("Microsoft Sans Serif", 7, FontStyle.Underline);
             DataBand.Components.Add(rptname);
 
@@ -1512,7 +1515,7 @@ namespace FMEAWindows
             DataBand.Components.Add(rptname);
 
             rptname = new StiText(new RectangleD(1.1, 1.43, 5, 0.5));
-            rptname.Text = ReplaceSingleQuotes_Underscore(grid_controlplan.Cell(9, 3).Text);
+            rptname.Text = ReplaceUnderscore_SingleQuotes(grid_controlplan.Cell(9, 3).Text);
             rptname.Font = new Font("Microsoft Sans Serif", 7, FontStyle.Underline);
             DataBand.Components.Add(rptname);
 
@@ -1521,7 +1524,7 @@ namespace FMEAWindows
             DataBand.Components.Add(rptname);
 
             rptname = new StiText(new RectangleD(1.1, 1.6, 5, 0.5));
-            rptname.Text = ReplaceSingleQuotes_Underscore(grid_controlplan.Cell(11, 3).Text);
+            rptname.Text = ReplaceUnderscore_SingleQuotes(grid_controlplan.Cell(11, 3).Text);
             rptname.Font = new Font("Microsoft Sans Serif", 7, FontStyle.Underline);
             DataBand.Components.Add(rptname);
             DateTime value = new DateTime(1900, 2, 1);
@@ -1531,7 +1534,7 @@ namespace FMEAWindows
             DataBand.Components.Add(rptname);
 
             rptname = new StiText(new RectangleD(4, 0.6, 5, 0.5));
-            rptname.Text = ReplaceSingleQuotes_Underscore(grid_controlplan.Cell(5, 7).Text);
+            rptname.Text = ReplaceUnderscore_SingleQuotes(grid_controlplan.Cell(5, 7).Text);
             rptname.Font = new Font("Microsoft Sans Serif", 7, FontStyle.Underline);
             DataBand.Components.Add(rptname);
 
@@ -1558,7 +1561,7 @@ namespace FMEAWindows
             DataBand.Components.Add(rptname);
 
             rptname = new StiText(new RectangleD(4, 1.6, 5, 0.5));
-            rptname.Text = ReplaceSingleQuotes_Underscore(grid_controlplan.Cell(11, 7).Text);
+            rptname.Text = ReplaceUnderscore_SingleQuotes(grid_controlplan.Cell(11, 7).Text);
             rptname.Font = new Font("Microsoft Sans Serif", 7, FontStyle.Underline);
             DataBand.Components.Add(rptname);
             rptname = new StiText(new RectangleD(7, 0.5, 5, 0.5));
