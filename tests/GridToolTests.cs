@@ -321,5 +321,58 @@ namespace FMEA.Tests
             Assert.Empty(Run(() => copy = Reopen(() => new frmControlPlan(false), db, "getCPID", "CP-M " + db)));
             Assert.Equal("10|Braze", Plan(Reopen(() => new frmControlPlan(false), db, "getCPID", "CP-L " + db), new[] { 16 }, 1, 2));
         }
+
+        /// <summary>The factor tree rows below the title; a hidden row starts with ~.</summary>
+        static string Tree(Form pd)
+        {
+            var g = Grid(pd, "grid1");
+            return string.Join(",", Enumerable.Range(1, g.Rows - 1).Select(r => (g.Row(r).Visible ? "" : "~") + g.Cell(r, 1).Text));
+        }
+
+        static void Menu(Form pd, int row, string item)
+        {
+            Grid(pd, "grid1").Cell(row, 1).SetFocus();
+            Click(pd, "mnu" + item + "_Click");
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void DiagramFactorTreeKeepsLevelsAndOrderThroughSaveAndReport(string db)
+        {
+            var pd = Open(new frmPDiagram(false), db);
+            var g = Grid(pd, "grid1");
+            Menu(pd, 6, "Add");
+            g.Cell(7, 1).Text = "Spring rate";
+            Menu(pd, 6, "Add");
+            g.Cell(8, 1).Text = "Damping";
+            Menu(pd, 8, "MoveUp");
+            Menu(pd, 9, "MoveUp");
+            Assert.StartsWith("P-Diagram Factors,Inputs,Signal,Energy,Control Factors,Chemical,Mechanical,Damping,Spring rate,Electrical,Noise", Tree(pd));
+            Menu(pd, 10, "LevelDown");
+            Menu(pd, 8, "LevelUp");
+            Menu(pd, 6, "MoveDown");
+            Menu(pd, 5, "Collapse");
+            Assert.Contains("Control Factors,~Mechanical,~Spring rate,~Electrical,~Chemical,~Damping,Noise", Tree(pd));
+            Menu(pd, 5, "Expand");
+            Menu(pd, 15, "Remove");
+            Menu(pd, 18, "Add");
+            g.Cell(21, 1).Text = "Leak";
+            Menu(pd, 9, "Add");
+            g.Cell(10, 1).Text = "pH";
+            // A group moved down and back up keeps its categories in the order shown.
+            Menu(pd, 5, "MoveDown");
+            Menu(pd, 10, "MoveUp");
+            string tree = "P-Diagram Factors,Inputs,Signal,Energy,Control Factors,Mechanical,Spring rate,Electrical,Chemical,pH,Damping,Noise Factors,"
+                + "Changes Over Time/Mileage,External Environment,Piece to Piece Variation,System Interaction,Outputs,Response,Error States,Functional,Non-Functional,Leak";
+            Assert.Equal(tree, Tree(pd));
+            Type(pd, "txt_pdiagramname", "Valve " + db);
+            Assert.Equal(new[] { "Data saved successfully" }, Run(() => Click(pd, "btn_SavePDiagram_Click")));
+            Click(pd, "btn_Closewithoutsaving_Click");
+
+            var again = Reopen(() => new frmPDiagram(false), db, "getPID", "Valve " + db);
+            Assert.Equal(tree, Tree(again));
+            string report = Report(again);
+            Assert.Contains("P-Diagram : Valve " + db + " Report", report);
+            Assert.Contains("\tControl Factors\n\t\tMechanical\n\t\t\t\tSpring rate\n\t\t\t\tElectrical\n\t\tChemical\n\t\t\t\tpH\n\t\tDamping\n\tNoise Factors", report);
+        }
     }
 }

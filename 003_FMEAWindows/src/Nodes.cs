@@ -25,13 +25,13 @@ namespace FMEAWindows
             }
         }
 
+        /// <summary>The index-th child in sibling order (the keys sort as text, and moved nodes get new keys).</summary>
         public Node GetByIndex(int index)
         {
-            if (index < mobjNodes.Count)
-            {
-                return (Node)mobjNodes.GetByIndex(index);
-            }
-            return null;
+            Node objNode = mobjFirstNode;
+            for (int i = 0; i < index && objNode != null; i++)
+                objNode = objNode.NextNode;
+            return objNode;
         }
 
         public Nodes(Node Owner)

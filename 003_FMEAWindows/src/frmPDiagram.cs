@@ -951,6 +951,8 @@ namespace FMEAWindows
 
 		private void mnuMoveUp_Click(object sender, System.EventArgs e)
 		{
+			// Another row takes the active row's place, so no heading is restored into it.
+			globalvalue = "";
 			int row = grid1.ActiveCell.Row;
 			Node node = m_Tree.FindNode(row - m_Row + 2);
 			if (node == null) return;
@@ -971,6 +973,8 @@ namespace FMEAWindows
 
 		private void mnuMoveDown_Click(object sender, System.EventArgs e)
 		{
+			// Another row takes the active row's place, so no heading is restored into it.
+			globalvalue = "";
 			int row = grid1.ActiveCell.Row;
 			Node node = m_Tree.FindNode(row - m_Row + 2);
 			if (node == null) return;
