@@ -374,5 +374,65 @@ namespace FMEA.Tests
             Assert.Contains("P-Diagram : Valve " + db + " Report", report);
             Assert.Contains("\tControl Factors\n\t\tMechanical\n\t\t\t\tSpring rate\n\t\t\t\tElectrical\n\t\tChemical\n\t\t\t\tpH\n\t\tDamping\n\tNoise Factors", report);
         }
+
+        static PictureBox Picture(Form pd) { return Ui.Field<PictureBox>(pd, "pb_pdiagarmimage"); }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void DiagramPictureIsAttachedEnlargedAndRemoved(string db)
+        {
+            string png = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".png");
+            using (var b = new System.Drawing.Bitmap(40, 30)) b.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+            var pd = Open(new frmPDiagram(false), db);
+            Type(pd, "txt_pdiagramname", "Pump " + db);
+            Run(() => Click(pd, "btn_browsefile_Click"), DialogResult.OK, d =>
+            {
+                d.Controls.OfType<ComboBox>().Single(c => c.Text == "").Text = png;
+                d.Controls.OfType<Button>().Single(c => c.Text == "Open").PerformClick();
+            });
+            System.IO.File.Delete(png);
+            Assert.Equal(new System.Drawing.Size(40, 30), Picture(pd).Image.Size);
+            Click(pd, "btn_enlarge_Click");
+            Assert.Same(Picture(pd).Image, Ui.OpenForms().OfType<frmEnlargeImage>().Single().pb_viewimage.Image);
+            Run(() => Click(pd, "btn_SavePDiagram_Click"));
+            Assert.Contains("[image]", Report(pd));
+            Click(pd, "btn_Closewithoutsaving_Click");
+
+            var again = Reopen(() => new frmPDiagram(false), db, "getPID", "Pump " + db);
+            Assert.Equal(new System.Drawing.Size(40, 30), Picture(again).Image.Size);
+            Run(() => Click(again, "btn_SavePDiagram_Click"));
+            Click(again, "btn_removeimage_Click");
+            Assert.Null(Picture(again).Image);
+            Run(() => Click(again, "btn_SaveandClose_Click"));
+            Assert.Null(Picture(Reopen(() => new frmPDiagram(false), db, "getPID", "Pump " + db)).Image);
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void DiagramIsLockedWhileOpenReadOnlyForOthersAndCopied(string db)
+        {
+            var pd = Open(new frmPDiagram(false), db);
+            Type(pd, "txt_pdiagramname", "Seal " + db);
+            Ui.Field<ComboBox>(pd, "cb_priviledge").SelectedIndex = 0;
+            Run(() => Click(pd, "btn_SavePDiagram_Click"));
+            frmPDiagram other = null;
+            Assert.Equal(new[] { "This Parameter Diagram 'Seal " + db + "' is being edited by 'Administrator'.\nOpening read only..." },
+                Run(() => other = Reopen(() => new frmPDiagram(false), db, "getPID", "Seal " + db)));
+            Assert.StartsWith("Read only - Parameter Diagram  being edited by Administrator Since ", Run(() => Click(other, "btn_SavePDiagram_Click")).Single());
+            Assert.Empty(Run(() => other.Close()));
+
+            Assert.Empty(SaveAs(pd, "Seal copy " + db));
+            Assert.Equal("Parameter Diagram - Seal copy " + db, pd.Text);
+            Assert.Equal(new[] { "Do you want to save the changes?" }, Run(() => pd.Close(), DialogResult.Cancel));
+            Assert.True(pd.Visible);
+            Assert.Equal(new[] { "Do you want to save the changes?" }, Run(() => pd.Close(), DialogResult.No));
+
+            Call(db, "insertNewUser", "Olga", "", "", "", "olga" + db, "pw", "Olga " + db, "User");
+            Set("UserID", Call(db, "readUserID", "Olga " + db));
+            Assert.Equal(new[] { "You do not have sufficient privileges for this 'Seal copy " + db + "'.\nOpening read only.." },
+                Run(() => other = Reopen(() => new frmPDiagram(false), db, "getPID", "Seal copy " + db)));
+            Assert.Equal("Parameter Diagram - Seal copy " + db + "  [Read-Only].", other.Text);
+            Assert.Empty(Run(() => other.Close()));
+            Set("UserID", 1);
+            Assert.Empty(Run(() => Reopen(() => new frmPDiagram(false), db, "getPID", "Seal " + db)));
+        }
     }
 }
