@@ -232,7 +232,7 @@ namespace FMEAWindows
 					frm.Tag = sqlcon.getPID(dgv_DFMEApdiag.SelectedRows[0].Cells["toolname"].Value.ToString());
 				// If a diagram window with the same PID in its Tag is already open, it is
 				// maximized and no second window is created.
-				Form[] frms = Form.ActiveForm.MdiChildren;
+				Form[] frms = MdiParent.MdiChildren;
 
 				foreach(Form f2 in frms)
 				{
@@ -607,7 +607,7 @@ namespace FMEAWindows
 					frm.Tag = sqlcon.Read_FEBMaster(dgv_DFMEAFTA.SelectedRows[0].Cells["toolname"].Value.ToString(), istop);
 				// An FTA window that is already open with the same id is maximized instead of
 				// being opened again.
-				Form[] frms = Form.ActiveForm.MdiChildren;
+				Form[] frms = MdiParent.MdiChildren;
 
 				foreach(Form f2 in frms)
 				{

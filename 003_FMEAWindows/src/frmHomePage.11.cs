@@ -474,7 +474,7 @@ namespace FMEAWindows
                     frm.Tag = sqlcon.Read_FEBMaster(dgv_DFMEAETA.SelectedRows[0].Cells["toolname"].Value.ToString(), doctype);
                 // Open children are matched by form Name and by the id stored in Tag. Two windows
                 // for the same document are never shown.
-                Form[] childs = MDIFmea.ActiveForm.MdiChildren;
+                Form[] childs = MdiParent.MdiChildren;
                 for (int i = 0; i < childs.Length; i++)
                 {
                     if (childs[i].Name == "frmETA")

@@ -149,10 +149,9 @@ namespace FMEAWindows
                         objFrmPFC.Tag = con.getPFID(dgv_PFMEApfc.SelectedRows[0].Cells["toolname"].Value.ToString());
                     else if (Properties.Settings.Default.Database == "SqlDB")
                         objFrmPFC.Tag = sqlcon.getPFID(dgv_PFMEApfc.SelectedRows[0].Cells["toolname"].Value.ToString());
-                    // Form.ActiveForm is taken as the MDI parent. If another window is active at
-                    // this point, the duplicate search and the parent assignment both work against
-                    // that window.
-                    Form[] forms = Form.ActiveForm.MdiChildren;
+                    // The duplicate search looks at the main window's children; the new window
+                    // takes Form.ActiveForm as its MDI parent.
+                    Form[] forms = MdiParent.MdiChildren;
                     foreach (Form myForm in forms)
                     {
                         if (myForm.Name == "frmPFC")
@@ -533,7 +532,7 @@ namespace FMEAWindows
                         objFrmControlPlan.Tag = con.getCPID(dgv_PFMEAcp.SelectedRows[0].Cells["toolname"].Value.ToString());
                     else if (Properties.Settings.Default.Database == "SqlDB")
                         objFrmControlPlan.Tag = sqlcon.getCPID(dgv_PFMEAcp.SelectedRows[0].Cells["toolname"].Value.ToString());
-                    Form[] forms = Form.ActiveForm.MdiChildren;
+                    Form[] forms = MdiParent.MdiChildren;
                     foreach (Form myForm in forms)
                     {
                         if (myForm.Name == "frmControlPlan")

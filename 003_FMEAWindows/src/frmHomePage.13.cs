@@ -471,9 +471,8 @@ namespace FMEAWindows
             else if (Properties.Settings.Default.Database == "SqlDB")
                 f1.Tag = sqlcon.Read_FEBMaster(dgv_PFMEAFTA.SelectedRows[0].Cells["toolname"].Value.ToString(), type);
 
-            // Form.ActiveForm is taken to be the MDI parent. If another window is active, or the
-            // app is not focused, this may be null or the wrong form.
-            foreach (Form f in Form.ActiveForm.MdiChildren)
+            // The duplicate search looks at the main window's children.
+            foreach (Form f in MdiParent.MdiChildren)
             {
                 if (f.Name == "frmFTA")
                 {

@@ -35,7 +35,7 @@ namespace FMEAWindows
                     // Before a new window opens, open MDI children of the same form type are
                     // searched for one whose Tag holds the same id. A match is maximised and the
                     // new, never-shown form is dropped, so a document is never opened twice.
-                    Form[] ChildFrmList = System.Windows.Forms.Form.ActiveForm.MdiChildren;
+                    Form[] ChildFrmList = MdiParent.MdiChildren;
                     foreach (Form item in ChildFrmList)
                     {
                         if (item.Name == "frmControlPlan")
@@ -81,7 +81,7 @@ namespace FMEAWindows
                     else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
                         fp.Tag = sqlcon.Read_FEBMaster(ReplaceSingleQuotes_Underscore(dgv_PFMEAFTA.Rows[e.RowIndex].Cells["toolname"].Value.ToString()), DocType);
 
-                    Form[] ChildFrmList = System.Windows.Forms.Form.ActiveForm.MdiChildren;
+                    Form[] ChildFrmList = MdiParent.MdiChildren;
                     foreach (Form item in ChildFrmList)
                     {
                         if (item.Name == "frmFTA")
@@ -127,7 +127,7 @@ namespace FMEAWindows
                     else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
                         ep.Tag = sqlcon.Read_FEBMaster(ReplaceSingleQuotes_Underscore(dgv_PFMEAETA.Rows[e.RowIndex].Cells["toolname"].Value.ToString()), DocType);
 
-                    Form[] ChildFrmList = System.Windows.Forms.Form.ActiveForm.MdiChildren;
+                    Form[] ChildFrmList = MdiParent.MdiChildren;
                     foreach (Form item in ChildFrmList)
                     {
                         if (item.Name == "frmETA")

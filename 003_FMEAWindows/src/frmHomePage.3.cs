@@ -29,10 +29,10 @@ namespace FMEAWindows
                Properties.Settings.Default.FmeaID = dgvFMEA.CurrentRow.Cells["dgv_FmeaID"].Value.ToString();
                 int toolid1 = Convert.ToInt32(dgvFMEA.CurrentRow.Cells["dgv_FmeaID"].Value.ToString());
 
-                // Only MDI children of the active form are searched. The match relies on the tree
+                // Only MDI children of the main window are searched. The match relies on the tree
                 // window's Name being "frmFMEATree" and its Tag holding the FMEA ID as text, which
                 // is set when the window is created at the end of this method.
-                Form[] chldfrm = Form.ActiveForm.MdiChildren;
+                Form[] chldfrm = MdiParent.MdiChildren;
                 foreach (Form child in chldfrm)
                 {
                     if (child.Name == "frmFMEATree")

@@ -116,7 +116,7 @@ namespace FMEAWindows
                 else if (Settings.Default.Database == "SqlDB")
                     newForm.Tag = sqlcon.Read_FEBMaster(dgv_PFMEAETA.SelectedRows[0].Cells["toolname"].Value.ToString(), id);
 
-                foreach (Form childForm in ActiveForm.MdiChildren)
+                foreach (Form childForm in MdiParent.MdiChildren)
                 {
                     if (childForm.Name == "frmETA")
                     {
@@ -488,7 +488,7 @@ namespace FMEAWindows
                         newForm.Tag = con.getPID(ReplaceSingleQuotes_Underscore(dgv_DFMEApdiag.Rows[e.RowIndex].Cells["toolname"].Value.ToString()));
                     else if (Settings.Default.Database == "SqlDB")
                         newForm.Tag = sqlcon.getPID(ReplaceSingleQuotes_Underscore(dgv_DFMEApdiag.Rows[e.RowIndex].Cells["toolname"].Value.ToString()));
-                    foreach (Form childForm in ActiveForm.MdiChildren)
+                    foreach (Form childForm in MdiParent.MdiChildren)
                     {
                         if (childForm.Name == "frmPDiagram")
                         {
@@ -547,7 +547,7 @@ namespace FMEAWindows
                         newForm.Tag = con.Read_FEBMaster(ReplaceSingleQuotes_Underscore(dgv_DFMEAETA.Rows[e.RowIndex].Cells["toolname"].Value.ToString()), id);
                     else if (Settings.Default.Database == "SqlDB")
                         newForm.Tag = sqlcon.Read_FEBMaster(ReplaceSingleQuotes_Underscore(dgv_DFMEAETA.Rows[e.RowIndex].Cells["toolname"].Value.ToString()), id);
-                    foreach (Form childForm in ActiveForm.MdiChildren)
+                    foreach (Form childForm in MdiParent.MdiChildren)
                     {
                         if (childForm.Name == "frmETA")
                         {
@@ -581,7 +581,7 @@ namespace FMEAWindows
                         newForm.Tag = con.getPFID(ReplaceSingleQuotes_Underscore(ReplaceSingleQuotes_Underscore(dgv_PFMEApfc.Rows[e.RowIndex].Cells["toolname"].Value.ToString())));
                     else if (Settings.Default.Database == "SqlDB")
                         newForm.Tag = sqlcon.getPFID(ReplaceSingleQuotes_Underscore(ReplaceSingleQuotes_Underscore(dgv_PFMEApfc.Rows[e.RowIndex].Cells["toolname"].Value.ToString())));
-                    foreach (Form childForm in ActiveForm.MdiChildren)
+                    foreach (Form childForm in MdiParent.MdiChildren)
                     {
                         if(childForm.Name=="frmPFC")
                         {

@@ -27,7 +27,8 @@ namespace FMEAWindows
         string MaxES, fmeatype, itemorprocessname, function, requirement, PFM, PEF, PCF, classification, CPCP, CPCD, Occ, Det, RPN;
         StiPage page;
         StiTable stitable;
-        StiTableCell dataCell;
+        // setdatacell formats the table's own cells; the angle the report code sets after it lands here.
+        StiTableCell dataCell = new StiTableCell();
         ToolStripMenuItem deletefmea;
         private System.ComponentModel.IContainer components = null;
 
@@ -167,7 +168,7 @@ namespace FMEAWindows
             this.pnlSearch.Controls.AddRange(new System.Windows.Forms.Control[] {
             this.cmbPDAll, this.lblSearchIn, this.cmbSearchIn, this.txtSearch, this.pbSearch, this.btn_ShowAll});
             this.cmbPDAll.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbPDAll.Items.AddRange(new object[] { "Design FMEAs", "Process FMEAs", "All" });
+            this.cmbPDAll.Items.AddRange(new object[] { "Design FMEAs", "Process FMEAs", "All", "My FMEAs" });
             this.cmbPDAll.Name = "cmbPDAll";
             this.cmbPDAll.Width = 130;
             this.cmbPDAll.SelectedIndexChanged += new System.EventHandler(this.cmbPDAll_SelectedIndexChanged);
