@@ -16,6 +16,9 @@ namespace FMEAWindows
         #region Private Variables
         private const string STR_SELECT = "- Select -";
         private SqlDBModule con = new SqlDBModule();
+        // The Access data layer, used when Settings.Database is "AccessDB"; its reads match SqlDBModule's.
+        private AccessModule.AccessDB acon;
+        private bool Access { get { return Properties.Settings.Default.Database == "AccessDB"; } }
         private int Column_Index = 1;
         private enum COLUMNS
         {
@@ -42,9 +45,10 @@ namespace FMEAWindows
         {
             this.FMEA_ID = FMEA_ID;
             this.Home_Instance = Home_Instance;
+            this.acon = Home_Instance.IscloudLogin ? new AccessModule.AccessDB(true) : new AccessModule.AccessDB();
             // The sentinel for unset dates is kept as a short date string in the current culture,
-            // to match how Action formats stored dates.
-            this.DEFAULT_DATE = Convert.ToDateTime("1753/01/01").ToShortDateString();
+            // to match how Action formats stored dates. Access stores 1001/01/01, SQL Server 1753/01/01.
+            this.DEFAULT_DATE = Convert.ToDateTime(Access ? "1001/01/01" : "1753/01/01").ToShortDateString();
         }
 
         public bool Report()
@@ -61,9 +65,9 @@ namespace FMEAWindows
                 // This local shadows the field of the same name; the header cells below use it,
                 // starting at column A.
                 int Column_Index = 1;
-                string FMEA_Number = con.getFMEANumber(this.FMEA_ID);
+                string FMEA_Number = Access ? acon.getFMEANumber(this.FMEA_ID) : con.getFMEANumber(this.FMEA_ID);
                 string Save_FileName = "";
-                IDataReader rdr = con.readSelectedFMEADetails(this.FMEA_ID);
+                IDataReader rdr = Access ? (IDataReader)acon.readSelectedFMEADetails(this.FMEA_ID) : con.readSelectedFMEADetails(this.FMEA_ID);
                 if (rdr.Read())
                 {
                     // Only "P" and "D" are recognised. Any other type, or no row at all, leaves
@@ -93,7 +97,7 @@ namespace FMEAWindows
 
                 StringBuilder owner = new StringBuilder();
                 string CoreTeam = "";
-                rdr = con.readCoreTeam(this.FMEA_ID);
+                rdr = Access ? (IDataReader)acon.readCoreTeam(this.FMEA_ID) : con.readCoreTeam(this.FMEA_ID);
                 while (rdr.Read())
                 {
                     if (rdr["Role"].ToString() == "O")
@@ -108,7 +112,7 @@ namespace FMEAWindows
 
                 //removing the last comma
                 if (owner.Length > 0) owner.Remove(owner.Length - 2, 2);
-                rdr = con.readSelectedFMEADetails(this.FMEA_ID);
+                rdr = Access ? (IDataReader)acon.readSelectedFMEADetails(this.FMEA_ID) : con.readSelectedFMEADetails(this.FMEA_ID);
                 while (rdr.Read())
                 {
                     Sheet.get_Range("d2", System.Reflection.Missing.Value).Value = Home_Instance.ReplaceUnderscore_SingleQuotes(rdr["SystemName"].ToString());
@@ -234,7 +238,7 @@ namespace FMEAWindows
         private int Item(ref Microsoft.Office.Interop.Excel.Worksheet sheet, int Start_Row)
         {
             int Item_Last = 0;
-            IDataReader rdr = con.readItemDetails(this.FMEA_ID);
+            IDataReader rdr = Access ? (IDataReader)acon.readItemDetails(this.FMEA_ID) : con.readItemDetails(this.FMEA_ID);
             DataTable Item_Table = new DataTable();
             Item_Table.Load(rdr);
             rdr.Close();
@@ -267,7 +271,7 @@ namespace FMEAWindows
         private int Function(ref Microsoft.Office.Interop.Excel.Worksheet sheet, int Fun_Row, int Item_Id)
         {
             int Fun_Last = 0;
-            IDataReader fun_rdr = con.readFuncDetails(Item_Id);
+            IDataReader fun_rdr = Access ? (IDataReader)acon.readFuncDetails(Item_Id) : con.readFuncDetails(Item_Id);
             DataTable Function_Table = new DataTable();
             Function_Table.Load(fun_rdr);
             fun_rdr.Close();
@@ -291,7 +295,7 @@ namespace FMEAWindows
         private int Requirement(ref Microsoft.Office.Interop.Excel.Worksheet sheet, int Row, int Req_ID)
         {
             int Req_Last = 0;
-            IDataReader req_rdr = con.readReqDetails(Req_ID);
+            IDataReader req_rdr = Access ? (IDataReader)acon.readReqDetails(Req_ID) : con.readReqDetails(Req_ID);
             DataTable Req_Table = new DataTable();
             Req_Table.Load(req_rdr);
             req_rdr.Close();
@@ -311,7 +315,7 @@ namespace FMEAWindows
         private int Failure_Modes(ref Microsoft.Office.Interop.Excel.Worksheet sheet, int Row, int Req_ID)
         {
             int FM_Last = 0;
-            IDataReader fm_rdr = con.readFMDetails(Req_ID);
+            IDataReader fm_rdr = Access ? (IDataReader)acon.readFMDetails(Req_ID) : con.readFMDetails(Req_ID);
             DataTable FM_Table = new DataTable();
             FM_Table.Load(fm_rdr);
             fm_rdr.Close();
@@ -341,7 +345,7 @@ namespace FMEAWindows
         {
             int Cur_Row = Row;
             List<int> FM_List = new List<int>();
-            IDataReader eff_rdr = con.readEffect(FM_ID);
+            IDataReader eff_rdr = Access ? (IDataReader)acon.readEffect(FM_ID) : con.readEffect(FM_ID);
             DataTable effect_Table = new DataTable();
             effect_Table.Load(eff_rdr);
             eff_rdr.Close();
@@ -391,7 +395,7 @@ namespace FMEAWindows
         private int Cause(ref Microsoft.Office.Interop.Excel.Worksheet sheet, int Row, int FM_ID)
         {
             int Action_Last = Row;
-            IDataReader cause_rdr = con.readCause(FM_ID);
+            IDataReader cause_rdr = Access ? (IDataReader)acon.readCause(FM_ID) : con.readCause(FM_ID);
             DataTable cause_Table = new DataTable();
             cause_Table.Load(cause_rdr);
             cause_rdr.Close();
@@ -431,7 +435,7 @@ namespace FMEAWindows
         {
             string Resp_Row = "";
             string ResAction_Row;
-            IDataReader action_rdr = con.readAction(Cause_ID);
+            IDataReader action_rdr = Access ? (IDataReader)acon.readAction(Cause_ID) : con.readAction(Cause_ID);
             DataTable action_Table = new DataTable();
             action_Table.Load(action_rdr);
             action_rdr.Close();
@@ -442,8 +446,8 @@ namespace FMEAWindows
                 // The responsible person and the target date share one cell, split by a line
                 // break. Each part is left out when it is empty or unset.
                 Resp_Row = string.IsNullOrEmpty(Convert.ToString(action_row["ResponsiblePerson"])) ? "" : Home_Instance.ReplaceUnderscore_SingleQuotes(Return_Empty_String(Convert.ToString(action_row["ResponsiblePerson"]))) + "\n";
-                // DEFAULT_DATE is 1753-01-01, the SQL Server datetime minimum, and is used here as
-                // "no date". The values are compared as short date strings, so both sides must use
+                // DEFAULT_DATE (1753-01-01, the SQL Server datetime minimum, or Access's 1001-01-01)
+                // is used here as "no date". The values are compared as short date strings, so both sides must use
                 // the same culture format.
                 Resp_Row += Convert.ToDateTime(action_row["TargetDate"]).ToShortDateString().Equals(DEFAULT_DATE) ? ("") : Convert.ToDateTime(action_row["TargetDate"]).ToShortDateString();
                 (sheet.Cells[Row, Column_Index + (int)COLUMNS.COL_RESPONSIBILITY_AND_TARGET_COMPLETION_DATE] as Microsoft.Office.Interop.Excel.Range).Value = Resp_Row;
@@ -492,7 +496,7 @@ namespace FMEAWindows
                 int Row_Start = 1;
                 int Column_Start = 1;
                 int Row_Action = 1;
-                string FMEA_Number = con.getFMEANumber(this.FMEA_ID);
+                string FMEA_Number = Access ? acon.getFMEANumber(this.FMEA_ID) : con.getFMEANumber(this.FMEA_ID);
                 // Alive is true once the current function has spanned more than one row, so only
                 // multi-row groups are merged. A single-row group needs no merge.
                 bool Alive = false;
