@@ -501,7 +501,6 @@ namespace FMEAWindows
                                 }
                                 #endregion
                                 closeflag = true;
-                                if (firstExitFlag)
                                 {
                                     string lname = Environment.UserName;
                                     if (Settings.Default.Database == "AccessDB")
