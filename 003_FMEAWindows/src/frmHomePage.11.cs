@@ -127,8 +127,8 @@ namespace FMEAWindows
                         // The row is removed locally first. Both grids are then cleared and
                         // reloaded from the database, so the final contents come from the query
                         // rather than from this removal.
-                        dgv_DFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
                         dgv_PFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
+                        dgv_DFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
                         // The counter is reset because rows are added to a freshly cleared grid,
                         // and index i always addresses the row just added.
                         i = 0;
@@ -174,8 +174,8 @@ namespace FMEAWindows
                         cmd = sqlcon.deleteMasterFEB(febid);
                         cmd.ExecuteNonQuery();
                         sqlcon.CloseConnection();
-                        dgv_DFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
                         dgv_PFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
+                        dgv_DFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
                         i = 0;
                         #region DFMEAFTA
                         // The SQL reader is loaded fully into a DataTable before the per-row
@@ -237,8 +237,8 @@ namespace FMEAWindows
                                 cmd = con.deleteMasterFEB(febid);
                                 cmd.ExecuteNonQuery();
                                 con.CloseConnection();
-                                dgv_DFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
                                 dgv_PFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
+                                dgv_DFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
                                 i = 0;
                                 #region DFMEAFTA
                                 OleDbDataReader DFMEAFTAdr = con.Read_AllFEB(cnt);
@@ -274,8 +274,8 @@ namespace FMEAWindows
                                 cmd = sqlcon.deleteMasterFEB(febid);
                                 cmd.ExecuteNonQuery();
                                 sqlcon.CloseConnection();
-                                dgv_DFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
                                 dgv_PFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
+                                dgv_DFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
                                 i = 0;
                                 #region DFMEAFTA
                                 SqlDataReader DFMEAFTAdr = sqlcon.Read_AllFEB(cnt);
@@ -600,8 +600,8 @@ namespace FMEAWindows
                         cmd = con.deleteMasterFEB(febid);
                         cmd.ExecuteNonQuery();
                         con.CloseConnection();
-                        dgv_DFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
                         dgv_PFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
+                        dgv_DFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
                         i = 0;
                         #region DFMEAETA
                         OleDbDataReader DFMEAETAdr = con.Read_AllFEB(cnt);
@@ -641,8 +641,8 @@ namespace FMEAWindows
                         cmd = sqlcon.deleteMasterFEB(febid);
                         cmd.ExecuteNonQuery();
                         sqlcon.CloseConnection();
-                        dgv_DFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
                         dgv_PFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
+                        dgv_DFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
                         i = 0;
                         #region DFMEAETA
                         // Both ETA grids are rebuilt from the same ETA-type query after the
@@ -701,8 +701,8 @@ namespace FMEAWindows
                                 cmd = con.deleteMasterFEB(febid);
                                 cmd.ExecuteNonQuery();
                                 con.CloseConnection();
-                                dgv_DFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
                                 dgv_PFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
+                                dgv_DFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
                                 i = 0;
                                 #region DFMEAETA
                                 OleDbDataReader DFMEAETAdr = con.Read_AllFEB(cnt);
@@ -738,8 +738,8 @@ namespace FMEAWindows
                                 cmd = sqlcon.deleteMasterFEB(febid);
                                 cmd.ExecuteNonQuery();
                                 sqlcon.CloseConnection();
-                                dgv_DFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
                                 dgv_PFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
+                                dgv_DFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
                                 i = 0;
                                 #region DFMEAETA
                                 SqlDataReader DFMEAETAdr = sqlcon.Read_AllFEB(cnt);

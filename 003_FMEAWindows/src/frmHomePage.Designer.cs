@@ -219,8 +219,8 @@ namespace FMEAWindows
                         deletebc.ExecuteNonQuery();
                         con.CloseConnection();
 
-                        dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
                         dgv_DFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
+                        dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
 
                         cnt = 0;
                         OleDbDataReader feb_rdr = con.Read_AllFEB(feb_id);
@@ -259,8 +259,8 @@ namespace FMEAWindows
                         deletebc.ExecuteNonQuery();
                         sqlcon.CloseConnection();
 
-                        dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
                         dgv_DFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
+                        dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
 
                         cnt = 0;
                         SqlDataReader feb_rdr = sqlcon.Read_AllFEB(feb_id);
@@ -306,8 +306,8 @@ namespace FMEAWindows
                                 deletebc.ExecuteNonQuery();
                                 con.CloseConnection();
 
-                                dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
                                 dgv_DFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
+                                dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
 
                                 cnt = 0;
                                 OleDbDataReader feb_rdr = con.Read_AllFEB(feb_id);
@@ -341,8 +341,8 @@ namespace FMEAWindows
                                 deletebc.ExecuteNonQuery();
                                 sqlcon.CloseConnection();
 
-                                dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
                                 dgv_DFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
+                                dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
 
                                 cnt = 0;
                                 SqlDataReader feb_rdr = sqlcon.Read_AllFEB(feb_id);
