@@ -116,7 +116,7 @@ namespace FMEAWindows
                 else if (Settings.Default.Database == "SqlDB")
                     newForm.Tag = sqlcon.Read_FEBMaster(dgv_PFMEAETA.SelectedRows[0].Cells["toolname"].Value.ToString(), id);
 
-                foreach (Form childForm in ActiveForm.MdiChildren)
+                foreach (Form childForm in MdiParent.MdiChildren)
                 {
                     if (childForm.Name == "frmETA")
                     {
@@ -219,8 +219,8 @@ namespace FMEAWindows
                         deletebc.ExecuteNonQuery();
                         con.CloseConnection();
 
-                        dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
                         dgv_DFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
+                        dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
 
                         cnt = 0;
                         OleDbDataReader feb_rdr = con.Read_AllFEB(feb_id);
@@ -259,8 +259,8 @@ namespace FMEAWindows
                         deletebc.ExecuteNonQuery();
                         sqlcon.CloseConnection();
 
-                        dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
                         dgv_DFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
+                        dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
 
                         cnt = 0;
                         SqlDataReader feb_rdr = sqlcon.Read_AllFEB(feb_id);
@@ -306,8 +306,8 @@ namespace FMEAWindows
                                 deletebc.ExecuteNonQuery();
                                 con.CloseConnection();
 
-                                dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
                                 dgv_DFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
+                                dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
 
                                 cnt = 0;
                                 OleDbDataReader feb_rdr = con.Read_AllFEB(feb_id);
@@ -341,8 +341,8 @@ namespace FMEAWindows
                                 deletebc.ExecuteNonQuery();
                                 sqlcon.CloseConnection();
 
-                                dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
                                 dgv_DFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
+                                dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
 
                                 cnt = 0;
                                 SqlDataReader feb_rdr = sqlcon.Read_AllFEB(feb_id);
@@ -488,7 +488,7 @@ namespace FMEAWindows
                         newForm.Tag = con.getPID(ReplaceSingleQuotes_Underscore(dgv_DFMEApdiag.Rows[e.RowIndex].Cells["toolname"].Value.ToString()));
                     else if (Settings.Default.Database == "SqlDB")
                         newForm.Tag = sqlcon.getPID(ReplaceSingleQuotes_Underscore(dgv_DFMEApdiag.Rows[e.RowIndex].Cells["toolname"].Value.ToString()));
-                    foreach (Form childForm in ActiveForm.MdiChildren)
+                    foreach (Form childForm in MdiParent.MdiChildren)
                     {
                         if (childForm.Name == "frmPDiagram")
                         {
@@ -547,7 +547,7 @@ namespace FMEAWindows
                         newForm.Tag = con.Read_FEBMaster(ReplaceSingleQuotes_Underscore(dgv_DFMEAETA.Rows[e.RowIndex].Cells["toolname"].Value.ToString()), id);
                     else if (Settings.Default.Database == "SqlDB")
                         newForm.Tag = sqlcon.Read_FEBMaster(ReplaceSingleQuotes_Underscore(dgv_DFMEAETA.Rows[e.RowIndex].Cells["toolname"].Value.ToString()), id);
-                    foreach (Form childForm in ActiveForm.MdiChildren)
+                    foreach (Form childForm in MdiParent.MdiChildren)
                     {
                         if (childForm.Name == "frmETA")
                         {
@@ -581,7 +581,7 @@ namespace FMEAWindows
                         newForm.Tag = con.getPFID(ReplaceSingleQuotes_Underscore(ReplaceSingleQuotes_Underscore(dgv_PFMEApfc.Rows[e.RowIndex].Cells["toolname"].Value.ToString())));
                     else if (Settings.Default.Database == "SqlDB")
                         newForm.Tag = sqlcon.getPFID(ReplaceSingleQuotes_Underscore(ReplaceSingleQuotes_Underscore(dgv_PFMEApfc.Rows[e.RowIndex].Cells["toolname"].Value.ToString())));
-                    foreach (Form childForm in ActiveForm.MdiChildren)
+                    foreach (Form childForm in MdiParent.MdiChildren)
                     {
                         if(childForm.Name=="frmPFC")
                         {
