@@ -1002,7 +1002,8 @@ namespace FMEAWindows
                         tvFMEA.Focus();
                     }
                 }
-                this.WindowState = FormWindowState.Maximized;
+                // The openers dock the tree to fill the main window; maximizing it as well sets Mono's MDI
+                // layout resizing it without end, so it is left to the dock.
                 FMEAType = txt_FMEAtype.Text;
             }//try
             catch (Exception error)

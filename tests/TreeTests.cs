@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FMEAWindows;
+using Xunit;
+
+namespace FMEA.Tests
+{
+    /// <summary>
+    /// The FMEA tree (frmFMEATree) opened from the home page as a user does, on the Access file and on the SQL Server
+    /// catalog; the tree's work is read back through the data layer (AccessDB or SqlDBModule, held as dynamic).
+    /// </summary>
+    [Collection("data layer")]
+    public class TreeTests : IDisposable
+    {
+        static readonly ApplicationSettingsBase Settings = (ApplicationSettingsBase)typeof(MDIFmea).Assembly
+            .GetType("FMEAWindows.Properties.Settings").GetProperty("Default").GetValue(null);
+        MDIFmea main;
+        frmHomePage home;
+        dynamic db;
+
+        public void Dispose()
+        {
+            if (home != null && !home.IsDisposed)
+                Ui.Field<DataGridView>(home, "dgvFMEA").Rows.Clear(); // its selection handler needs the main window
+            foreach (Form f in Ui.OpenForms().OrderBy(f => f.IsMdiChild ? 0 : 1).ToList()) f.Dispose();
+            Settings["Database"] = "AccessDB";
+        }
+
+        /// <summary>Logs in, writes a new FMEA with the administrator as owner and opens it from the home page.</summary>
+        frmFMEATree Open(string database, string type, string number)
+        {
+            Settings["Database"] = database;
+            db = database == "SqlDB" ? (object)new SqlModule.SqlDBModule() : new AccessModule.AccessDB();
+            frmLogin login = new frmLogin(false);
+            login.Show();
+            login.txtUserName.Text = "symphony";
+            login.txtPassword.Text = "symphony";
+            Assert.Empty(Click(login, "btn_login_Click"));
+            main = Ui.OpenForms().OfType<MDIFmea>().Single();
+            home = main.MdiChildren.OfType<frmHomePage>().Single();
+            db.insertHeaderDetails(number, "Pump " + number, type, "Cooling", new DateTime(2024, 3, 5), new DateTime(2024, 6, 1),
+                "Design team", "A. Writer", "MY2025", "Not Released").ExecuteNonQuery();
+            int id = db.readNewFmeaID();
+            db.insertCoreTeam(id, (int)Settings["UserID"], "O").ExecuteNonQuery();
+            db.insertEditPriviledgeDetails(id, 0).ExecuteNonQuery();
+            db.CloseConnection();
+            Ui.Field<ComboBox>(home, "cmbPDAll").SelectedIndex = 2;
+            DataGridView grid = Ui.Field<DataGridView>(home, "dgvFMEA");
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["FmeaNo"].Value.ToString() == number).Cells["FmeaNo"];
+            Activate(main);
+            Assert.Empty(Click(home, "rbtn_openeditfmea_Click"));
+            return main.MdiChildren.OfType<frmFMEATree>().Single(f => f.Tag.ToString() == id.ToString());
+        }
+
+        /// <summary>
+        /// Xvfb has no window manager: Form.ActiveForm, which the home page makes the tree's parent, falls back on the
+        /// X input focus, so the main window is given it as a click would.
+        /// </summary>
+        static void Activate(Form form)
+        {
+            Assembly swf = typeof(Form).Assembly;
+            Type x11 = swf.GetType("System.Windows.Forms.XplatUIX11");
+            object hwnd = swf.GetType("System.Windows.Forms.Hwnd").GetMethod("ObjectFromHandle").Invoke(null, new object[] { form.Handle });
+            MethodInfo focus = x11.GetMethod("XSetInputFocus", BindingFlags.NonPublic | BindingFlags.Static);
+            focus.Invoke(null, new object[] { x11.GetField("DisplayHandle", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null),
+                hwnd.GetType().GetField("whole_window", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(hwnd),
+                Enum.ToObject(focus.GetParameters()[2].ParameterType, 0), IntPtr.Zero });
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Runs a handler as a click would. Each dialog it opens goes to the next answer (which fills it in and gives
+        /// its result; none left: Cancel); message boxes are answered Yes or OK and their texts returned.
+        /// </summary>
+        static List<string> Click(object form, string handler, params Func<Form, DialogResult>[] answers)
+        {
+            List<string> said = new List<string>();
+            Queue<Func<Form, DialogResult>> queue = new Queue<Func<Form, DialogResult>>(answers);
+            HashSet<Form> answered = new HashSet<Form>(); // till hidden: a dialog shown again is answered again
+            Timer timer = new Timer { Interval = 30 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Ui.OpenForms().Where(f => f.Visible && f.Modal && !answered.Contains(f)).ToList())
+                {
+                    answered.Add(f);
+                    f.VisibleChanged += delegate { if (!f.Visible) answered.Remove(f); };
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (text != null)
+                    {
+                        said.Add((string)text.GetValue(f));
+                        f.DialogResult = f.Controls.OfType<Button>().Any(b => b.DialogResult == DialogResult.Yes) ? DialogResult.Yes : DialogResult.OK;
+                    }
+                    else
+                        f.DialogResult = queue.Count > 0 ? queue.Dequeue()(f) : DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            try { Ui.Click(form, handler); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return said;
+        }
+
+        static Func<Form, DialogResult> Add(string text, string id = "")
+        {
+            return f => { ((frmAdd)f).txtAdd.Text = text; ((frmAdd)f).txt_processid.Text = id; return DialogResult.OK; };
+        }
+
+        static TreeView Tree(frmFMEATree tree) { return Ui.Field<TreeView>(tree, "tvFMEA"); }
+
+        List<string> Column(dynamic reader, string column)
+        {
+            List<string> values = new List<string>();
+            while (reader.Read()) values.Add(reader[column].ToString());
+            reader.Close();
+            db.CloseConnection();
+            return values;
+        }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void OpeningShowsHeaderOwnersLinkagesAndWritesTheAuditTrail(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-36" + database);
+            Assert.Equal("T-36" + database, Ui.Field<TextBox>(tree, "txt_FMEANo").Text);
+            Assert.Equal("Design FMEA", Ui.Field<TextBox>(tree, "txt_FMEAtype").Text);
+            Assert.Equal("Administrator", Ui.Field<TextBox>(tree, "txt_procresp").Text);
+            Assert.Equal("FMEA : Pump T-36" + database, Tree(tree).Nodes[0].Text);
+            Assert.Contains("P-Diagrams", Ui.Field<TreeView>(tree, "tv_linkage").Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(new[] { "2" }, Column(db.readATFMEAVisitHistory(int.Parse(tree.Tag.ToString()), DateTime.Today, DateTime.Today.AddDays(2)), "AuditActionEvent"));
+        }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void ItemsFunctionsRequirementsAndFailureModesAreAddedOnceEach(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-37" + database);
+            TreeView tv = Tree(tree);
+            Assert.Empty(Click(tree, "tsbtnNewItem_Click", Add("Housing")));
+            tv.SelectedNode = tv.Nodes[0];
+            Assert.Equal(new[] { "Same Item already exists for this FMEA." }, Click(tree, "tsbtnNewItem_Click", Add("Housing"), Add("Rotor")));
+            tv.SelectedNode = tv.Nodes[1];
+            Assert.Empty(Click(tree, "tsbtnNewItem_Click", Add("Seal")));
+            Assert.Equal(new[] { "Housing", "Seal", "Rotor" }, tv.Nodes.Cast<TreeNode>().Skip(1).Select(n => n.Text));
+            int id = int.Parse(tree.Tag.ToString());
+            Assert.Equal(new[] { "Housing", "Seal", "Rotor" }, Column(db.readItemDetails(id), "ItemDescription"));
+            tv.SelectedNode = tv.Nodes[1];
+            Assert.Empty(Click(tree, "tsbtnNewFunction_Click", Add("Hold parts")));
+            tv.SelectedNode = tv.Nodes[1].Nodes[0];
+            Assert.Empty(Click(tree, "tsbtnNewReq_Click", Add("No leak")));
+            tv.SelectedNode = tv.Nodes[1].Nodes[0].Nodes[0];
+            Assert.Empty(Click(tree, "tsbtnNewFM_Click", Add("Cracked")));
+            Assert.Equal("Cracked", tv.Nodes[1].Nodes[0].Nodes[0].Nodes[0].Text);
+            int item = db.getItemID(id, "Housing");
+            int func = db.getFuncID(item, "Hold parts");
+            db.CloseConnection();
+            Assert.Equal(new[] { "Cracked" }, Column(db.readFMDetails(db.getReqID(func, "No leak")), "FailureModeDescription"));
+        }
+    }
+}
