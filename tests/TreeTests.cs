@@ -31,7 +31,7 @@ namespace FMEA.Tests
         }
 
         /// <summary>Logs in, writes a new FMEA with the administrator as owner and opens it from the home page.</summary>
-        frmFMEATree Open(string database, string type, string number)
+        frmFMEATree Open(string database, string type, string number, params string[] items)
         {
             Settings["Database"] = database;
             db = database == "SqlDB" ? (object)new SqlModule.SqlDBModule() : new AccessModule.AccessDB();
@@ -47,6 +47,8 @@ namespace FMEA.Tests
             int id = db.readNewFmeaID();
             db.insertCoreTeam(id, (int)Settings["UserID"], "O").ExecuteNonQuery();
             db.insertEditPriviledgeDetails(id, 0).ExecuteNonQuery();
+            for (int i = 0; i < items.Length; i++)
+                db.insertNewItem(id, items[i], i + 1, type == "Process FMEA" ? (i + 1) * 10 + "" : "").ExecuteNonQuery();
             db.CloseConnection();
             Ui.Field<ComboBox>(home, "cmbPDAll").SelectedIndex = 2;
             DataGridView grid = Ui.Field<DataGridView>(home, "dgvFMEA");
@@ -92,7 +94,8 @@ namespace FMEA.Tests
                     if (text != null)
                     {
                         said.Add((string)text.GetValue(f));
-                        f.DialogResult = f.Controls.OfType<Button>().Any(b => b.DialogResult == DialogResult.Yes) ? DialogResult.Yes : DialogResult.OK;
+                        string buttons = f.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f).ToString();
+                        f.DialogResult = buttons.StartsWith("YesNo") ? DialogResult.Yes : DialogResult.OK;
                     }
                     else
                         f.DialogResult = queue.Count > 0 ? queue.Dequeue()(f) : DialogResult.Cancel;
@@ -110,6 +113,10 @@ namespace FMEA.Tests
         }
 
         static TreeView Tree(frmFMEATree tree) { return Ui.Field<TreeView>(tree, "tvFMEA"); }
+
+        static string[] Texts(TreeNodeCollection nodes) { return nodes.Cast<TreeNode>().Select(n => n.Text).ToArray(); }
+
+        List<string> Items(frmFMEATree tree) { return Column(db.readItemDetails(int.Parse(tree.Tag.ToString())), "ItemDescription"); }
 
         List<string> Column(dynamic reader, string column)
         {
@@ -149,6 +156,9 @@ namespace FMEA.Tests
             Assert.Equal(new[] { "Housing", "Seal", "Rotor" }, tv.Nodes.Cast<TreeNode>().Skip(1).Select(n => n.Text));
             int id = int.Parse(tree.Tag.ToString());
             Assert.Equal(new[] { "Housing", "Seal", "Rotor" }, Column(db.readItemDetails(id), "ItemDescription"));
+            tv.SelectedNode = tv.Nodes[3];
+            Click(tree, "btn_moveup_Click");
+            Assert.Equal(new[] { "Housing", "Rotor", "Seal" }, Items(tree));
             tv.SelectedNode = tv.Nodes[1];
             Assert.Empty(Click(tree, "tsbtnNewFunction_Click", Add("Hold parts")));
             tv.SelectedNode = tv.Nodes[1].Nodes[0];
@@ -156,10 +166,49 @@ namespace FMEA.Tests
             tv.SelectedNode = tv.Nodes[1].Nodes[0].Nodes[0];
             Assert.Empty(Click(tree, "tsbtnNewFM_Click", Add("Cracked")));
             Assert.Equal("Cracked", tv.Nodes[1].Nodes[0].Nodes[0].Nodes[0].Text);
+            Click(tree, "btn_collapse_Click");
+            Assert.False(tv.Nodes[1].IsExpanded);
+            Click(tree, "btn_Expand_Click");
+            Assert.True(tv.Nodes[1].Nodes[0].Nodes[0].IsExpanded);
             int item = db.getItemID(id, "Housing");
             int func = db.getFuncID(item, "Hold parts");
             db.CloseConnection();
             Assert.Equal(new[] { "Cracked" }, Column(db.readFMDetails(db.getReqID(func, "No leak")), "FailureModeDescription"));
+        }
+    
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void ProcessStepsAreAddedWithTheirIdOnceEach(string database)
+        {
+            frmFMEATree tree = Open(database, "Process FMEA", "T-37P" + database, "Cut");
+            TreeView tv = Tree(tree);
+            tv.SelectedNode = tv.Nodes[1];
+            Assert.Equal(new[] { "Same Process Step Name or Process Step ID already exists for this FMEA." },
+                Click(tree, "tsbtnNewProcessStep_Click", Add("Drill", "10"), Add("Drill", "20")));
+            Assert.Equal(new[] { "FMEA : Pump T-37P" + database, "10 : Cut", "20 : Drill" }, Texts(tv.Nodes));
+            Assert.Equal(new[] { "10", "20" }, Column(db.readItemDetails(int.Parse(tree.Tag.ToString())), "ProcessStepID"));
+        }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void NodesAreRenamedDeletedAndMovedInStoredOrder(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-38" + database, "Housing", "Rotor", "Seal", "Shaft");
+            TreeView tv = Tree(tree);
+            tv.SelectedNode = tv.Nodes[1];
+            Func<Form, DialogResult> rotor = f => { ((frmEdit)f).txtEdit.Text = "Rotor"; return DialogResult.OK; };
+            Func<Form, DialogResult> casing = f => { ((frmEdit)f).txtEdit.Text = "Casing"; return DialogResult.OK; };
+            Assert.Equal(new[] { "Same Item already exists for this FMEA." }, Click(tree, "tsbtnEditIFnRFm_Click", rotor, casing));
+            tv.SelectedNode = tv.Nodes[2];
+            Assert.Equal(new[] { "Are you sure you want to delete this Item?" }, Click(tree, "tsbtnDeleteIFnRFm_Click"));
+            tv.SelectedNode = tv.Nodes[3];
+            Click(tree, "btn_moveup_Click");
+            Click(tree, "btn_moveup_Click");
+            Assert.Equal(new[] { "Shaft", "Casing", "Seal" }, Texts(tv.Nodes).Skip(1));
+            Assert.Equal(new[] { "Shaft", "Casing", "Seal" }, Items(tree));
         }
     }
 }

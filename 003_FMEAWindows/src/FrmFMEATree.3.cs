@@ -695,10 +695,7 @@ namespace FMEAWindows
                                             con.CloseConnection();
                                             // The new id is read back after the insert and its
                                             // connection are closed. The insert has to be
-                                            // committed before readNewItemID can see it. The id
-                                            // stored in node.Tag is not copied to the node that is
-                                            // actually added, because Nodes.Add creates its own
-                                            // node from the text.
+                                            // committed before readNewItemID can see it.
                                             node.Tag = con.readNewItemID();
                                             con.CloseConnection();
                                         }
@@ -714,7 +711,7 @@ namespace FMEAWindows
 
                                         // When the root is selected, the item goes to the end of
                                         // the top-level list.
-                                        tvFMEA.Nodes.Add(node.Text, node.Text, 1, 1);
+                                        tvFMEA.Nodes.Add(node.Text, node.Text, 1, 1).Tag = node.Tag;
                                         // Selection is found by matching text. Duplicate names are
                                         // rejected above, so there is only one match, unless an
                                         // item's text equals the root's text.
@@ -750,7 +747,7 @@ namespace FMEAWindows
 
                                         // When an item is selected, the new item is placed
                                         // directly after it among the top-level nodes.
-                                        tvFMEA.Nodes.Insert(tvFMEA.SelectedNode.Index + 1, node.Text, node.Text, 1, 1);
+                                        tvFMEA.Nodes.Insert(tvFMEA.SelectedNode.Index + 1, node.Text, node.Text, 1, 1).Tag = node.Tag;
                                         foreach (TreeNode nd in tvFMEA.Nodes)
                                         {
                                             if (nd.Text == node.Text)
