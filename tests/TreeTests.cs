@@ -33,24 +33,33 @@ namespace FMEA.Tests
         /// <summary>Logs in, writes a new FMEA with the administrator as owner and opens it from the home page.</summary>
         frmFMEATree Open(string database, string type, string number, params string[] items)
         {
-            Settings["Database"] = database;
-            db = database == "SqlDB" ? (object)new SqlModule.SqlDBModule() : new AccessModule.AccessDB();
-            frmLogin login = new frmLogin(false);
-            login.Show();
-            login.txtUserName.Text = "symphony";
-            login.txtPassword.Text = "symphony";
-            Assert.Empty(Click(login, "btn_login_Click"));
-            main = Ui.OpenForms().OfType<MDIFmea>().Single();
-            home = main.MdiChildren.OfType<frmHomePage>().Single();
+            if (main == null)
+            {
+                Settings["Database"] = database;
+                db = database == "SqlDB" ? (object)new SqlModule.SqlDBModule() : new AccessModule.AccessDB();
+                frmLogin login = new frmLogin(false);
+                login.Show();
+                login.txtUserName.Text = "symphony";
+                login.txtPassword.Text = "symphony";
+                Assert.Empty(Click(login, "btn_login_Click"));
+                main = Ui.OpenForms().OfType<MDIFmea>().Single();
+                home = main.MdiChildren.OfType<frmHomePage>().Single();
+            }
             db.insertHeaderDetails(number, "Pump " + number, type, "Cooling", new DateTime(2024, 3, 5), new DateTime(2024, 6, 1),
                 "Design team", "A. Writer", "MY2025", "Not Released").ExecuteNonQuery();
             int id = db.readNewFmeaID();
             db.insertCoreTeam(id, (int)Settings["UserID"], "O").ExecuteNonQuery();
             db.insertEditPriviledgeDetails(id, 0).ExecuteNonQuery();
             for (int i = 0; i < items.Length; i++)
+            {
                 db.insertNewItem(id, items[i], i + 1, type == "Process FMEA" ? (i + 1) * 10 + "" : "").ExecuteNonQuery();
+                db.insertNewFunc(db.readNewItemID(), "Hold parts", 1).ExecuteNonQuery();
+                db.insertNewReq(db.readNewFuncID(), "No leak", 1).ExecuteNonQuery();
+                db.insertNewFM(db.readNewReqID(), "Cracked", 1, "").ExecuteNonQuery();
+            }
             db.CloseConnection();
             Ui.Field<ComboBox>(home, "cmbPDAll").SelectedIndex = 2;
+            Ui.Click(home, "btn_ShowAll_Click");
             DataGridView grid = Ui.Field<DataGridView>(home, "dgvFMEA");
             grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["FmeaNo"].Value.ToString() == number).Cells["FmeaNo"];
             Activate(main);
@@ -117,6 +126,31 @@ namespace FMEA.Tests
         static string[] Texts(TreeNodeCollection nodes) { return nodes.Cast<TreeNode>().Select(n => n.Text).ToArray(); }
 
         List<string> Items(frmFMEATree tree) { return Column(db.readItemDetails(int.Parse(tree.Tag.ToString())), "ItemDescription"); }
+
+        /// <summary>Functions, requirements and failure modes under an item, read back level by level.</summary>
+        List<string> Branch(frmFMEATree tree, string item)
+        {
+            List<string> found = new List<string>();
+            int itemId = db.getItemID(int.Parse(tree.Tag.ToString()), item);
+            foreach (string func in Column(db.readFuncDetails(itemId), "FunctionDescription"))
+            {
+                int funcId = db.getFuncID(itemId, func);
+                found.Add(func);
+                foreach (string req in Column(db.readReqDetails(funcId), "ReqDescription"))
+                {
+                    found.Add(req);
+                    found.AddRange(Column(db.readFMDetails(db.getReqID(funcId, req)), "FailureModeDescription"));
+                }
+            }
+            db.CloseConnection();
+            return found;
+        }
+
+        static void RightClick(frmFMEATree tree)
+        {
+            tree.GetType().GetMethod("tvFMEA_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(tree, new object[] { null, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+        }
 
         List<string> Column(dynamic reader, string column)
         {
@@ -209,6 +243,61 @@ namespace FMEA.Tests
             Click(tree, "btn_moveup_Click");
             Assert.Equal(new[] { "Shaft", "Casing", "Seal" }, Texts(tv.Nodes).Skip(1));
             Assert.Equal(new[] { "Shaft", "Casing", "Seal" }, Items(tree));
+        }
+    
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void ListsCopiedFromASpreadsheetArePastedLevelByLevel(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-42" + database, "Housing");
+            TreeView tv = Tree(tree);
+            RightClick(tree);
+            Clipboard.SetText("Rotor\r\nSeal\r\n");
+            Assert.Empty(Click(tree, "PasteItems_ProcessStepsExcel_Click"));
+            Assert.Equal(new[] { "Housing", "Rotor", "Seal" }, Items(tree));
+            tv.SelectedNode = tv.Nodes[2];
+            Clipboard.SetText("Spin\r\n");
+            Assert.Empty(Click(tree, "PasteFunctionsExcel_Click"));
+            tv.SelectedNode = tv.Nodes[2].Nodes[0];
+            Clipboard.SetText("1000 rpm\r\nQuiet\r\n");
+            Assert.Empty(Click(tree, "PasteRequirementsExcel_Click"));
+            tv.SelectedNode = tv.Nodes[2].Nodes[0].Nodes[1];
+            Clipboard.SetText("Noisy\r\n");
+            Assert.Empty(Click(tree, "PasteFailureModesExcel_Click"));
+            Assert.Equal(new[] { "Spin", "1000 rpm", "Quiet", "Noisy" }, Branch(tree, "Rotor"));
+            Assert.Equal(new[] { "Same Failure Mode already exists for this FMEA." }, Click(tree, "PasteFailureModesExcel_Click"));
+        }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void BranchesArePastedWholeOrInChosenPartsIntoAnFmeaOfTheSameType(string database)
+        {
+            frmFMEATree first = Open(database, "Design FMEA", "T-43" + database, "Housing");
+            TreeView tv = Tree(first);
+            tv.SelectedNode = tv.Nodes[1];
+            Click(first, "copyBranch_Click");
+            tv.SelectedNode = tv.Nodes[0];
+            Func<Form, DialogResult> all = f => DialogResult.OK;
+            Assert.Empty(Click(first, "pasteSpecialBranch_Click", all));
+            Assert.Equal(new[] { "Housing", "Copy of Housing" }, Items(first));
+            Assert.Equal(new[] { "Hold parts", "No leak", "Cracked" }, Branch(first, "Copy of Housing"));
+
+            frmFMEATree second = Open(database, "Design FMEA", "T-44" + database);
+            Func<Form, DialogResult> noRequirements = f =>
+            {
+                ((frmPasteSpecial)f).checkBoxSelected.First(c => c.Text == "Requirement").Checked = false;
+                return DialogResult.OK;
+            };
+            Assert.Empty(Click(second, "pasteSpecialBranch_Click", noRequirements));
+            Assert.Equal(new[] { "Housing" }, Items(second));
+            Assert.Equal(new[] { "Hold parts" }, Branch(second, "Housing"));
+
+            frmFMEATree process = Open(database, "Process FMEA", "T-44P" + database);
+            Assert.Equal(new[] { "Please select a Design FMEA to copy." }, Click(process, "pasteSpecialBranch_Click", all));
+            Assert.Empty(Items(process));
         }
     }
 }

@@ -29,7 +29,8 @@ namespace FMEAWindows
             {
                 #region "Paste Item Node"
                 // Check if item type of node
-                if (copiedNodeType.Equals("Item"))
+                // A copied process step is pasted as an item is (copyBranch_Click names it "Process Step").
+                if (copiedNodeType.Equals("Item") || copiedNodeType.Equals("Process Step"))
                 {
                     // An item can only be pasted when a root-level node is selected. At any other
                     // level this branch does nothing.

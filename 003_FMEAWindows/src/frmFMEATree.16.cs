@@ -554,14 +554,14 @@ namespace FMEAWindows
                             }
                             if (pasteAtRoot)
                             {
-                                tvFMEA.Nodes.Add(newNode.Text, newNode.Text, 1, 1);
+                                tvFMEA.Nodes.Add(newNode.Text, newNode.Text, 1, 1).Tag = newNode.Tag;
                             }
                             else
                             {
                                 // Each new item goes after the selected one and after the items
                                 // already pasted. With the selection at index 2, they go to 3, 4,
                                 // 5 and so on.
-                                tvFMEA.Nodes.Insert(tvFMEA.SelectedNode.Index + (i + 1), newNode.Text, newNode.Text, 1, 1);
+                                tvFMEA.Nodes.Insert(tvFMEA.SelectedNode.Index + (i + 1), newNode.Text, newNode.Text, 1, 1).Tag = newNode.Tag;
                             }
                         }
                         //Update the display order of the items
