@@ -299,5 +299,18 @@ namespace FMEA.Tests
             Assert.Equal(new[] { "Please select a Design FMEA to copy." }, Click(process, "pasteSpecialBranch_Click", all));
             Assert.Empty(Items(process));
         }
+    
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void TableViewListsEveryRowOfTheTree(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-49" + database, "Housing", "Rotor");
+            string shown = null;
+            Assert.Empty(Click(tree, "rbtnTableView_Click", f => { shown = ((frmstimulsoftReport)f).stiViewerControl1.Controls.OfType<TextBox>().Single().Text; return DialogResult.OK; }));
+            Assert.Contains("\nHousing | Hold parts | No leak | Cracked |", shown);
+            Assert.Contains("\nRotor |", shown); // the last row (same branch below: merged as duplicates)
+        }
     }
 }

@@ -923,9 +923,7 @@ namespace FMEAWindows
 					sqlcon.CloseConnection();
 				}
 				
-				// One row is taken off the count set before the cells were filled; this adjusts
-				// the row total made by the counting pass.
-				stitable.RowCount = stitable.RowCount - 1;
+				// The counting pass gave the exact row total, so the table keeps every filled row.
 				// The footers below are placed only when the page is landscape, so the orientation
 				// has to be set before that block runs.
 				report.Pages[0].Orientation = StiPageOrientation.Landscape;
