@@ -312,5 +312,25 @@ namespace FMEA.Tests
             Assert.Contains("\nHousing | Hold parts | No leak | Cracked |", shown);
             Assert.Contains("\nRotor |", shown); // the last row (same branch below: merged as duplicates)
         }
+    
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void SessionNotesAreKeptAndTheEditLockReleasedOnClose(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-56" + database);
+            int id = int.Parse(tree.Tag.ToString());
+            Assert.Contains(id.ToString(), (List<string>)Column(db.Read_Alllock(0, id), "ToolID"));
+            Click(tree, "btn_SessionNotes_Click", f =>
+            {
+                Ui.Field<TextBox>(f, "txt_notes").Text = "Seal supplier to be asked";
+                Ui.Click(f, "btn_save_Click");
+                return DialogResult.None;
+            });
+            Assert.Empty(Click(tree, "btn_closeFMEA_Click"));
+            Assert.DoesNotContain(id.ToString(), (List<string>)Column(db.Read_Alllock(0, id), "ToolID"));
+            Assert.Equal(new[] { "Seal supplier to be asked" }, (List<string>)Column(db.ReadFMEASession(id), "Notes"));
+        }
     }
 }
