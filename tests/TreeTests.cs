@@ -332,5 +332,22 @@ namespace FMEA.Tests
             Assert.DoesNotContain(id.ToString(), (List<string>)Column(db.Read_Alllock(0, id), "ToolID"));
             Assert.Equal(new[] { "Seal supplier to be asked" }, (List<string>)Column(db.ReadFMEASession(id), "Notes"));
         }
+    
+
+        [Fact]
+        public void FindMarksTheNextAndPreviousMatch()
+        {
+            frmFMEATree tree = Open("AccessDB", "Design FMEA", "T-55", "Housing", "Rotor");
+            TreeView tv = Tree(tree);
+            Ui.Field<TextBox>(tree, "txtSearch").Text = "Crack";
+            Func<TreeNode> marked = () => tv.Nodes.Cast<TreeNode>().Skip(1).Select(n => n.Nodes[0].Nodes[0].Nodes[0])
+                .Single(n => n.BackColor == System.Drawing.Color.FromArgb(36, 117, 177));
+            Click(tree, "btn_SearchNxt_Click");
+            Click(tree, "btn_SearchNxt_Click");
+            Assert.Equal("Rotor", marked().Parent.Parent.Parent.Text);
+            Click(tree, "btn_SearchPrevious_Click");
+            Assert.Equal("Housing", marked().Parent.Parent.Parent.Text);
+            Assert.Equal(new[] { "No more matches found." }, Click(tree, "btn_SearchPrevious_Click"));
+        }
     }
 }
