@@ -349,5 +349,28 @@ namespace FMEA.Tests
             Assert.Equal("Housing", marked().Parent.Parent.Parent.Text);
             Assert.Equal(new[] { "No more matches found." }, Click(tree, "btn_SearchPrevious_Click"));
         }
+    
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void HeaderAndEditPrivilegeAreUpdated(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-48" + database);
+            Assert.Empty(Click(tree, "rbtnUpdate_Click", f =>
+            {
+                frmUpdateFMEADetails update = (frmUpdateFMEADetails)f;
+                update.txtFmeaDesc.Text = "Pump's rotor";
+                update.rdbReleased.Checked = true;
+                update.cmbEditPriviledge.SelectedIndex = 2;
+                Ui.Click(update, "btn_save_Click");
+                return DialogResult.OK;
+            }));
+            Assert.Equal("Pump's rotor", Ui.Field<TextBox>(tree, "txt_FMEAdesc").Text);
+            Assert.Equal("Allow only Owners", Ui.Field<ComboBox>(tree, "cmbEditPriviledge").Text);
+            int id = int.Parse(tree.Tag.ToString());
+            Assert.Equal(new[] { "Released" }, (List<string>)Column(db.readSelectedFMEADetails(id), "FmeaStatus"));
+            Assert.Equal(new[] { "2" }, (List<string>)Column(db.selectEditPriviledgeDetails(id), "EditPriviledge"));
+        }
     }
 }
