@@ -372,5 +372,24 @@ namespace FMEA.Tests
             Assert.Equal(new[] { "Released" }, (List<string>)Column(db.readSelectedFMEADetails(id), "FmeaStatus"));
             Assert.Equal(new[] { "2" }, (List<string>)Column(db.selectEditPriviledgeDetails(id), "EditPriviledge"));
         }
+    
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void EffectsAndCausesOpenOnTheChosenFailureMode(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-47" + database, "Housing");
+            TreeView tv = Tree(tree);
+            tv.SelectedNode = tv.Nodes[1].Nodes[0].Nodes[0].Nodes[0].Nodes[0];
+            Assert.Empty(Click(tree, "tsbtnExplore_Click"));
+            int item = db.getItemID(int.Parse(tree.Tag.ToString()), "Housing");
+            int func = db.getFuncID(item, "Hold parts");
+            int fm = db.getFMID(db.getReqID(func, "No leak"), "Cracked");
+            db.CloseConnection();
+            Assert.Equal(fm.ToString(), Settings["FMID"]);
+            Assert.Contains(main.MdiChildren, f => f is frmEffect_Cause && f.Visible);
+            Assert.True(tree.IsDisposed);
+        }
     }
 }
