@@ -116,6 +116,13 @@ namespace FMEA.Tests
             return said;
         }
 
+        /// <summary>Runs a dialog's own button after the answer returns (it may open dialogs of its own).</summary>
+        static DialogResult Later(Form dialog, Action click)
+        {
+            dialog.BeginInvoke(click);
+            return DialogResult.None;
+        }
+
         static Func<Form, DialogResult> Add(string text, string id = "")
         {
             return f => { ((frmAdd)f).txtAdd.Text = text; ((frmAdd)f).txt_processid.Text = id; return DialogResult.OK; };
@@ -325,8 +332,7 @@ namespace FMEA.Tests
             Click(tree, "btn_SessionNotes_Click", f =>
             {
                 Ui.Field<TextBox>(f, "txt_notes").Text = "Seal supplier to be asked";
-                Ui.Click(f, "btn_save_Click");
-                return DialogResult.None;
+                return Later(f, () => Ui.Click(f, "btn_save_Click"));
             });
             Assert.Empty(Click(tree, "btn_closeFMEA_Click"));
             Assert.DoesNotContain(id.ToString(), (List<string>)Column(db.Read_Alllock(0, id), "ToolID"));
@@ -363,8 +369,7 @@ namespace FMEA.Tests
                 update.txtFmeaDesc.Text = "Pump's rotor";
                 update.rdbReleased.Checked = true;
                 update.cmbEditPriviledge.SelectedIndex = 2;
-                Ui.Click(update, "btn_save_Click");
-                return DialogResult.OK;
+                return Later(f, () => Ui.Click(update, "btn_save_Click"));
             }));
             Assert.Equal("Pump's rotor", Ui.Field<TextBox>(tree, "txt_FMEAdesc").Text);
             Assert.Equal("Allow only Owners", Ui.Field<ComboBox>(tree, "cmbEditPriviledge").Text);
@@ -390,6 +395,50 @@ namespace FMEA.Tests
             Assert.Equal(fm.ToString(), Settings["FMID"]);
             Assert.Contains(main.MdiChildren, f => f is frmEffect_Cause && f.Visible);
             Assert.True(tree.IsDisposed);
+        }
+    
+
+        static TreeNode Linkage(frmFMEATree tree, string text)
+        {
+            TreeView tv = Ui.Field<TreeView>(tree, "tv_linkage");
+            return tv.SelectedNode = tv.Nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>())).First(n => n.Text == text);
+        }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void DocumentsAreAttachedRenamedOnAClashAndRemoved(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-52" + database);
+            string pool = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fmea-pool-" + Guid.NewGuid().ToString("N"));
+            string source = System.IO.Path.Combine(pool, "in", "drawing.txt");
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(source));
+            System.IO.File.WriteAllText(source, "new");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(pool, "drawing.txt"), "old");
+            if (database == "AccessDB")
+                new Ini.IniFile(AppDomain.CurrentDomain.BaseDirectory + "FMEAEx6.ini").IniWriteValue("Info", "datapoolPath", pool);
+            else
+                db.insertcommondatapool("commondatapool", pool).ExecuteNonQuery();
+            Linkage(tree, "Attachments");
+            Func<Form, DialogResult> pick = f =>
+            {
+                BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
+                object dialog = typeof(CommonDialog).GetNestedType("DialogForm", own).GetField("owner", own).GetValue(f);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", own).GetValue(dialog)).Text = source;
+                return Later(f, () => ((Button)typeof(FileDialog).GetField("openSaveButton", own).GetValue(dialog)).PerformClick());
+            };
+            Func<Form, DialogResult> comment = f => { ((frmCheckInDocs)f).txtComments.Text = "Section view"; return Later(f, () => Ui.Field<Button>(f, "btn_Savecheckindoc").PerformClick()); };
+            Func<Form, DialogResult> rename = f => { Ui.Field<TextBox>(f, "txtRenameFilename").Text = "drawing-2"; return Later(f, () => Ui.Field<Button>(f, "btn_OK").PerformClick()); };
+            Assert.Equal(new[] { "File already exist in common data pool.\nDo you want to rename this file?" },
+                Click(tree, "btn_showlinkage_Click", pick, comment, rename));
+            int id = int.Parse(tree.Tag.ToString());
+            Assert.Equal(new[] { "drawing-2.txt" }, (List<string>)Column(db.readFmeaAttachDR(id), "FileName"));
+            Assert.Equal("new", System.IO.File.ReadAllText(System.IO.Path.Combine(pool, "drawing-2.txt")));
+            Linkage(tree, "drawing-2.txt");
+            Assert.Single(Click(tree, "btn_DeleteLink_Click"));
+            Assert.Empty((List<string>)Column(db.readFmeaAttachDR(id), "FileName"));
+            Assert.False(System.IO.File.Exists(System.IO.Path.Combine(pool, "drawing-2.txt")));
+            System.IO.Directory.Delete(pool, true);
         }
     }
 }
