@@ -440,5 +440,45 @@ namespace FMEA.Tests
             Assert.False(System.IO.File.Exists(System.IO.Path.Combine(pool, "drawing-2.txt")));
             System.IO.Directory.Delete(pool, true);
         }
+    
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void FlowChartIsLinkedItsStepsImportedOpenedAndUnlinked(string database)
+        {
+            frmFMEATree tree = Open(database, "Process FMEA", "T-45" + database);
+            string chart = "Line " + database;
+            db.InsertMasterDataProcessFlowChart(chart, "Assembly", "Pump", 0, "2024-03-05", (int)Settings["UserID"]).ExecuteNonQuery();
+            int pfc = db.getPFID(chart);
+            db.InsertDataProcessFlowChart(pfc, "10", "", 1, "", 1, "Cut").ExecuteNonQuery();
+            db.InsertDataProcessFlowChart(pfc, "20", "", 1, "", 2, "Weld").ExecuteNonQuery();
+            db.CloseConnection();
+            int id = int.Parse(tree.Tag.ToString());
+            Linkage(tree, "Process Flow Charts");
+            Assert.Empty(Click(tree, "btn_showlinkage_Click", f =>
+            {
+                CheckedListBox charts = ((frmAttachLink)f).clb_PDPFC;
+                charts.SetItemChecked(charts.Items.IndexOf(chart), true);
+                return Later(f, () => Ui.Field<Button>(f, "btn_saveanclose").PerformClick());
+            }));
+            Assert.Contains(id.ToString(), (List<string>)Column(db.Read_PFCLinkage(pfc), "FMEAID"));
+
+            Tree(tree).SelectedNode = Tree(tree).Nodes[0];
+            Assert.Empty(Click(tree, "importfrompfc_Click", f =>
+            {
+                foreach (DataGridViewRow row in ((frmPFCImport)f).dgvpfcdata.Rows) row.Cells["dgv_chk"].Value = true;
+                return DialogResult.OK;
+            }));
+            Assert.Equal(new[] { "Cut", "Weld" }, Items(tree));
+            Assert.Equal(new[] { "10 : Cut", "20 : Weld" }, Texts(Tree(tree).Nodes).Skip(1));
+
+            Linkage(tree, chart);
+            Assert.Empty(Click(tree, "btn_open_Click"));
+            Assert.Contains(main.MdiChildren, f => f is frmPFC);
+            Linkage(tree, chart);
+            Assert.Single(Click(tree, "btn_DeleteLink_Click"));
+            Assert.DoesNotContain(id.ToString(), (List<string>)Column(db.Read_PFCLinkage(pfc), "FMEAID"));
+        }
     }
 }
