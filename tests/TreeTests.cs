@@ -480,5 +480,32 @@ namespace FMEA.Tests
             Assert.Single(Click(tree, "btn_DeleteLink_Click"));
             Assert.DoesNotContain(id.ToString(), (List<string>)Column(db.Read_PFCLinkage(pfc), "FMEAID"));
         }
+    
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void TraceabilityViewShowsTheStepWithItsFlowChartRows(string database)
+        {
+            frmFMEATree tree = Open(database, "Process FMEA", "T-50" + database, "Cut");
+            string chart = "Cell " + database;
+            db.InsertMasterDataProcessFlowChart(chart, "Assembly", "Pump", 0, "2024-03-05", (int)Settings["UserID"]).ExecuteNonQuery();
+            int pfc = db.getPFID(chart);
+            db.InsertDataProcessFlowChart(pfc, "10", "Blade wear", 1, "Blank", 1, "Cut").ExecuteNonQuery();
+            db.Insert_PFCLinkage(pfc, int.Parse(tree.Tag.ToString())).ExecuteNonQuery();
+            db.CloseConnection();
+            Tree(tree).SelectedNode = Tree(tree).Nodes[1];
+            TreeView shown = null;
+            FlexCell.Grid flow = null;
+            Assert.Empty(Click(tree, "btn_report_Click", f =>
+            {
+                shown = Ui.Field<TreeView>(f, "tvFMEA");
+                flow = Ui.Field<FlexCell.Grid>(f, "grid_PFC");
+                return DialogResult.OK;
+            }));
+            Assert.Equal("10 : Cut", shown.Nodes[1].Text);
+            Assert.Equal("Hold parts", shown.Nodes[1].Nodes[0].Text);
+            Assert.Contains(Enumerable.Range(1, flow.Rows - 1), r => flow.Cell(r, 2).Text == "Blade wear");
+        }
     }
 }

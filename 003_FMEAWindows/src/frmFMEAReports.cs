@@ -903,7 +903,11 @@ namespace FMEAWindows
             // 
             // imglstTree
             // 
-            this.imglstTree.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imglstTree.ImageStream")));
+            // The tree icons come from the program's resources (no image stream is kept in the form's resx).
+            this.imglstTree.Images.AddRange(new System.Drawing.Image[] {
+            Properties.Resources.blankDocument, Properties.Resources.itemdesc, Properties.Resources.functiondesc, Properties.Resources.requirementdesc,
+            Properties.Resources.failuremodedesc, Properties.Resources.processstep, Properties.Resources.itemdesc, Properties.Resources.functiondesc,
+            Properties.Resources.requirementdesc, Properties.Resources.failuremodedesc, Properties.Resources.processstep});
             this.imglstTree.TransparentColor = System.Drawing.Color.Transparent;
             this.imglstTree.Images.SetKeyName(0, "blank.ico");
             this.imglstTree.Images.SetKeyName(1, "i.jpg");
