@@ -1,0 +1,511 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FMEAWindows;
+using Xunit;
+
+namespace FMEA.Tests
+{
+    /// <summary>
+    /// The FMEA tree (frmFMEATree) opened from the home page as a user does, on the Access file and on the SQL Server
+    /// catalog; the tree's work is read back through the data layer (AccessDB or SqlDBModule, held as dynamic).
+    /// </summary>
+    [Collection("data layer")]
+    public class TreeTests : IDisposable
+    {
+        static readonly ApplicationSettingsBase Settings = (ApplicationSettingsBase)typeof(MDIFmea).Assembly
+            .GetType("FMEAWindows.Properties.Settings").GetProperty("Default").GetValue(null);
+        MDIFmea main;
+        frmHomePage home;
+        dynamic db;
+
+        public void Dispose()
+        {
+            if (home != null && !home.IsDisposed)
+                Ui.Field<DataGridView>(home, "dgvFMEA").Rows.Clear(); // its selection handler needs the main window
+            foreach (Form f in Ui.OpenForms().OrderBy(f => f.IsMdiChild ? 0 : 1).ToList()) f.Dispose();
+            Settings["Database"] = "AccessDB";
+        }
+
+        /// <summary>Logs in, writes a new FMEA with the administrator as owner and opens it from the home page.</summary>
+        frmFMEATree Open(string database, string type, string number, params string[] items)
+        {
+            if (main == null)
+            {
+                Settings["Database"] = database;
+                db = database == "SqlDB" ? (object)new SqlModule.SqlDBModule() : new AccessModule.AccessDB();
+                frmLogin login = new frmLogin(false);
+                login.Show();
+                login.txtUserName.Text = "symphony";
+                login.txtPassword.Text = "symphony";
+                Assert.Empty(Click(login, "btn_login_Click"));
+                main = Ui.OpenForms().OfType<MDIFmea>().Single();
+                home = main.MdiChildren.OfType<frmHomePage>().Single();
+            }
+            db.insertHeaderDetails(number, "Pump " + number, type, "Cooling", new DateTime(2024, 3, 5), new DateTime(2024, 6, 1),
+                "Design team", "A. Writer", "MY2025", "Not Released").ExecuteNonQuery();
+            int id = db.readNewFmeaID();
+            db.insertCoreTeam(id, (int)Settings["UserID"], "O").ExecuteNonQuery();
+            db.insertEditPriviledgeDetails(id, 0).ExecuteNonQuery();
+            for (int i = 0; i < items.Length; i++)
+            {
+                db.insertNewItem(id, items[i], i + 1, type == "Process FMEA" ? (i + 1) * 10 + "" : "").ExecuteNonQuery();
+                db.insertNewFunc(db.readNewItemID(), "Hold parts", 1).ExecuteNonQuery();
+                db.insertNewReq(db.readNewFuncID(), "No leak", 1).ExecuteNonQuery();
+                db.insertNewFM(db.readNewReqID(), "Cracked", 1, "").ExecuteNonQuery();
+            }
+            db.CloseConnection();
+            Ui.Field<ComboBox>(home, "cmbPDAll").SelectedIndex = 2;
+            Ui.Click(home, "btn_ShowAll_Click");
+            DataGridView grid = Ui.Field<DataGridView>(home, "dgvFMEA");
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["FmeaNo"].Value.ToString() == number).Cells["FmeaNo"];
+            Activate(main);
+            Assert.Empty(Click(home, "rbtn_openeditfmea_Click"));
+            return main.MdiChildren.OfType<frmFMEATree>().Single(f => f.Tag.ToString() == id.ToString());
+        }
+
+        /// <summary>
+        /// Xvfb has no window manager: Form.ActiveForm, which the home page makes the tree's parent, falls back on the
+        /// X input focus, so the main window is given it as a click would.
+        /// </summary>
+        static void Activate(Form form)
+        {
+            Assembly swf = typeof(Form).Assembly;
+            Type x11 = swf.GetType("System.Windows.Forms.XplatUIX11");
+            object hwnd = swf.GetType("System.Windows.Forms.Hwnd").GetMethod("ObjectFromHandle").Invoke(null, new object[] { form.Handle });
+            MethodInfo focus = x11.GetMethod("XSetInputFocus", BindingFlags.NonPublic | BindingFlags.Static);
+            focus.Invoke(null, new object[] { x11.GetField("DisplayHandle", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null),
+                hwnd.GetType().GetField("whole_window", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(hwnd),
+                Enum.ToObject(focus.GetParameters()[2].ParameterType, 0), IntPtr.Zero });
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Runs a handler as a click would. Each dialog it opens goes to the next answer (which fills it in and gives
+        /// its result; none left: Cancel); message boxes are answered Yes or OK and their texts returned.
+        /// </summary>
+        static List<string> Click(object form, string handler, params Func<Form, DialogResult>[] answers)
+        {
+            List<string> said = new List<string>();
+            Queue<Func<Form, DialogResult>> queue = new Queue<Func<Form, DialogResult>>(answers);
+            HashSet<Form> answered = new HashSet<Form>(); // till hidden: a dialog shown again is answered again
+            Timer timer = new Timer { Interval = 30 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Ui.OpenForms().Where(f => f.Visible && f.Modal && !answered.Contains(f)).ToList())
+                {
+                    answered.Add(f);
+                    f.VisibleChanged += delegate { if (!f.Visible) answered.Remove(f); };
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (text != null)
+                    {
+                        said.Add((string)text.GetValue(f));
+                        string buttons = f.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f).ToString();
+                        f.DialogResult = buttons.StartsWith("YesNo") ? DialogResult.Yes : DialogResult.OK;
+                    }
+                    else
+                        f.DialogResult = queue.Count > 0 ? queue.Dequeue()(f) : DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            try { Ui.Click(form, handler); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return said;
+        }
+
+        /// <summary>Runs a dialog's own button after the answer returns (it may open dialogs of its own).</summary>
+        static DialogResult Later(Form dialog, Action click)
+        {
+            dialog.BeginInvoke(click);
+            return DialogResult.None;
+        }
+
+        static Func<Form, DialogResult> Add(string text, string id = "")
+        {
+            return f => { ((frmAdd)f).txtAdd.Text = text; ((frmAdd)f).txt_processid.Text = id; return DialogResult.OK; };
+        }
+
+        static TreeView Tree(frmFMEATree tree) { return Ui.Field<TreeView>(tree, "tvFMEA"); }
+
+        static string[] Texts(TreeNodeCollection nodes) { return nodes.Cast<TreeNode>().Select(n => n.Text).ToArray(); }
+
+        List<string> Items(frmFMEATree tree) { return Column(db.readItemDetails(int.Parse(tree.Tag.ToString())), "ItemDescription"); }
+
+        /// <summary>Functions, requirements and failure modes under an item, read back level by level.</summary>
+        List<string> Branch(frmFMEATree tree, string item)
+        {
+            List<string> found = new List<string>();
+            int itemId = db.getItemID(int.Parse(tree.Tag.ToString()), item);
+            foreach (string func in Column(db.readFuncDetails(itemId), "FunctionDescription"))
+            {
+                int funcId = db.getFuncID(itemId, func);
+                found.Add(func);
+                foreach (string req in Column(db.readReqDetails(funcId), "ReqDescription"))
+                {
+                    found.Add(req);
+                    found.AddRange(Column(db.readFMDetails(db.getReqID(funcId, req)), "FailureModeDescription"));
+                }
+            }
+            db.CloseConnection();
+            return found;
+        }
+
+        static void RightClick(frmFMEATree tree)
+        {
+            tree.GetType().GetMethod("tvFMEA_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(tree, new object[] { null, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+        }
+
+        List<string> Column(dynamic reader, string column)
+        {
+            List<string> values = new List<string>();
+            while (reader.Read()) values.Add(reader[column].ToString());
+            reader.Close();
+            db.CloseConnection();
+            return values;
+        }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void OpeningShowsHeaderOwnersLinkagesAndWritesTheAuditTrail(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-36" + database);
+            Assert.Equal("T-36" + database, Ui.Field<TextBox>(tree, "txt_FMEANo").Text);
+            Assert.Equal("Design FMEA", Ui.Field<TextBox>(tree, "txt_FMEAtype").Text);
+            Assert.Equal("Administrator", Ui.Field<TextBox>(tree, "txt_procresp").Text);
+            Assert.Equal("FMEA : Pump T-36" + database, Tree(tree).Nodes[0].Text);
+            Assert.Contains("P-Diagrams", Ui.Field<TreeView>(tree, "tv_linkage").Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(new[] { "2" }, Column(db.readATFMEAVisitHistory(int.Parse(tree.Tag.ToString()), DateTime.Today, DateTime.Today.AddDays(2)), "AuditActionEvent"));
+        }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void ItemsFunctionsRequirementsAndFailureModesAreAddedOnceEach(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-37" + database);
+            TreeView tv = Tree(tree);
+            Assert.Empty(Click(tree, "tsbtnNewItem_Click", Add("Housing")));
+            tv.SelectedNode = tv.Nodes[0];
+            Assert.Equal(new[] { "Same Item already exists for this FMEA." }, Click(tree, "tsbtnNewItem_Click", Add("Housing"), Add("Rotor")));
+            tv.SelectedNode = tv.Nodes[1];
+            Assert.Empty(Click(tree, "tsbtnNewItem_Click", Add("Seal")));
+            Assert.Equal(new[] { "Housing", "Seal", "Rotor" }, tv.Nodes.Cast<TreeNode>().Skip(1).Select(n => n.Text));
+            int id = int.Parse(tree.Tag.ToString());
+            Assert.Equal(new[] { "Housing", "Seal", "Rotor" }, Column(db.readItemDetails(id), "ItemDescription"));
+            tv.SelectedNode = tv.Nodes[3];
+            Click(tree, "btn_moveup_Click");
+            Assert.Equal(new[] { "Housing", "Rotor", "Seal" }, Items(tree));
+            tv.SelectedNode = tv.Nodes[1];
+            Assert.Empty(Click(tree, "tsbtnNewFunction_Click", Add("Hold parts")));
+            tv.SelectedNode = tv.Nodes[1].Nodes[0];
+            Assert.Empty(Click(tree, "tsbtnNewReq_Click", Add("No leak")));
+            tv.SelectedNode = tv.Nodes[1].Nodes[0].Nodes[0];
+            Assert.Empty(Click(tree, "tsbtnNewFM_Click", Add("Cracked")));
+            Assert.Equal("Cracked", tv.Nodes[1].Nodes[0].Nodes[0].Nodes[0].Text);
+            Click(tree, "btn_collapse_Click");
+            Assert.False(tv.Nodes[1].IsExpanded);
+            Click(tree, "btn_Expand_Click");
+            Assert.True(tv.Nodes[1].Nodes[0].Nodes[0].IsExpanded);
+            int item = db.getItemID(id, "Housing");
+            int func = db.getFuncID(item, "Hold parts");
+            db.CloseConnection();
+            Assert.Equal(new[] { "Cracked" }, Column(db.readFMDetails(db.getReqID(func, "No leak")), "FailureModeDescription"));
+        }
+    
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void ProcessStepsAreAddedWithTheirIdOnceEach(string database)
+        {
+            frmFMEATree tree = Open(database, "Process FMEA", "T-37P" + database, "Cut");
+            TreeView tv = Tree(tree);
+            tv.SelectedNode = tv.Nodes[1];
+            Assert.Equal(new[] { "Same Process Step Name or Process Step ID already exists for this FMEA." },
+                Click(tree, "tsbtnNewProcessStep_Click", Add("Drill", "10"), Add("Drill", "20")));
+            Assert.Equal(new[] { "FMEA : Pump T-37P" + database, "10 : Cut", "20 : Drill" }, Texts(tv.Nodes));
+            Assert.Equal(new[] { "10", "20" }, Column(db.readItemDetails(int.Parse(tree.Tag.ToString())), "ProcessStepID"));
+        }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void NodesAreRenamedDeletedAndMovedInStoredOrder(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-38" + database, "Housing", "Rotor", "Seal", "Shaft");
+            TreeView tv = Tree(tree);
+            tv.SelectedNode = tv.Nodes[1];
+            Func<Form, DialogResult> rotor = f => { ((frmEdit)f).txtEdit.Text = "Rotor"; return DialogResult.OK; };
+            Func<Form, DialogResult> casing = f => { ((frmEdit)f).txtEdit.Text = "Casing"; return DialogResult.OK; };
+            Assert.Equal(new[] { "Same Item already exists for this FMEA." }, Click(tree, "tsbtnEditIFnRFm_Click", rotor, casing));
+            tv.SelectedNode = tv.Nodes[2];
+            Assert.Equal(new[] { "Are you sure you want to delete this Item?" }, Click(tree, "tsbtnDeleteIFnRFm_Click"));
+            tv.SelectedNode = tv.Nodes[3];
+            Click(tree, "btn_moveup_Click");
+            Click(tree, "btn_moveup_Click");
+            Assert.Equal(new[] { "Shaft", "Casing", "Seal" }, Texts(tv.Nodes).Skip(1));
+            Assert.Equal(new[] { "Shaft", "Casing", "Seal" }, Items(tree));
+        }
+    
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void ListsCopiedFromASpreadsheetArePastedLevelByLevel(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-42" + database, "Housing");
+            TreeView tv = Tree(tree);
+            RightClick(tree);
+            Clipboard.SetText("Rotor\r\nSeal\r\n");
+            Assert.Empty(Click(tree, "PasteItems_ProcessStepsExcel_Click"));
+            Assert.Equal(new[] { "Housing", "Rotor", "Seal" }, Items(tree));
+            tv.SelectedNode = tv.Nodes[2];
+            Clipboard.SetText("Spin\r\n");
+            Assert.Empty(Click(tree, "PasteFunctionsExcel_Click"));
+            tv.SelectedNode = tv.Nodes[2].Nodes[0];
+            Clipboard.SetText("1000 rpm\r\nQuiet\r\n");
+            Assert.Empty(Click(tree, "PasteRequirementsExcel_Click"));
+            tv.SelectedNode = tv.Nodes[2].Nodes[0].Nodes[1];
+            Clipboard.SetText("Noisy\r\n");
+            Assert.Empty(Click(tree, "PasteFailureModesExcel_Click"));
+            Assert.Equal(new[] { "Spin", "1000 rpm", "Quiet", "Noisy" }, Branch(tree, "Rotor"));
+            Assert.Equal(new[] { "Same Failure Mode already exists for this FMEA." }, Click(tree, "PasteFailureModesExcel_Click"));
+        }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void BranchesArePastedWholeOrInChosenPartsIntoAnFmeaOfTheSameType(string database)
+        {
+            frmFMEATree first = Open(database, "Design FMEA", "T-43" + database, "Housing");
+            TreeView tv = Tree(first);
+            tv.SelectedNode = tv.Nodes[1];
+            Click(first, "copyBranch_Click");
+            tv.SelectedNode = tv.Nodes[0];
+            Func<Form, DialogResult> all = f => DialogResult.OK;
+            Assert.Empty(Click(first, "pasteSpecialBranch_Click", all));
+            Assert.Equal(new[] { "Housing", "Copy of Housing" }, Items(first));
+            Assert.Equal(new[] { "Hold parts", "No leak", "Cracked" }, Branch(first, "Copy of Housing"));
+
+            frmFMEATree second = Open(database, "Design FMEA", "T-44" + database);
+            Func<Form, DialogResult> noRequirements = f =>
+            {
+                ((frmPasteSpecial)f).checkBoxSelected.First(c => c.Text == "Requirement").Checked = false;
+                return DialogResult.OK;
+            };
+            Assert.Empty(Click(second, "pasteSpecialBranch_Click", noRequirements));
+            Assert.Equal(new[] { "Housing" }, Items(second));
+            Assert.Equal(new[] { "Hold parts" }, Branch(second, "Housing"));
+
+            frmFMEATree process = Open(database, "Process FMEA", "T-44P" + database);
+            Assert.Equal(new[] { "Please select a Design FMEA to copy." }, Click(process, "pasteSpecialBranch_Click", all));
+            Assert.Empty(Items(process));
+        }
+    
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void TableViewListsEveryRowOfTheTree(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-49" + database, "Housing", "Rotor");
+            string shown = null;
+            Assert.Empty(Click(tree, "rbtnTableView_Click", f => { shown = ((frmstimulsoftReport)f).stiViewerControl1.Controls.OfType<TextBox>().Single().Text; return DialogResult.OK; }));
+            Assert.Contains("\nHousing | Hold parts | No leak | Cracked |", shown);
+            Assert.Contains("\nRotor |", shown); // the last row (same branch below: merged as duplicates)
+        }
+    
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void SessionNotesAreKeptAndTheEditLockReleasedOnClose(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-56" + database);
+            int id = int.Parse(tree.Tag.ToString());
+            Assert.Contains(id.ToString(), (List<string>)Column(db.Read_Alllock(0, id), "ToolID"));
+            Click(tree, "btn_SessionNotes_Click", f =>
+            {
+                Ui.Field<TextBox>(f, "txt_notes").Text = "Seal supplier to be asked";
+                return Later(f, () => Ui.Click(f, "btn_save_Click"));
+            });
+            Assert.Empty(Click(tree, "btn_closeFMEA_Click"));
+            Assert.DoesNotContain(id.ToString(), (List<string>)Column(db.Read_Alllock(0, id), "ToolID"));
+            Assert.Equal(new[] { "Seal supplier to be asked" }, (List<string>)Column(db.ReadFMEASession(id), "Notes"));
+        }
+    
+
+        [Fact]
+        public void FindMarksTheNextAndPreviousMatch()
+        {
+            frmFMEATree tree = Open("AccessDB", "Design FMEA", "T-55", "Housing", "Rotor");
+            TreeView tv = Tree(tree);
+            Ui.Field<TextBox>(tree, "txtSearch").Text = "Crack";
+            Func<TreeNode> marked = () => tv.Nodes.Cast<TreeNode>().Skip(1).Select(n => n.Nodes[0].Nodes[0].Nodes[0])
+                .Single(n => n.BackColor == System.Drawing.Color.FromArgb(36, 117, 177));
+            Click(tree, "btn_SearchNxt_Click");
+            Click(tree, "btn_SearchNxt_Click");
+            Assert.Equal("Rotor", marked().Parent.Parent.Parent.Text);
+            Click(tree, "btn_SearchPrevious_Click");
+            Assert.Equal("Housing", marked().Parent.Parent.Parent.Text);
+            Assert.Equal(new[] { "No more matches found." }, Click(tree, "btn_SearchPrevious_Click"));
+        }
+    
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void HeaderAndEditPrivilegeAreUpdated(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-48" + database);
+            Assert.Empty(Click(tree, "rbtnUpdate_Click", f =>
+            {
+                frmUpdateFMEADetails update = (frmUpdateFMEADetails)f;
+                update.txtFmeaDesc.Text = "Pump's rotor";
+                update.rdbReleased.Checked = true;
+                update.cmbEditPriviledge.SelectedIndex = 2;
+                return Later(f, () => Ui.Click(update, "btn_save_Click"));
+            }));
+            Assert.Equal("Pump's rotor", Ui.Field<TextBox>(tree, "txt_FMEAdesc").Text);
+            Assert.Equal("Allow only Owners", Ui.Field<ComboBox>(tree, "cmbEditPriviledge").Text);
+            int id = int.Parse(tree.Tag.ToString());
+            Assert.Equal(new[] { "Released" }, (List<string>)Column(db.readSelectedFMEADetails(id), "FmeaStatus"));
+            Assert.Equal(new[] { "2" }, (List<string>)Column(db.selectEditPriviledgeDetails(id), "EditPriviledge"));
+        }
+    
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void EffectsAndCausesOpenOnTheChosenFailureMode(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-47" + database, "Housing");
+            TreeView tv = Tree(tree);
+            tv.SelectedNode = tv.Nodes[1].Nodes[0].Nodes[0].Nodes[0].Nodes[0];
+            Assert.Empty(Click(tree, "tsbtnExplore_Click"));
+            int item = db.getItemID(int.Parse(tree.Tag.ToString()), "Housing");
+            int func = db.getFuncID(item, "Hold parts");
+            int fm = db.getFMID(db.getReqID(func, "No leak"), "Cracked");
+            db.CloseConnection();
+            Assert.Equal(fm.ToString(), Settings["FMID"]);
+            Assert.Contains(main.MdiChildren, f => f is frmEffect_Cause && f.Visible);
+            Assert.True(tree.IsDisposed);
+        }
+    
+
+        static TreeNode Linkage(frmFMEATree tree, string text)
+        {
+            TreeView tv = Ui.Field<TreeView>(tree, "tv_linkage");
+            return tv.SelectedNode = tv.Nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>())).First(n => n.Text == text);
+        }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void DocumentsAreAttachedRenamedOnAClashAndRemoved(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-52" + database);
+            string pool = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fmea-pool-" + Guid.NewGuid().ToString("N"));
+            string source = System.IO.Path.Combine(pool, "in", "drawing.txt");
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(source));
+            System.IO.File.WriteAllText(source, "new");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(pool, "drawing.txt"), "old");
+            if (database == "AccessDB")
+                new Ini.IniFile(AppDomain.CurrentDomain.BaseDirectory + "FMEAEx6.ini").IniWriteValue("Info", "datapoolPath", pool);
+            else
+                db.insertcommondatapool("commondatapool", pool).ExecuteNonQuery();
+            Linkage(tree, "Attachments");
+            Func<Form, DialogResult> pick = f =>
+            {
+                BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
+                object dialog = typeof(CommonDialog).GetNestedType("DialogForm", own).GetField("owner", own).GetValue(f);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", own).GetValue(dialog)).Text = source;
+                return Later(f, () => ((Button)typeof(FileDialog).GetField("openSaveButton", own).GetValue(dialog)).PerformClick());
+            };
+            Func<Form, DialogResult> comment = f => { ((frmCheckInDocs)f).txtComments.Text = "Section view"; return Later(f, () => Ui.Field<Button>(f, "btn_Savecheckindoc").PerformClick()); };
+            Func<Form, DialogResult> rename = f => { Ui.Field<TextBox>(f, "txtRenameFilename").Text = "drawing-2"; return Later(f, () => Ui.Field<Button>(f, "btn_OK").PerformClick()); };
+            Assert.Equal(new[] { "File already exist in common data pool.\nDo you want to rename this file?" },
+                Click(tree, "btn_showlinkage_Click", pick, comment, rename));
+            int id = int.Parse(tree.Tag.ToString());
+            Assert.Equal(new[] { "drawing-2.txt" }, (List<string>)Column(db.readFmeaAttachDR(id), "FileName"));
+            Assert.Equal("new", System.IO.File.ReadAllText(System.IO.Path.Combine(pool, "drawing-2.txt")));
+            Linkage(tree, "drawing-2.txt");
+            Assert.Single(Click(tree, "btn_DeleteLink_Click"));
+            Assert.Empty((List<string>)Column(db.readFmeaAttachDR(id), "FileName"));
+            Assert.False(System.IO.File.Exists(System.IO.Path.Combine(pool, "drawing-2.txt")));
+            System.IO.Directory.Delete(pool, true);
+        }
+    
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void FlowChartIsLinkedItsStepsImportedOpenedAndUnlinked(string database)
+        {
+            frmFMEATree tree = Open(database, "Process FMEA", "T-45" + database);
+            string chart = "Line " + database;
+            db.InsertMasterDataProcessFlowChart(chart, "Assembly", "Pump", 0, "2024-03-05", (int)Settings["UserID"]).ExecuteNonQuery();
+            int pfc = db.getPFID(chart);
+            db.InsertDataProcessFlowChart(pfc, "10", "", 1, "", 1, "Cut").ExecuteNonQuery();
+            db.InsertDataProcessFlowChart(pfc, "20", "", 1, "", 2, "Weld").ExecuteNonQuery();
+            db.CloseConnection();
+            int id = int.Parse(tree.Tag.ToString());
+            Linkage(tree, "Process Flow Charts");
+            Assert.Empty(Click(tree, "btn_showlinkage_Click", f =>
+            {
+                CheckedListBox charts = ((frmAttachLink)f).clb_PDPFC;
+                charts.SetItemChecked(charts.Items.IndexOf(chart), true);
+                return Later(f, () => Ui.Field<Button>(f, "btn_saveanclose").PerformClick());
+            }));
+            Assert.Contains(id.ToString(), (List<string>)Column(db.Read_PFCLinkage(pfc), "FMEAID"));
+
+            Tree(tree).SelectedNode = Tree(tree).Nodes[0];
+            Assert.Empty(Click(tree, "importfrompfc_Click", f =>
+            {
+                foreach (DataGridViewRow row in ((frmPFCImport)f).dgvpfcdata.Rows) row.Cells["dgv_chk"].Value = true;
+                return DialogResult.OK;
+            }));
+            Assert.Equal(new[] { "Cut", "Weld" }, Items(tree));
+            Assert.Equal(new[] { "10 : Cut", "20 : Weld" }, Texts(Tree(tree).Nodes).Skip(1));
+
+            Linkage(tree, chart);
+            Assert.Empty(Click(tree, "btn_open_Click"));
+            Assert.Contains(main.MdiChildren, f => f is frmPFC);
+            Linkage(tree, chart);
+            Assert.Single(Click(tree, "btn_DeleteLink_Click"));
+            Assert.DoesNotContain(id.ToString(), (List<string>)Column(db.Read_PFCLinkage(pfc), "FMEAID"));
+        }
+    
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void TraceabilityViewShowsTheStepWithItsFlowChartRows(string database)
+        {
+            frmFMEATree tree = Open(database, "Process FMEA", "T-50" + database, "Cut");
+            string chart = "Cell " + database;
+            db.InsertMasterDataProcessFlowChart(chart, "Assembly", "Pump", 0, "2024-03-05", (int)Settings["UserID"]).ExecuteNonQuery();
+            int pfc = db.getPFID(chart);
+            db.InsertDataProcessFlowChart(pfc, "10", "Blade wear", 1, "Blank", 1, "Cut").ExecuteNonQuery();
+            db.Insert_PFCLinkage(pfc, int.Parse(tree.Tag.ToString())).ExecuteNonQuery();
+            db.CloseConnection();
+            Tree(tree).SelectedNode = Tree(tree).Nodes[1];
+            TreeView shown = null;
+            FlexCell.Grid flow = null;
+            Assert.Empty(Click(tree, "btn_report_Click", f =>
+            {
+                shown = Ui.Field<TreeView>(f, "tvFMEA");
+                flow = Ui.Field<FlexCell.Grid>(f, "grid_PFC");
+                return DialogResult.OK;
+            }));
+            Assert.Equal("10 : Cut", shown.Nodes[1].Text);
+            Assert.Equal("Hold parts", shown.Nodes[1].Nodes[0].Text);
+            Assert.Contains(Enumerable.Range(1, flow.Rows - 1), r => flow.Cell(r, 2).Text == "Blade wear");
+        }
+    }
+}
