@@ -1,8 +1,8 @@
 namespace FMEAWindows
 {
     /// <summary>
-    /// AI suggestion of causes and actions for a failure mode (frmEffect_Cause): the effects form
-    /// under its own title, as no suggestion service is available either.
+    /// AI suggestion of causes and actions for a failure mode (frmEffect_Cause): the effects form,
+    /// which sends the prompt to the AI service and shows the answer, under its own title.
     /// </summary>
     public class frmAISuggestionCauses : frmAISuggestionEffects
     {

@@ -17,7 +17,7 @@ namespace FMEAWindows
         {
             this.lbl_failure = new System.Windows.Forms.Label();
             this.txt_prompt = new System.Windows.Forms.TextBox();
-            this.lbl_noservice = new System.Windows.Forms.Label();
+            this.txt_suggestions = new System.Windows.Forms.TextBox();
             this.btn_close = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
@@ -31,21 +31,22 @@ namespace FMEAWindows
             // 
             // txt_prompt
             // 
-            this.txt_prompt.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.txt_prompt.Dock = System.Windows.Forms.DockStyle.Top;
             this.txt_prompt.Multiline = true;
             this.txt_prompt.Name = "txt_prompt";
             this.txt_prompt.ReadOnly = true;
             this.txt_prompt.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            this.txt_prompt.Size = new System.Drawing.Size(480, 80);
             this.txt_prompt.TabIndex = 0;
             // 
-            // lbl_noservice
+            // txt_suggestions
             // 
-            this.lbl_noservice.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.lbl_noservice.ForeColor = System.Drawing.Color.Red;
-            this.lbl_noservice.Name = "lbl_noservice";
-            this.lbl_noservice.Size = new System.Drawing.Size(480, 30);
-            this.lbl_noservice.Text = "No AI suggestion service is available, so no suggestions can be shown.";
-            this.lbl_noservice.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.txt_suggestions.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.txt_suggestions.Multiline = true;
+            this.txt_suggestions.Name = "txt_suggestions";
+            this.txt_suggestions.ReadOnly = true;
+            this.txt_suggestions.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            this.txt_suggestions.TabIndex = 2;
             // 
             // btn_close
             // 
@@ -60,10 +61,10 @@ namespace FMEAWindows
             // frmAISuggestionEffects
             // 
             this.CancelButton = this.btn_close;
-            this.ClientSize = new System.Drawing.Size(480, 260);
+            this.ClientSize = new System.Drawing.Size(480, 360);
+            this.Controls.Add(this.txt_suggestions);
             this.Controls.Add(this.txt_prompt);
             this.Controls.Add(this.lbl_failure);
-            this.Controls.Add(this.lbl_noservice);
             this.Controls.Add(this.btn_close);
             this.Name = "frmAISuggestionEffects";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
@@ -75,7 +76,7 @@ namespace FMEAWindows
 
         private System.Windows.Forms.Label lbl_failure;
         private System.Windows.Forms.TextBox txt_prompt;
-        private System.Windows.Forms.Label lbl_noservice;
+        private System.Windows.Forms.TextBox txt_suggestions;
         private System.Windows.Forms.Button btn_close;
     }
 }

@@ -29,7 +29,7 @@ namespace FMEAWindows
         GroupBox gbFailureMode;
         TextBox txtFailureMode;
         ToolStrip tsEffect, tsCause;
-        Button btn_addattach, btn_deleteattach;
+        Button btn_addattach, btn_deleteattach, btn_relatedFM;
 
         public frmEffect_Cause(bool IsCloud)
         {
@@ -42,24 +42,36 @@ namespace FMEAWindows
         private void frmEffect_Cause_Load(object sender, EventArgs e)
         {
             FmAttachDocsflag = true;
-            failuremode = failurname;
-            itemprocess = itemname;
-            txtFailureMode.Text = failurname;
+            // Not every way in hands over the failure mode, the item and the FMEA type: those left
+            // empty are read here.
+            int fmid = int.Parse(Settings.Default.FMID), fmeaid = int.Parse(Settings.Default.FmeaID);
+            string type = "";
             if (Settings.Default.Database == "AccessDB")
             {
                 function = FirstValue(con.readItemFuncDetails(funcID), "FunctionDescription");
                 requirement = FirstValue(con.readFuncReqDetails(reqID), "ReqDescription");
+                if (failurname == "") failurname = FirstValue(con.readFailureMode(fmid), "FailureModeDescription");
+                if (itemname == "") itemname = FirstValue(con.readFMEAID(Processstepid), "ItemDescription");
+                if (FMEAType == "") type = FirstValue(con.readSelectedFMEADetails(fmeaid), "FmeaType");
                 con.CloseConnection();
             }
             else if (Settings.Default.Database == "SqlDB")
             {
                 function = FirstValue(sqlcon.readItemFuncDetails(funcID), "FunctionDescription");
                 requirement = FirstValue(sqlcon.readFuncReqDetails(reqID), "ReqDescription");
+                if (failurname == "") failurname = FirstValue(sqlcon.readFailureMode(fmid), "FailureModeDescription");
+                if (itemname == "") itemname = FirstValue(sqlcon.readFMEAID(Processstepid), "ItemDescription");
+                if (FMEAType == "") type = FirstValue(sqlcon.readSelectedFMEADetails(fmeaid), "FmeaType");
                 sqlcon.CloseConnection();
             }
+            if (type != "")
+                FMEAType = type == "P" ? "Process FMEA" : "Design FMEA";
+            failuremode = failurname;
+            itemprocess = itemname;
+            txtFailureMode.Text = failurname;
             // Read-only, demo and view-only users get no editing buttons (as in the key handlers).
             bool edit = !(Settings.Default.chkvieworeditclick || Settings.Default.DemoMode || Settings.Default.PriviViewOnly);
-            tsEffect.Enabled = tsCause.Enabled = btn_addattach.Enabled = btn_deleteattach.Enabled = edit;
+            tsEffect.Enabled = tsCause.Enabled = btn_addattach.Enabled = btn_deleteattach.Enabled = btn_relatedFM.Enabled = edit;
             EffectBindData();
             CauseBindData();
             FillFMAttach();
@@ -294,6 +306,13 @@ namespace FMEAWindows
             }
         }
 
+        /// <summary>Relates failure modes of another FMEA to this one, with a narration (frmRelatedFM).</summary>
+        private void btn_relatedFM_Click(object sender, EventArgs e)
+        {
+            using (frmRelatedFM f = new frmRelatedFM(IscloudLogin))
+                f.ShowDialog();
+        }
+
         private static ToolStripButton Tsb(string name, string text, EventHandler click)
         {
             ToolStripButton b = new ToolStripButton(text) { Name = name };
@@ -326,8 +345,9 @@ namespace FMEAWindows
             this.txtFailureMode = new TextBox { Name = "txtFailureMode", ReadOnly = true, Multiline = true, Location = new Point(110, 20), Size = new Size(420, 40), Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right };
             this.txtFailureMode.TextChanged += new EventHandler(this.txtFailureMode_TextChanged);
             this.llb_arg = new Label { Name = "llb_arg", Visible = false };
-            FlowLayoutPanel flpFailureMode = new FlowLayoutPanel { Location = new Point(105, 66), Size = new Size(430, 32) };
-            flpFailureMode.Controls.AddRange(new Control[] { Btn("btn_back", "Back", this.btn_back_Click), Btn("btn_DBSearch", "Search", this.btn_DBSearch_Click), Btn("btn_AISuggestion", "AI Suggestion", this.btn_AISuggestion_Click) });
+            FlowLayoutPanel flpFailureMode = new FlowLayoutPanel { Location = new Point(10, 66), Size = new Size(460, 32), WrapContents = false };
+            this.btn_relatedFM = Btn("btn_relatedFM", "Related FM", this.btn_relatedFM_Click);
+            flpFailureMode.Controls.AddRange(new Control[] { Btn("btn_back", "Back", this.btn_back_Click), Btn("btn_DBSearch", "Search", this.btn_DBSearch_Click), Btn("btn_AISuggestion", "AI Suggestion", this.btn_AISuggestion_Click), this.btn_relatedFM });
             this.gbFailureMode = new GroupBox { Name = "gbFailureMode", Text = "Failure Mode", Dock = DockStyle.Fill };
             this.gbFailureMode.Controls.AddRange(new Control[] { new Label { Text = "Failure Mode :", Location = new Point(10, 23), AutoSize = true }, this.txtFailureMode, flpFailureMode, this.llb_arg });
             this.gbFailureMode.Enter += new EventHandler(this.gbFailureMode_Enter);

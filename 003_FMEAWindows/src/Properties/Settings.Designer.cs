@@ -365,5 +365,17 @@ namespace FMEAWindows.Properties {
                 this["CPcoreteam"] = value;
             }
         }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:5080/")]
+        public string AIServiceUrl {
+            get {
+                return ((string)(this["AIServiceUrl"]));
+            }
+            set {
+                this["AIServiceUrl"] = value;
+            }
+        }
     }
 }
