@@ -97,7 +97,7 @@ namespace FMEAWindows
                     {
                         DataGridViewButtonCell BtnPlusMinus = new DataGridViewButtonCell();
                         BtnPlusMinus.Value = "+";
-                        dgvCauseAction.Rows[NoOfRows].Cells["BtnPlusMinus"] = BtnPlusMinus;
+                        SetCell(dgvCauseAction.Rows[NoOfRows], "BtnPlusMinus", BtnPlusMinus);
                     }
                     NoOfRows++;
                     for (i = 0; i < dt.Rows.Count; i++)
@@ -256,7 +256,7 @@ namespace FMEAWindows
                     {
                         DataGridViewButtonCell BtnPlusMinus = new DataGridViewButtonCell();
                         BtnPlusMinus.Value = "+";
-                        dgvCauseAction.Rows[NoOfRows].Cells["BtnPlusMinus"] = BtnPlusMinus;
+                        SetCell(dgvCauseAction.Rows[NoOfRows], "BtnPlusMinus", BtnPlusMinus);
                     }
                     NoOfRows++;
                     for (i = 0; i < dt.Rows.Count; i++)
@@ -349,6 +349,11 @@ namespace FMEAWindows
                 sqlcon.CloseConnection();
             }
 
+            // Mono leaves a refilled grid without a current cell; the handlers that rebind read
+            // CurrentRow right after, so the first cell is made current, as .NET does.
+            if (dgvCauseAction.CurrentCell == null && dgvCauseAction.Rows.Count > 0)
+                dgvCauseAction.CurrentCell = dgvCauseAction.Rows[0].Cells[0];
+
             #region Display Order Cause
             // Cause rows are those with a non-null CauseDescription. They get display orders 0, 1,
             // 2... in grid order, matched back by their description after the quotes are turned
@@ -410,6 +415,18 @@ namespace FMEAWindows
                 }
             }
             #endregion
+        }
+
+        /// <summary>
+        /// Puts cell in place of the row's cell of that column. Mono's cell collection inserts on
+        /// assignment, so the cell pushed one place on is taken out again.
+        /// </summary>
+        internal static void SetCell(DataGridViewRow row, string column, DataGridViewCell cell)
+        {
+            int i = row.DataGridView.Columns[column].Index;
+            row.Cells[i] = cell;
+            if (row.Cells.Count > row.DataGridView.Columns.Count)
+                row.Cells.RemoveAt(i + 1);
         }
 
         /// <summary>

@@ -140,7 +140,7 @@ namespace FMEAWindows
                             btn = new DataGridViewButtonCell();
                             // All rows start visible, so items open showing "-".
                             btn.Value = "-";
-                            dgvRelatedFM.Rows[count].Cells["colBtnItem"] = btn;
+                            frmEffect_Cause.SetCell(dgvRelatedFM.Rows[count], "colBtnItem", btn);
                         }
                         count++;
                         for (int i = 0; i < dt.Rows.Count; i++)
@@ -176,7 +176,7 @@ namespace FMEAWindows
                         {
                             btn = new DataGridViewButtonCell();
                             btn.Value = "-";
-                            dgvRelatedFM.Rows[count].Cells["colBtnItem"] = btn;
+                            frmEffect_Cause.SetCell(dgvRelatedFM.Rows[count], "colBtnItem", btn);
                         }
                         count++;
                         for (int i = 0; i < dt.Rows.Count; i++)
@@ -225,7 +225,7 @@ namespace FMEAWindows
                         {
                             btn = new DataGridViewButtonCell();
                             btn.Value = "-";
-                            dgvRelatedFM.Rows[count].Cells["colBtnItem"] = btn;
+                            frmEffect_Cause.SetCell(dgvRelatedFM.Rows[count], "colBtnItem", btn);
                         }
                         count++;
                         for (int i = 0; i < dt.Rows.Count; i++)
@@ -261,7 +261,7 @@ namespace FMEAWindows
                         {
                             btn = new DataGridViewButtonCell();
                             btn.Value = "-";
-                            dgvRelatedFM.Rows[count].Cells["colBtnItem"] = btn;
+                            frmEffect_Cause.SetCell(dgvRelatedFM.Rows[count], "colBtnItem", btn);
                         }
                         count++;
                         for (int i = 0; i < dt.Rows.Count; i++)
@@ -509,7 +509,7 @@ namespace FMEAWindows
                                 {
                                     btn = new DataGridViewButtonCell();
                                     btn.Value = "+";
-                                    dgvRelatedFM.Rows[i].Cells["colBtnFunction"] = btn;
+                                    frmEffect_Cause.SetCell(dgvRelatedFM.Rows[i], "colBtnFunction", btn);
                                 }
                             }
                         }
@@ -553,7 +553,7 @@ namespace FMEAWindows
                                 {
                                     btn = new DataGridViewButtonCell();
                                     btn.Value = "+";
-                                    dgvRelatedFM.Rows[i].Cells["colBtnRequirment"] = btn;
+                                    frmEffect_Cause.SetCell(dgvRelatedFM.Rows[i], "colBtnRequirment", btn);
                                 }
                             }
                         }
@@ -619,13 +619,13 @@ namespace FMEAWindows
                     {
                         DataGridViewButtonCell btn = new DataGridViewButtonCell();
                         btn.Value = "-";
-                        dgvRelatedFM.Rows[j].Cells["colBtnFunction"] = btn;
+                        frmEffect_Cause.SetCell(dgvRelatedFM.Rows[j], "colBtnFunction", btn);
                     }
                     if (!dgvRelatedFM.Rows[j].Cells["colRequirment"].Value.Equals("") && dgvRelatedFM.Rows[j + 1].Cells["colRequirment"].Value.Equals("") && dgvRelatedFM.Rows[j + 1].Cells["colFunction"].Value.Equals("") && dgvRelatedFM.Rows[j + 1].Cells["colItem"].Value.Equals(""))
                     {
                         DataGridViewButtonCell btn = new DataGridViewButtonCell();
                         btn.Value = "-";
-                        dgvRelatedFM.Rows[j].Cells["colBtnRequirment"] = btn;
+                        frmEffect_Cause.SetCell(dgvRelatedFM.Rows[j], "colBtnRequirment", btn);
                     }
                 }
             }
