@@ -36,6 +36,12 @@ namespace FMEA.Tests
             if (main == null)
             {
                 Settings["Database"] = database;
+                Settings["DemoMode"] = false; // a licensed copy (an earlier test may have chosen the demo)
+                using (Form spend = new Form()) // an earlier test's Application.Exit leaves a quit that ends the next modal loop
+                {
+                    spend.Shown += delegate { spend.Close(); };
+                    spend.ShowDialog();
+                }
                 db = database == "SqlDB" ? (object)new SqlModule.SqlDBModule() : new AccessModule.AccessDB();
                 frmLogin login = new frmLogin(false);
                 login.Show();
