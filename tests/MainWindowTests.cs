@@ -1,34 +1,527 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using FMEAWindows;
 using Xunit;
 
 namespace FMEA.Tests
 {
+    /// <summary>
+    /// The main window and home page jobs behind the licence gate, through the forms' own handlers, on the Access
+    /// file and again on the SQL Server stand-in. Xvfb has no window manager: Form.ActiveForm is null there, so the
+    /// editors open as windows of their own.
+    /// </summary>
     [Collection("data layer")]
-    public class MainWindowTests
+    public class MainWindowTests : IDisposable
     {
+        static object Settings { get { return typeof(MDIFmea).Assembly.GetType("FMEAWindows.Properties.Settings").GetProperty("Default").GetValue(null); } }
+
+        static void Set(string name, object value) { Settings.GetType().GetProperty(name).SetValue(Settings, value); }
+
+        static object Get(string name) { return Settings.GetType().GetProperty(name).GetValue(Settings); }
+
+        public void Dispose()
+        {
+            Set("Database", "AccessDB");
+            Set("DemoMode", false);
+            MDIFmea.closeflag = false;
+            foreach (Form f in Ui.OpenForms().ToList()) f.Dispose();
+        }
+
+        /// <summary>
+        /// Runs action; each modal window it opens gets the next answer: a DialogResult closes it, an Action is run
+        /// on it (posted, so the windows it opens get the answers after it). Past the answers a message box gets OK,
+        /// a form Cancel. Returns the message texts and the names of the forms met.
+        /// </summary>
+        static List<string> Drive(Action action, params object[] answers)
+        {
+            var said = new List<string>();
+            var met = new HashSet<Form>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                Form f = Ui.OpenForms().FirstOrDefault(x => x.Visible && x.Modal && !met.Contains(x));
+                if (f == null) return;
+                met.Add(f);
+                FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                said.Add(text != null ? (string)text.GetValue(f) : f.Name);
+                object a = said.Count <= answers.Length ? answers[said.Count - 1] : text != null ? DialogResult.OK : DialogResult.Cancel;
+                f.BeginInvoke((Action)(() => { if (a is DialogResult) { f.DialogResult = (DialogResult)a; f.Close(); } else ((Action<Form>)a)(f); }));
+            };
+            timer.Start();
+            try { action(); Application.DoEvents(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return said;
+        }
+
+        static MDIFmea Login(string user = "SYMPHONY", string password = "symphony", List<string> said = null)
+        {
+            frmLogin login = new frmLogin(false);
+            login.Show();
+            login.txtUserName.Text = user;
+            login.txtPassword.Text = password;
+            (said ?? new List<string>()).AddRange(Drive(() => Ui.Click(login, "btn_login_Click")));
+            return Ui.OpenForms().OfType<MDIFmea>().Last();
+        }
+
+        static frmHomePage Home(MDIFmea main) { return main.MdiChildren.OfType<frmHomePage>().Single(); }
+
+        static T Field<T>(Form f, string name) { return Ui.Field<T>(f, name); }
+
+        static void Press(Form f, string button) { Field<Button>(f, button).PerformClick(); }
+
+        /// <summary>The data layer of the setting: AccessDB or SqlDBModule, called by name (their types differ).</summary>
+        static object Db() { return (string)Get("Database") == "SqlDB" ? (object)new SqlModule.SqlDBModule() : new AccessModule.AccessDB(); }
+
+        static object Call(object db, string method, params object[] a)
+        {
+            object r = db.GetType().GetMethod(method, a.Select(x => x.GetType()).ToArray()).Invoke(db, a);
+            MethodInfo run = r == null ? null : r.GetType().GetMethod("ExecuteNonQuery");
+            if (run != null) run.Invoke(r, null);
+            db.GetType().GetMethod("CloseConnection").Invoke(db, null);
+            return r;
+        }
+
+        static System.Data.DataTable Rows(object db, string method, params object[] a)
+        {
+            var t = new System.Data.DataTable();
+            t.Load((System.Data.IDataReader)db.GetType().GetMethod(method, a.Select(x => x.GetType()).ToArray()).Invoke(db, a));
+            return t;
+        }
+
+        static int Fmea(object db, string no, string type = "Design FMEA", string status = "Released")
+        {
+            Call(db, "insertHeaderDetails", no, "Pump " + no, type, "Cooling", DateTime.Now, DateTime.Now, "Team", "A. Writer", "MY25", status);
+            return (int)Call(db, "readNewFmeaID");
+        }
+
+        /// <summary>An FMEA with one worksheet row: item, function, requirement, failure mode, effect, cause, action.</summary>
+        static int Sheet(object db, string no)
+        {
+            int f = Fmea(db, no);
+            Call(db, "insertNewItem", f, "Impeller", 1, "10");
+            Call(db, "insertNewFunc", (int)Call(db, "readNewItemID"), "Move coolant", 1);
+            Call(db, "insertNewReq", (int)Call(db, "readNewFuncID"), "20 l/min", 1);
+            Call(db, "insertNewFM", (int)Call(db, "readNewReqID"), "Low flow", 1, "SC");
+            int fm = (int)Call(db, "readNewFMID");
+            Call(db, "insertNewEffect", fm, "Engine overheats", 8, 1);
+            Call(db, "insertNewCause", fm, "Worn blade", "Hardened steel", 3, "Flow test", 4, 96, 1);
+            Call(db, "insertNewAction", (int)Call(db, "readNewCauID"), f, fm, "Add wear check", 0, "2025/03/01", "Checked", "2025/04/01", 8, 2, 4, 64, 0, 1);
+            Call(db, "insertCoreTeam", f, 1, "O");
+            return f;
+        }
+
+        static int NewUser(object db, string login, string name)
+        {
+            Call(db, "insertNewUser", name, "", "", "", login, "pw", name, "User");
+            return Rows(db, "readUserDetails").Rows.Cast<System.Data.DataRow>().Where(r => r["Login"].ToString() == login).Select(r => Convert.ToInt32(r["UserID"])).Single();
+        }
+
+        static void Pick(DataGridView grid, string column, object value)
+        {
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => value.ToString() == Convert.ToString(r.Cells[column].Value));
+            grid.CurrentCell = row.Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index];
+            row.Selected = true;
+        }
+
+        static List<string> Col(DataGridView grid, string column)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToList();
+        }
+
         [Fact]
         public void LoginOpensMainWindowWithHomePageListingTheFmeas()
         {
-            AccessModule.AccessDB con = new AccessModule.AccessDB();
-            con.insertHeaderDetails("MW-1", "Main window pump", "Design FMEA", "Cooling", System.DateTime.Now, System.DateTime.Now,
-                "Design team", "A. Writer", "MY2025", "Released").ExecuteNonQuery();
-            con.CloseConnection();
-            frmLogin login = new frmLogin(false);
-            login.Show();
-            login.txtUserName.Text = "SYMPHONY";
-            login.txtPassword.Text = "symphony";
-            List<string> said = Ui.Run(() => { Ui.Click(login, "btn_login_Click"); Application.DoEvents(); });
-            MDIFmea main = Ui.OpenForms().OfType<MDIFmea>().Single();
-            Assert.Empty(said);
-            Assert.False(login.Visible);
-            frmHomePage home = main.MdiChildren.OfType<frmHomePage>().Single();
+            int id = Fmea(Db(), "MW-1");
+            Call(Db(), "insertNewUser", "Una", "", "", "", "una", "pw", "Una User", "User");
+            MDIFmea main = Login();
+            frmHomePage home = Home(main);
             Assert.True(main.Controls.OfType<MdiClient>().Single().Height > home.Height / 2);
-            DataGridView list = Ui.Field<DataGridView>(home, "dgvFMEA");
-            Assert.Contains(list.Rows.Cast<DataGridViewRow>(), r => r.Cells.Cast<DataGridViewCell>().Any(c => "MW-1".Equals(c.Value)));
-            foreach (Form f in Ui.OpenForms().ToList()) f.Dispose();
+            Assert.Contains("MW-1", Col(Field<DataGridView>(home, "dgvFMEA"), "FmeaNo"));
+            Assert.True(Field<MenuStrip>(main, "menuStrip").Items["adminMenu"].Visible);
+            Assert.EndsWith("Administrator   ", Field<ToolStripLabel>(main, "tslblLoggedinAs").Text);
+            Assert.False(Field<MenuStrip>(Login("una", "pw"), "menuStrip").Items["adminMenu"].Visible);
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void NewDesignAndProcessFmeasAreSavedWithTheirTeamAndOpenInTheTree(string database)
+        {
+            Set("Database", database);
+            object db = Db();
+            Call(db, "insertCustomFieldsDetails", "Plant " + database);
+            MDIFmea main = Login();
+            Drive(() => Home(main).rbtn_newdesignfmea_Click(null, EventArgs.Empty), (Action<Form>)(f =>
+            {
+                var n = (frmNewFMEA)f;
+                n.txtFmeaNo.Text = "ND-" + database;
+                n.txtPrepBy.Text = "Q. Tester";
+                n.rdbReleased.Checked = true;
+                n.cmbEditPriviledge.SelectedIndex = 1;
+                DataGridViewRow plant = n.dgvCustomFieldValues.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == "Plant " + database);
+                ((DataGridViewComboBoxCell)plant.Cells["colCustomFieldValues"]).Items.Add("Leipzig");
+                plant.Cells["colCustomFieldValues"].Value = "Leipzig";
+                Ui.Click(n, "btn_addcoreteam_Click");
+                Press(n, "btn_save");
+            }), (Action<Form>)(f =>
+            {
+                Field<DataGridView>(f, "dgvUsers").Rows[0].Cells[2].Value = true;
+                Press(f, "btn_save");
+            }));
+            int id = int.Parse((string)Get("FmeaID"));
+            Assert.Equal(id, Ui.OpenForms().OfType<frmFMEATree>().Single().FMEAID);
+            System.Data.DataRow header = Rows(db, "readSelectedFMEADetails", id).Rows[0];
+            Assert.Equal("ND-" + database + "|D|Released|Administrator|Q. Tester", string.Join("|", new[] { "FmeaNo", "FmeaType", "FmeaStatus", "DesignResponsibility", "PreparedBy" }.Select(c => header[c])));
+            Assert.Equal("1 O", string.Join(";", Rows(db, "readCoreTeam", id).Rows.Cast<System.Data.DataRow>().Select(r => r["UserID"] + " " + r["Role"])));
+            Assert.Equal(1, Call(db, "readFmeaPriviledges", id));
+            int tag = Rows(db, "readCustomFieldsDetails").Rows.Cast<System.Data.DataRow>().Where(r => r["TagName"].ToString() == "Plant " + database).Select(r => Convert.ToInt32(r["TagID"])).Single();
+            Assert.Equal("Leipzig", Call(db, "readTagValuesDetailsForFmeatag", id, tag));
+
+            Drive(() => Home(main).rbtn_newprocessfmea_Click(null, EventArgs.Empty), (Action<Form>)(f =>
+            {
+                var n = (frmNewFMEA)f;
+                n.txtFmeaNo.Text = "NP-" + database;
+                n.txtPrepBy.Text = "Q. Tester";
+                Press(n, "btn_save");
+            }));
+            Assert.Equal("P", Rows(db, "readSelectedFMEADetails", int.Parse((string)Get("FmeaID"))).Rows[0]["FmeaType"]);
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void OpenTakesTheEditLockASecondUserOnlyReadsAndExitReleasesMyLocks(string database)
+        {
+            Set("Database", database);
+            object db = Db();
+            int mine = Fmea(db, "OL-A"), taken = Fmea(db, "OL-B"), left = Fmea(db, "OL-C");
+            int eve = NewUser(db, "eve" + database, "Eve Other");
+            Call(db, "InsertLockentry", taken, 0, eve, DateTime.Now.ToString(), "eve");
+            Call(db, "InsertLockentry", left, 0, 1, DateTime.Now.ToString(), Environment.UserName);
+            MDIFmea main = Login();
+            DataGridView list = Field<DataGridView>(Home(main), "dgvFMEA");
+            var messages = new List<string>();
+            foreach (int id in new[] { mine, taken })
+            {
+                Pick(list, "dgv_FmeaID", id);
+                Home(main).rbtn_openeditfmea_Click(null, EventArgs.Empty);
+                messages.Add(Ui.OpenForms().OfType<frmFMEATree>().Single(t => t.FMEAID == id).message);
+            }
+            Assert.Equal("You have an Edit Privilege to this FMEA.", messages[0]);
+            Assert.StartsWith("Read only - FMEA being edited by Eve Other Since ", messages[1]);
+            Assert.Equal(1, Rows(db, "Read_lock", mine).Rows.Count);
+            Ui.OpenForms().OfType<frmFMEATree>().ToList().ForEach(t => t.Dispose());
+
+            Drive(() => Ui.Click(main, "exitFMEA_Click"), DialogResult.Yes);
+            Assert.Equal(0, Rows(db, "Read_lock", left).Rows.Count);
+            Assert.Equal(1, Rows(db, "Read_lock", taken).Rows.Count);
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void SaveAsCopiesTheWorksheetAndDeleteRemovesTheCopy(string database)
+        {
+            Set("Database", database);
+            object db = Db();
+            int id = Sheet(db, "SA-1");
+            MDIFmea main = Login();
+            DataGridView list = Field<DataGridView>(Home(main), "dgvFMEA");
+            Pick(list, "dgv_FmeaID", id);
+            Assert.Equal(new[] { "frmSaveAs", "Saved Successfully." }, Drive(() => Home(main).rbtn_saveasfmea_Click(null, EventArgs.Empty), (Action<Form>)(f =>
+            {
+                Field<TextBox>(f, "txtFmeaNo").Text = "SA-2";
+                Press(f, "btn_SaveAs");
+            })));
+            int copy = (int)Call(db, "readNewFmeaID");
+            Assert.Equal("Impeller", Rows(db, "readItemDetails", copy).Rows[0]["ItemDescription"]);
+            Assert.Equal("1 O", string.Join(";", Rows(db, "readCoreTeam", copy).Rows.Cast<System.Data.DataRow>().Select(r => r["UserID"] + " " + r["Role"])));
+
+            Pick(list, "FmeaNo", "SA-2");
+            Assert.Equal(new[] { "Are you sure you want to delete FMEA 'SA-2'?", "FMEA 'SA-2' Deleted." },
+                Drive(() => Home(main).rbtn_deletefmea_Click(null, EventArgs.Empty), DialogResult.Yes));
+            Assert.DoesNotContain("SA-2", Col(list, "FmeaNo"));
+            Assert.Equal(0, Rows(db, "readSelectedFMEADetails", copy).Rows.Count);
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void TheListFiltersByTypeAndTeamAndSearchesHeaderAndCustomFields(string database)
+        {
+            Set("Database", database);
+            object db = Db();
+            string s = database.Substring(0, 1);
+            Fmea(db, "LD-" + s);
+            int p = Fmea(db, "LP-" + s, "Process FMEA");
+            Fmea(db, "LN-" + s, "Design FMEA", "Not Released");
+            int m = Fmea(db, "LM-" + s, "Process FMEA", "Not Released");
+            Call(db, "insertCoreTeam", m, 1, "O");
+            Call(db, "insertCustomFieldsDetails", "Line " + s);
+            int tag = Rows(db, "readCustomFieldsDetails").Rows.Cast<System.Data.DataRow>().Where(r => r["TagName"].ToString() == "Line " + s).Select(r => Convert.ToInt32(r["TagID"])).Single();
+            Call(db, "insertCustomFieldValues", p, tag, "Line 7");
+            frmHomePage home = Home(Login());
+            DataGridView list = Field<DataGridView>(home, "dgvFMEA");
+            Func<List<string>> mine = () => Col(list, "FmeaNo").Where(n => n.EndsWith("-" + s) && n.Length == 4).OrderBy(n => n).ToList();
+            var shown = new List<string>();
+            foreach (string filter in new[] { "Design FMEAs", "Process FMEAs", "All", "My FMEAs" })
+            {
+                Field<ComboBox>(home, "cmbPDAll").SelectedItem = filter;
+                shown.Add(string.Join(",", mine()));
+            }
+            Assert.Equal(new[] { "LD-" + s, "LM-" + s + ",LP-" + s, "LD-" + s + ",LM-" + s + ",LP-" + s, "LM-" + s }, shown);
+
+            Field<ComboBox>(home, "cmbSearchIn").SelectedItem = "FMEA Number";
+            Field<TextBox>(home, "txtSearch").Text = "P-" + s;
+            Ui.Click(home, "btn_FindNow_Click");
+            Assert.Equal(new[] { "LP-" + s }, mine());
+            Field<ComboBox>(home, "cmbSearchIn").SelectedItem = "Line " + s;
+            Field<TextBox>(home, "txtSearch").Text = "line 7";
+            Ui.Click(home, "btn_FindNow_Click");
+            Assert.Equal(new[] { "LP-" + s }, Col(list, "FmeaNo"));
+            Ui.Click(home, "btn_ShowAll_Click");
+            Assert.Equal("", Field<TextBox>(home, "txtSearch").Text);
+            Assert.Equal(new[] { "LM-" + s }, mine());
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void WorksheetReportsExcelExportAndDatabaseSearchShowTheFmeasRows(string database)
+        {
+            Set("Database", database);
+            int id = Sheet(Db(), "WR-" + database);
+            frmHomePage home = Home(Login());
+            Pick(Field<DataGridView>(home, "dgvFMEA"), "dgv_FmeaID", id);
+            var reports = new List<string>();
+            Action<Form> read = f => { reports.Add(((frmstimulsoftReport)f).stiViewerControl1.Controls.OfType<TextBox>().Single().Text); f.Close(); };
+            Drive(() => Ui.Click(home, "btnA3_Click"), read);
+            Drive(() => Ui.Click(home, "btnA4_Click"), read);
+            Drive(() => home.rbtn_TableView_Click(null, EventArgs.Empty), read);
+            Assert.Equal(3, reports.Count);
+            foreach (string text in reports)
+                foreach (string cell in new[] { "WR-" + database, "Impeller", "Low flow", "Engine overheats", "Worn blade", "96", "Add wear check", "64" })
+                    Assert.Contains(cell, text);
+
+            string path = Path.Combine(Path.GetTempPath(), "fmea-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            Drive(() => Ui.Click(home, "btnExcel_Click"), (Action<Form>)(f =>
+            {
+                object dialog = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = path;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+            }));
+            using (FileStream file = File.OpenRead(path))
+            {
+                NPOI.SS.UserModel.ISheet sheet = new NPOI.XSSF.UserModel.XSSFWorkbook(file).GetSheetAt(0);
+                Assert.Equal("WR-" + database, sheet.GetRow(1).GetCell(9).StringCellValue);
+                Assert.Equal("Impeller|Move coolant|20 l/min|Low flow|8|SC|Worn blade|96|Add wear check|64|Complete",
+                    string.Join("|", new[] { 0, 1, 2, 3, 5, 6, 7, 12, 13, 19, 20 }.Select(c => sheet.GetRow(7).GetCell(c).ToString().Trim())));
+            }
+            File.Delete(path);
+
+            var hits = new List<string>();
+            Drive(() => Ui.Click(home, "btn_Dbsearch_Click"), (Action<Form>)(f =>
+            {
+                Field<ComboBox>(f, "cmb_searchin").SelectedIndex = 5;
+                Field<TextBox>(f, "txt_search").Text = "worn";
+                Ui.Click(f, "btn_search_Click");
+                hits.AddRange(Field<DataGridView>(f, "dgv_results").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value + " in " + r.Cells[2].Value));
+                f.Close();
+            }));
+            Assert.Contains("Worn blade in Impeller", hits);
+        }
+
+        static readonly string[][] ToolTabs =
+        {
+            new[] { "dgv_DFMEApdiag", "btn_NewPdiagram_Click", "openpdiag_Click", "deletepdiag_Click", "frmPDiagram" },
+            new[] { "dgv_DFMEAFTA", "btn_NewFTA_Click", "opendfta_Click", "deletedfta_Click", "frmFTA" },
+            new[] { "dgv_DFMEAETA", "btn_NewETA_Click", "opendeta_Click", "deletedeta_Click", "frmETA" },
+            new[] { "dgv_PFMEApfc", "btn_NewPFC_Click", "openpfc_Click", "deletepfc_Click", "frmPFC" },
+            new[] { "dgv_PFMEAcp", "btn_NewCP_Click", "opencp_Click", "deletecp_Click", "frmControlPlan" },
+            new[] { "dgv_PFMEAFTA", "btn_NewFTAP_Click", "openpfta_Click", "deletepfta_Click", "frmFTA" },
+            new[] { "dgv_PFMEAETA", "btn_NewETAP_Click", "openpeta_Click", "deletepeta_Click", "frmETA" },
+        };
+
+        /// <summary>One document of each tool kind, made by the administrator; name ends with the given suffix.</summary>
+        static void Tools(object db, string suffix, int owner = 1, int privilege = 1)
+        {
+            string now = DateTime.Now.ToString();
+            Call(db, "InsertMasterDataPDiagram", "PD " + suffix, new byte[0], owner, privilege, owner);
+            Call(db, "InsertMasterDataFEBDiagram", 1, "FT " + suffix, "", owner, privilege, owner);
+            Call(db, "InsertMasterDataFEBDiagram", 2, "ET " + suffix, "", owner, privilege, owner);
+            Call(db, "InsertMasterDataProcessFlowChart", "PF " + suffix, "Dept", "Product", privilege, now, owner);
+            Call(db, "InsertMasterDataControlPlan", "CP " + suffix, "Prototype", "P1", "Part", "Org", "OC", "Kim", now, now, now, now, now, now, owner, privilege);
+        }
+
+        /// <summary>Runs open and returns the type and title of the window it opened, after closing it.</summary>
+        static string Opened(Action open, params object[] answers)
+        {
+            List<Form> before = Ui.OpenForms().ToList();
+            Drive(open, answers);
+            Form f = Ui.OpenForms().Except(before).Single();
+            string seen = f.GetType().Name + ": " + f.Text;
+            Drive(() => f.Close(), DialogResult.No);
+            f.Dispose();
+            return seen;
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void ToolTabsListSearchOpenEmptyOrExistingAndDeleteTheDocuments(string database)
+        {
+            Set("Database", database);
+            Tools(Db(), "tab " + database);
+            frmHomePage home = Home(Login());
+            foreach (string[] tab in ToolTabs)
+            {
+                DataGridView grid = Field<DataGridView>(home, tab[0]);
+                string box = tab[0].Replace("dgv_", "txt_").Replace("pfc", "PFC").Replace("cp", "CP") + "search";
+                Field<TextBox>(home, box).Text = "tab " + database;
+                home.GetType().GetMethod(box + "_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(home, new object[] { null, new KeyPressEventArgs('\r') });
+                Assert.Single(grid.Rows);
+                string name = grid.Rows[0].Cells["toolname"].Value.ToString();
+                Assert.StartsWith(tab[4] + ": ", Opened(() => Ui.Click(home, tab[1])));
+                Pick(grid, "toolname", name);
+                Assert.EndsWith(" - " + name, Opened(() => Ui.Click(home, tab[2])));
+            }
+            foreach (string[] tab in ToolTabs.Take(5))
+            {
+                DataGridView grid = Field<DataGridView>(home, tab[0]);
+                string name = grid.Rows[0].Cells["toolname"].Value.ToString();
+                Pick(grid, "toolname", name);
+                Assert.Equal(new[] { "Are you sure you want to delete '" + name + "'?" }, Drive(() => Ui.Click(home, tab[3]), DialogResult.Yes));
+                Assert.DoesNotContain(name, Col(grid, "toolname"));
+            }
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void ToolsMenuPicksSearchesStartsAndDeletesEachKind(string database)
+        {
+            Set("Database", database);
+            Tools(Db(), "menu " + database);
+            MDIFmea main = Login();
+            foreach (string kind in new[] { "FTA", "ETA", "ControlPlan", "PFC", "PDiagram" })
+            {
+                string handler = "tSM_Open" + kind + "_Click", name = null;
+                Action<Form> find = f =>
+                {
+                    DataGridView grid = Field<DataGridView>(f, "dgv_tools");
+                    Field<TextBox>(f, "txt_search").Text = "menu " + database;
+                    Ui.Click(f, "btn_search_Click");
+                    name = grid.Rows.Cast<DataGridViewRow>().Single().Cells["toolname"].Value.ToString();
+                    Pick(grid, "toolname", name);
+                };
+                string title = Opened(() => Ui.Click(main, handler), (Action<Form>)(f => { find(f); Press(f, "btn_Edit"); }));
+                Assert.EndsWith(" - " + name, title);
+                Assert.DoesNotContain(" - ", Opened(() => Ui.Click(main, handler), (Action<Form>)(f => Press(f, "btn_New"))));
+                var left = new List<string>();
+                Drive(() => Ui.Click(main, handler), (Action<Form>)(f =>
+                {
+                    find(f);
+                    Press(f, "btn_delete");
+                    left = Col(Field<DataGridView>(f, "dgv_tools"), "toolname");
+                    f.Close();
+                }), DialogResult.Yes);
+                Assert.DoesNotContain(name, left);
+            }
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void MenusChangeThePasswordShowConnectionAndStartTheOtherPrograms(string database)
+        {
+            Set("Database", database);
+            MDIFmea main = Login();
+            Func<string, Action<Form>> change = old => f =>
+            {
+                Field<TextBox>(f, "txtOldPassword").Text = old;
+                Field<TextBox>(f, "txtNewPassword").Text = Field<TextBox>(f, "txtConfirmPassword").Text = "s3cret";
+                Press(f, "btn_saveCP");
+                if (f.Visible) f.Close();
+            };
+            Assert.Equal("Old password does not match...", Drive(() => Ui.Click(main, "changePassword_Click"), change("wrong"))[1]);
+            Assert.Equal("Password changed successfully...", Drive(() => Ui.Click(main, "changePassword_Click"), change("symphony"))[1]);
+            Assert.True(new frmLogin(false).CheckUser("symphony", "s3cret"));
+            Assert.False(new frmLogin(false).CheckUser("symphony", "symphony"));
+
+            // Under xunit the base folder lacks the closing '/' a program run has; the menus append names to it.
+            var setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppDomain.CurrentDomain);
+            string appBase = setup.ApplicationBase;
+            setup.ApplicationBase = appBase.TrimEnd('/') + "/";
+            try
+            {
+                Assert.Matches(@"FMEAReports\.exe symphony s3cret \S+~Demo~Copy$", Started(() => Ui.Click(main, "reportsMenu_Click")));
+                Assert.EndsWith("FMEAUpdateUtility.exe FMEA Executive", Started(() => Ui.Click(main, "checkForUpdateToolStripMenuItem_Click")));
+            }
+            finally
+            {
+                setup.ApplicationBase = appBase;
+                Call(Db(), "updatePassword", "Administrator", "symphony");
+            }
+
+            Assert.Equal(new[] { "frmAbout" }, Drive(() => Ui.Click(main, "aboutMenu_Click"), (Action<Form>)(f => f.Close())));
+            Set("LicenseMode", "Network");
+            MDIFmea.iniObj.IniWriteValue("IPAddress", "ip_address", "127.0.0.1");
+            MDIFmea.iniObj.IniWriteValue("PortNo", "port_no", "8085");
+            MDIFmea.iniObj.IniWriteValue("serverdetails", "catalog", "FMEATest");
+            MDIFmea.iniObj.IniWriteValue("serverdetails", "password", SqlModule.SqlDBModule.base64Encode("secret"));
+            string shown = "";
+            Drive(() => Ui.Click(main, "connectionDetailsToolStripMenuItem_Click"), (Action<Form>)(f =>
+            {
+                shown = string.Join(" ", new[] { "txt_type", "txt_ipadd", "txt_portno", "txt_catalog", "txt_password" }.Select(t => Field<TextBox>(f, t)).Where(t => t.Visible).Select(t => t.Text));
+                f.Close();
+            }));
+            Set("LicenseMode", "StandAlone");
+            Assert.Equal(database == "SqlDB" ? "Sql Server Database 127.0.0.1 8085 FMEATest secret" : "Ms-Access Database 127.0.0.1 8085", shown);
+
+            frmHomePage home = Home(main);
+            Ui.Click(main, "cascadeToolStripMenuItem_Click");
+            Assert.True(home.Width < main.Controls.OfType<MdiClient>().Single().ClientSize.Width);
+            Assert.Equal(new[] { "frmNewFMEA" }, Drive(() => Ui.Click(main, "newProcessFMEA_Click")));
+        }
+
+        /// <summary>Runs start and returns the command line of the one process it started, then ends that process.</summary>
+        static string Started(Action start)
+        {
+            var before = new HashSet<int>(System.Diagnostics.Process.GetProcesses().Select(p => p.Id));
+            start();
+            System.Threading.Thread.Sleep(500);
+            string me = System.Diagnostics.Process.GetCurrentProcess().Id.ToString();
+            System.Diagnostics.Process started = System.Diagnostics.Process.GetProcesses().Single(p => !before.Contains(p.Id) && File.Exists("/proc/" + p.Id + "/stat")
+                && File.ReadAllText("/proc/" + p.Id + "/stat").Split(')')[1].Trim().Split(' ')[1] == me);
+            string command = File.ReadAllText("/proc/" + started.Id + "/cmdline").Replace('\0', ' ').Trim();
+            started.Kill();
+            return command;
+        }
+
+        [Fact]
+        public void DemoModeDisablesNewAndItsExitReleasesMyLocks()
+        {
+            int id = Fmea(Db(), "DM-1");
+            Call(Db(), "InsertLockentry", id, 0, 1, DateTime.Now.ToString(), Environment.UserName);
+            Set("DemoMode", true);
+            var said = new List<string>();
+            MDIFmea main = Login(said: said);
+            Assert.Equal(new[] { "frmDemoExpiredMessage" }, said);
+            Assert.False(main.newDesignFMEA.Enabled || main.newProcessFMEA.Enabled || Field<Button>(Home(main), "rbtn_newdesignfmea").Enabled);
+            Assert.EndsWith("Demo Copy", Field<ToolStripStatusLabel>(main, "tssl_rightside").Text);
+            Assert.Equal(new[] { "Do you want to Exit FMEA Exceutive?", "frmDemoExpiredMessage" }, Drive(() => Ui.Click(main, "tsExit_Click"), DialogResult.Yes));
+            Assert.Equal(0, Rows(Db(), "Read_lock", id).Rows.Count);
+        }
+
+        [Fact]
+        public void TheTeamRoleAndEditPrivilegeDecideDeleteAndViewOnly()
+        {
+            object db = Db();
+            int member = Fmea(db, "RP-M"), outside = Fmea(db, "RP-O");
+            Call(db, "insertCoreTeam", member, 1, "M");
+            Call(db, "insertEditPriviledgeDetails", member, 2);
+            Call(db, "insertEditPriviledgeDetails", outside, 1);
+            int eve = NewUser(db, "evetools", "Eve Tools");
+            Tools(db, "eve", eve, 0);
+            MDIFmea main = Login();
+            frmHomePage home = Home(main);
+            Pick(Field<DataGridView>(home, "dgvFMEA"), "dgv_FmeaID", member);
+            Assert.True((bool)Get("PriviViewOnly") && !main.deleteFMEA.Enabled && main.editFMEA.Enabled);
+            Pick(Field<DataGridView>(home, "dgvFMEA"), "dgv_FmeaID", outside);
+            Assert.True((bool)Get("PriviViewOnly") && !Field<Button>(home, "rbtn_deletefmea").Enabled);
+
+            DataGridView ftas = Field<DataGridView>(home, "dgv_DFMEAFTA");
+            Pick(ftas, "toolname", "FT eve");
+            Assert.Equal(new[] { "You do not have suffient privileges to delete 'FT eve'." }, Drive(() => Ui.Click(home, "deletedfta_Click")));
+            Assert.Contains("FT eve", Col(ftas, "toolname"));
         }
     }
 }
