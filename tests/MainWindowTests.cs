@@ -204,7 +204,8 @@ namespace FMEA.Tests
             foreach (int id in new[] { mine, taken })
             {
                 Pick(list, "dgv_FmeaID", id);
-                Home(main).rbtn_openeditfmea_Click(null, EventArgs.Empty);
+                if (id == mine) Ui.Click(main, "editFMEA_Click");
+                else Home(main).rbtn_openeditfmea_Click(null, EventArgs.Empty);
                 messages.Add(Ui.OpenForms().OfType<frmFMEATree>().Single(t => t.FMEAID == id).message);
             }
             Assert.Equal("You have an Edit Privilege to this FMEA.", messages[0]);
@@ -226,7 +227,7 @@ namespace FMEA.Tests
             MDIFmea main = Login();
             DataGridView list = Field<DataGridView>(Home(main), "dgvFMEA");
             Pick(list, "dgv_FmeaID", id);
-            Assert.Equal(new[] { "frmSaveAs", "Saved Successfully." }, Drive(() => Home(main).rbtn_saveasfmea_Click(null, EventArgs.Empty), (Action<Form>)(f =>
+            Assert.Equal(new[] { "frmSaveAs", "Saved Successfully." }, Drive(() => Ui.Click(main, "saveAsFMEA_Click"), (Action<Form>)(f =>
             {
                 Field<TextBox>(f, "txtFmeaNo").Text = "SA-2";
                 Press(f, "btn_SaveAs");
