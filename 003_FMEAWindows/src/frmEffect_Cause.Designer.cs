@@ -338,6 +338,8 @@ namespace FMEAWindows
                         string fpath = lvFMAttach.SelectedItems[0].Text;
                         if (!System.IO.File.Exists(Settings.Default.FMAttachUploadPath + fpath))
                             MessageBox.Show("File not found.", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        else if (Environment.OSVersion.Platform == PlatformID.Unix)   // Mono does not hand a document to the desktop's opener
+                            System.Diagnostics.Process.Start("xdg-open", "\"" + (Settings.Default.FMAttachUploadPath + fpath).Replace('\\', '/') + "\"");
                         else
                             System.Diagnostics.Process.Start(Settings.Default.FMAttachUploadPath + fpath);
                     }

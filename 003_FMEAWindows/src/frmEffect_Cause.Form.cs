@@ -50,18 +50,18 @@ namespace FMEAWindows
             {
                 function = FirstValue(con.readItemFuncDetails(funcID), "FunctionDescription");
                 requirement = FirstValue(con.readFuncReqDetails(reqID), "ReqDescription");
-                if (failurname == "") failurname = FirstValue(con.readFailureMode(fmid), "FailureModeDescription");
-                if (itemname == "") itemname = FirstValue(con.readFMEAID(Processstepid), "ItemDescription");
-                if (FMEAType == "") type = FirstValue(con.readSelectedFMEADetails(fmeaid), "FmeaType");
+                if (string.IsNullOrEmpty(failurname)) failurname = FirstValue(con.readFailureMode(fmid), "FailureModeDescription");
+                if (string.IsNullOrEmpty(itemname)) itemname = FirstValue(con.readFMEAID(Processstepid), "ItemDescription");
+                if (string.IsNullOrEmpty(FMEAType)) type = FirstValue(con.readSelectedFMEADetails(fmeaid), "FmeaType");
                 con.CloseConnection();
             }
             else if (Settings.Default.Database == "SqlDB")
             {
                 function = FirstValue(sqlcon.readItemFuncDetails(funcID), "FunctionDescription");
                 requirement = FirstValue(sqlcon.readFuncReqDetails(reqID), "ReqDescription");
-                if (failurname == "") failurname = FirstValue(sqlcon.readFailureMode(fmid), "FailureModeDescription");
-                if (itemname == "") itemname = FirstValue(sqlcon.readFMEAID(Processstepid), "ItemDescription");
-                if (FMEAType == "") type = FirstValue(sqlcon.readSelectedFMEADetails(fmeaid), "FmeaType");
+                if (string.IsNullOrEmpty(failurname)) failurname = FirstValue(sqlcon.readFailureMode(fmid), "FailureModeDescription");
+                if (string.IsNullOrEmpty(itemname)) itemname = FirstValue(sqlcon.readFMEAID(Processstepid), "ItemDescription");
+                if (string.IsNullOrEmpty(FMEAType)) type = FirstValue(sqlcon.readSelectedFMEADetails(fmeaid), "FmeaType");
                 sqlcon.CloseConnection();
             }
             if (type != "")
