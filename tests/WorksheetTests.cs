@@ -182,7 +182,7 @@ namespace FMEA.Tests
         public void EffectsWithSeverityAreAddedEditedAndDeleted(string database)
         {
             Open(database);
-            // The first effect takes its severity from the severity guidelines (8 is the fourth enabled rating from the top).
+            // The first effect takes its severity (8) from the severity guidelines.
             With<Form>((f, n) =>
             {
                 if (f is frmAdd_EditEffect)
@@ -214,7 +214,7 @@ namespace FMEA.Tests
             Assert.Equal(5, (int)db.getMaxSeverity(fm));
             Assert.Single(ws.dgvEffect.Rows.Cast<DataGridViewRow>());
         }
-    
+
         [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
         public void CauseRpnIsHighestSeverityTimesOccurrenceTimesDetection(string database)
         {
@@ -317,7 +317,7 @@ namespace FMEA.Tests
             DataTable effects = Rows(db.readEffect(fm)), causes = Rows(db.readCause(fm)), actions = Rows(db.readAction(cause));
             Assert.Equal("0 1 0", effects.Rows.Count + " " + causes.Rows.Count + " " + actions.Rows.Count);
         }
-    
+
         [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
         public void AssignedActionIsMailedToTheResponsiblePerson(string database)
         {
@@ -348,7 +348,7 @@ namespace FMEA.Tests
             }
             Directory.Delete(folder, true);
         }
-    
+
         [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
         public void RatingsArePickedFromTheEnabledScaleThroughTheGuidelines(string database)
         {
