@@ -16,7 +16,7 @@ namespace FMEA.Tests
     /// shown through its form and read back from its viewer.
     /// </summary>
     [Collection("data layer")]
-    public class ReportsTests
+    public class ReportsTests : IClassFixture<FreshDatabase>
     {
         static readonly AccessDB db = new AccessDB();
         static readonly DateTime today = DateTime.Today;
