@@ -25,9 +25,8 @@ namespace FMEA.Tests
 
         public MainWindowTests()
         {
-            Application.DoEvents();
-            Set("DemoMode", false);
-            MDIFmea.closeflag = false;
+            // The admin screen's path Set leaves fileuploadflag on (the program restarts after it).
+            Set("fileuploadflag", false);
         }
 
         public void Dispose()
@@ -194,6 +193,35 @@ namespace FMEA.Tests
                 Press(n, "btn_save");
             }));
             Assert.Equal("P", Rows(db, "readSelectedFMEADetails", int.Parse((string)Get("FmeaID"))).Rows[0]["FmeaType"]);
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void OpenTakesTheEditLockASecondUserOnlyReadsAndExitReleasesMyLocks(string database)
+        {
+            Set("Database", database);
+            object db = Db();
+            int mine = Fmea(db, "OL-A"), taken = Fmea(db, "OL-B"), left = Fmea(db, "OL-C");
+            int eve = NewUser(db, "eve" + database, "Eve Other");
+            Call(db, "InsertLockentry", taken, 0, eve, DateTime.Now.ToString(), "eve");
+            Call(db, "InsertLockentry", left, 0, 1, DateTime.Now.ToString(), Environment.UserName);
+            MDIFmea main = Login();
+            DataGridView list = Field<DataGridView>(Home(main), "dgvFMEA");
+            var messages = new List<string>();
+            foreach (int id in new[] { mine, taken })
+            {
+                Pick(list, "dgv_FmeaID", id);
+                if (id == mine) Ui.Click(main, "editFMEA_Click");
+                else Home(main).rbtn_openeditfmea_Click(null, EventArgs.Empty);
+                messages.Add(Ui.OpenForms().OfType<frmFMEATree>().Single(t => t.FMEAID == id).message);
+            }
+            Assert.Equal("You have an Edit Privilege to this FMEA.", messages[0]);
+            Assert.StartsWith("Read only - FMEA being edited by Eve Other Since ", messages[1]);
+            Assert.Equal(1, Rows(db, "Read_lock", mine).Rows.Count);
+            Ui.OpenForms().OfType<frmFMEATree>().ToList().ForEach(t => t.Dispose());
+
+            Drive(() => Ui.Click(main, "exitFMEA_Click"), DialogResult.Yes);
+            Assert.Equal(0, Rows(db, "Read_lock", left).Rows.Count);
+            Assert.Equal(1, Rows(db, "Read_lock", taken).Rows.Count);
         }
 
         [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
@@ -463,6 +491,21 @@ namespace FMEA.Tests
             string command = File.ReadAllText("/proc/" + started.Id + "/cmdline").Replace('\0', ' ').Trim();
             started.Kill();
             return command;
+        }
+
+        [Fact]
+        public void DemoModeDisablesNewAndItsExitReleasesMyLocks()
+        {
+            int id = Fmea(Db(), "DM-1");
+            Call(Db(), "InsertLockentry", id, 0, 1, DateTime.Now.ToString(), Environment.UserName);
+            Set("DemoMode", true);
+            var said = new List<string>();
+            MDIFmea main = Login(said: said);
+            Assert.Equal(new[] { "frmDemoExpiredMessage" }, said);
+            Assert.False(main.newDesignFMEA.Enabled || main.newProcessFMEA.Enabled || Field<Button>(Home(main), "rbtn_newdesignfmea").Enabled);
+            Assert.EndsWith("Demo Copy", Field<ToolStripStatusLabel>(main, "tssl_rightside").Text);
+            Assert.Equal(new[] { "Do you want to Exit FMEA Exceutive?", "frmDemoExpiredMessage" }, Drive(() => Ui.Click(main, "tsExit_Click"), DialogResult.Yes));
+            Assert.Equal(0, Rows(Db(), "Read_lock", id).Rows.Count);
         }
 
         [Fact]

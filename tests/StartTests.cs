@@ -25,6 +25,7 @@ namespace FMEA.Tests
 
             List<string> said = Ui.Run(() => Ui.Click(form, "btn_continuedemo_Click"));
             Assert.Contains(said, m => m.Contains("not installed properly"));
+            Application.DoEvents(); // the handler's Application.Exit leaves a quit behind
             foreach (Form f in new List<Form>(Ui.OpenForms())) f.Close();
         }
 
