@@ -11,6 +11,16 @@ namespace FMEA.Tests
     /// </summary>
     static class Ui
     {
+        static Ui()
+        {
+            // Mono's file dialog opens in the folder it showed last (at first the test folder, which holds an image) and
+            // draws image thumbnails in a thread of its own, which deadlocks with an Open pressed while it draws: let
+            // the dialogs open in an empty folder.
+            string empty = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fmea-dialogs-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(empty);
+            typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue").Invoke(null, new object[] { "FileDialog", "LastFolder", empty });
+        }
+
         public static List<string> Run(Action action)
         {
             List<string> messages = new List<string>();
