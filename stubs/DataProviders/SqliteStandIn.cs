@@ -290,6 +290,9 @@ namespace DataProviders
             if (!File.Exists(path))
                 throw new FileNotFoundException("Could not find file '" + path + "'.", path);
             Sqlite = new SqliteConnection("Data Source=" + path);
+            // A connection the program leaves open is closed by its handle's own finalizer: Mono.Data.Sqlite's connection
+            // finalizer closes that handle once more, and the second close crashes the process.
+            GC.SuppressFinalize(Sqlite);
             Sqlite.Open();
         }
 
