@@ -221,6 +221,22 @@ namespace FMEA.Tests
             int func = db.getFuncID(item, "Hold parts");
             db.CloseConnection();
             Assert.Equal(new[] { "Cracked" }, Column(db.readFMDetails(db.getReqID(func, "No leak")), "FailureModeDescription"));
+            // nodes added in the session carry their ids: they move in stored order and copy with their rows
+            tv.SelectedNode = tv.Nodes[1];
+            Assert.Empty(Click(tree, "tsbtnNewFunction_Click", Add("Guide flow")));
+            Click(tree, "btn_moveup_Click");
+            tv.SelectedNode = tv.Nodes[1].Nodes[1].Nodes[0];
+            Assert.Empty(Click(tree, "tsbtnNewReq_Click", Add("Quiet")));
+            Click(tree, "btn_moveup_Click");
+            tv.SelectedNode = tv.Nodes[1].Nodes[1].Nodes[1];
+            Assert.Empty(Click(tree, "tsbtnNewFM_Click", Add("Worn")));
+            Click(tree, "btn_moveup_Click");
+            Assert.Equal(new[] { "Guide flow", "Hold parts", "Quiet", "No leak", "Worn", "Cracked" }, Branch(tree, "Housing"));
+            tv.SelectedNode = tv.Nodes[1].Nodes[1];
+            Click(tree, "copyBranch_Click");
+            tv.SelectedNode = tv.Nodes[2];
+            Assert.Empty(Click(tree, "pasteBranch_Click"));
+            Assert.Equal(new[] { "Hold parts", "Quiet", "No leak", "Worn", "Cracked" }, Branch(tree, "Rotor"));
         }
     
 

@@ -543,7 +543,7 @@ namespace FMEAWindows
                                 com_insertReq.ExecuteNonQuery();
                                 sqlcon.CloseConnection();
                                 //Read the new Requirment id of the Inserted requirement
-                                int newReqId = con.readNewReqID();
+                                int newReqId = sqlcon.readNewReqID();
 
                                 //Insert and Read the FM under the Inserted Requirement
                                 TreeNode ni = new TreeNode(reqDescription, 3, 3);
@@ -909,7 +909,7 @@ namespace FMEAWindows
                     com_insertReq.ExecuteNonQuery();
                     j++;//for display order
 
-                    int newReqId = con.readNewReqID();
+                    int newReqId = sqlcon.readNewReqID();
 
                     //Add the read req node to the treeview
                     nodereq.Nodes.Add(reqdesc, reqdesc, 3, 3);

@@ -609,7 +609,7 @@ namespace FMEAWindows
                                         }
                                         // With image index 2, the new function is appended as the
                                         // last child of the selected item.
-                                        this.tvFMEA.SelectedNode.Nodes.Add(newTreeNode.Text, newTreeNode.Text, 2, 2);
+                                        this.tvFMEA.SelectedNode.Nodes.Add(newTreeNode.Text, newTreeNode.Text, 2, 2).Tag = newTreeNode.Tag;
                                         parent = this.tvFMEA.SelectedNode;
                                         this.tvFMEA.SelectedNode.ExpandAll();
                                         foreach (TreeNode tn in this.tvFMEA.SelectedNode.Nodes)
@@ -641,7 +641,7 @@ namespace FMEAWindows
                                         }
                                         // The new function goes directly after the selected
                                         // function among its siblings.
-                                        this.tvFMEA.SelectedNode.Parent.Nodes.Insert(this.tvFMEA.SelectedNode.Index + 1, newTreeNode.Text, newTreeNode.Text, 2, 2);
+                                        this.tvFMEA.SelectedNode.Parent.Nodes.Insert(this.tvFMEA.SelectedNode.Index + 1, newTreeNode.Text, newTreeNode.Text, 2, 2).Tag = newTreeNode.Tag;
                                         parent = this.tvFMEA.SelectedNode.Parent;
                                         this.tvFMEA.SelectedNode.Parent.ExpandAll();
                                         foreach (TreeNode tn in parent.Nodes)

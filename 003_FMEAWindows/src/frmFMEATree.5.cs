@@ -275,7 +275,7 @@ namespace FMEAWindows
                                             // Key and text are both the requirement text. Image
                                             // index 3 is used for both the normal and the selected
                                             // state.
-                                            tvFMEA.SelectedNode.Nodes.Add(reqtreenode.Text, reqtreenode.Text, 3, 3);
+                                            tvFMEA.SelectedNode.Nodes.Add(reqtreenode.Text, reqtreenode.Text, 3, 3).Tag = reqtreenode.Tag;
                                             Ptreenode = tvFMEA.SelectedNode;
                                             tvFMEA.SelectedNode.ExpandAll();
 
@@ -310,7 +310,7 @@ namespace FMEAWindows
 
                                             // Index + 1 places the new requirement directly after
                                             // the selected one rather than at the end.
-                                            tvFMEA.SelectedNode.Parent.Nodes.Insert(tvFMEA.SelectedNode.Index + 1, reqtreenode.Text, reqtreenode.Text, 3, 3);
+                                            tvFMEA.SelectedNode.Parent.Nodes.Insert(tvFMEA.SelectedNode.Index + 1, reqtreenode.Text, reqtreenode.Text, 3, 3).Tag = reqtreenode.Tag;
                                             // Ptreenode must be taken before the selection moves
                                             // to the new node. Afterwards SelectedNode no longer
                                             // points at the selected requirement.
@@ -682,7 +682,7 @@ namespace FMEAWindows
                                             DoubleClickNode.Tag = FMID;
                                             // Image index 4 marks failure mode nodes. The node
                                             // gets the typed text as both its key and its label.
-                                            tvFMEA.SelectedNode.Nodes.Add(Consetreenode.Text, Consetreenode.Text, 4, 4);
+                                            tvFMEA.SelectedNode.Nodes.Add(Consetreenode.Text, Consetreenode.Text, 4, 4).Tag = Consetreenode.Tag;
                                             // The placeholder is attached by text match. The same
                                             // placeholder object goes to every child whose text
                                             // matches.
@@ -729,7 +729,7 @@ namespace FMEAWindows
                                             DoubleClickNode.Tag = FMID;
                                             // Index + 1 places the new failure mode right after
                                             // the selected one.
-                                            tvFMEA.SelectedNode.Parent.Nodes.Insert(tvFMEA.SelectedNode.Index + 1, Consetreenode.Text, Consetreenode.Text, 4, 4);
+                                            tvFMEA.SelectedNode.Parent.Nodes.Insert(tvFMEA.SelectedNode.Index + 1, Consetreenode.Text, Consetreenode.Text, 4, 4).Tag = Consetreenode.Tag;
                                             for (int i = 0; i < tvFMEA.SelectedNode.Parent.Nodes.Count; i++)
                                             {
                                                 if (tvFMEA.SelectedNode.Parent.Nodes[i].Text == Consetreenode.Text)
