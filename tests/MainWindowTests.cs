@@ -304,13 +304,25 @@ namespace FMEA.Tests
                 foreach (string cell in new[] { "WR-" + database, "Impeller", "Low flow", "Engine overheats", "Worn blade", "96", "Add wear check", "64" })
                     Assert.Contains(cell, text);
 
-            string path = Path.Combine(Path.GetTempPath(), "fmea-" + Guid.NewGuid().ToString("N") + ".xlsx");
-            Drive(() => Ui.Click(home, "btnExcel_Click"), (Action<Form>)(f =>
+            string path = Path.Combine(Path.GetTempPath(), "fmea-" + Guid.NewGuid().ToString("N") + ".xlsx"), opener = path + ".bin", env = Environment.GetEnvironmentVariable("PATH");
+            // The desktop's opener, as the worksheet's attachment test has it: a script that notes what it was asked to open.
+            Directory.CreateDirectory(opener);
+            File.WriteAllText(Path.Combine(opener, "xdg-open"), "#!/bin/sh\necho \"$1\" > \"$(dirname \"$0\")/opened\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(opener, "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", opener + ":" + env);
+            try
             {
-                object dialog = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = path;
-                ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
-            }));
+                Assert.Single(Drive(() => Ui.Click(home, "btnExcel_Click"), (Action<Form>)(f =>
+                {
+                    object dialog = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = path;
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+                })));
+                for (int i = 0; i < 50 && !File.Exists(Path.Combine(opener, "opened")); i++) System.Threading.Thread.Sleep(100);
+                Assert.Equal(path, File.ReadAllText(Path.Combine(opener, "opened")).Trim());
+            }
+            finally { Environment.SetEnvironmentVariable("PATH", env); }
+            Directory.Delete(opener, true);
             using (FileStream file = File.OpenRead(path))
             {
                 NPOI.SS.UserModel.ISheet sheet = new NPOI.XSSF.UserModel.XSSFWorkbook(file).GetSheetAt(0);

@@ -206,7 +206,10 @@ namespace FMEAWindows
                     EXCEL_APP.Quit();
                     if (File.Exists(DLG.FileName))
                     {
-                        System.Diagnostics.Process.Start(DLG.FileName);
+                        if (Environment.OSVersion.Platform == PlatformID.Unix)   // Mono does not hand a document to the desktop's opener
+                            System.Diagnostics.Process.Start("xdg-open", "\"" + DLG.FileName.Replace('\\', '/') + "\"");
+                        else
+                            System.Diagnostics.Process.Start(DLG.FileName);
                     }
                 }
             }

@@ -724,7 +724,10 @@ namespace FMEAWindows
                         break;
                     case "Attachments":
                         setPathValues();
-                        System.Diagnostics.Process.Start(Settings.Default.FmeaAttachUploadPath + node.Text);
+                        if (Environment.OSVersion.Platform == PlatformID.Unix)   // Mono does not hand a document to the desktop's opener
+                            System.Diagnostics.Process.Start("xdg-open", "\"" + (Settings.Default.FmeaAttachUploadPath + node.Text).Replace('\\', '/') + "\"");
+                        else
+                            System.Diagnostics.Process.Start(Settings.Default.FmeaAttachUploadPath + node.Text);
                         return;
                 }
                 if (acc) con.CloseConnection(); else sqlcon.CloseConnection();

@@ -255,6 +255,8 @@ namespace FMEAWindows
                     // dropped after a missing file is removed.
                     BindGeneralGuidelineDocs();
                 }
+                else if (Environment.OSVersion.Platform == PlatformID.Unix)   // Mono does not hand a document to the desktop's opener
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + (strGeneralGuidelineDocsPath + strFileName).Replace('\\', '/') + "\"");
                 else
                     System.Diagnostics.Process.Start(strGeneralGuidelineDocsPath + strFileName);
             }

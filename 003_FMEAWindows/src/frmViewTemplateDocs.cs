@@ -217,6 +217,8 @@ namespace FMEAWindows
 
                     BindTemplateDocs();
                 }
+                else if (Environment.OSVersion.Platform == PlatformID.Unix)   // Mono does not hand a document to the desktop's opener
+                    Process.Start("xdg-open", "\"" + (strTemplateDocsPath + filename).Replace('\\', '/') + "\"");
                 else
                     Process.Start(strTemplateDocsPath + filename);
             }
