@@ -249,6 +249,11 @@ namespace FMEA.Tests
             Ui.Click(again, "diagramView1_Click");
             Assert.Equal(new[] { "Do you want to save the changes?" }, Run(() => again.Close(), null, DialogResult.No));
             Assert.False(Locked(db, 1, copy));
+            // Reopened and closed unchanged: no prompt, and the lock goes.
+            again = Open<frmFTA>("Copy 2", copy);
+            Assert.True(Locked(db, 1, copy));
+            Assert.Empty(Run(() => again.Close()));
+            Assert.False(Locked(db, 1, copy));
         }
     
         /// <summary>A company logo picture in a file of its own.</summary>
@@ -495,6 +500,10 @@ namespace FMEA.Tests
             Assert.True(Locked(db, 2, copy));
             Assert.Empty(Run(() => Ui.Click(eta, "btn_SaveandClose_Click")));
             Assert.True(eta.IsDisposed);
+            Assert.False(Locked(db, 2, copy));
+            eta = Open<frmETA>("Copy " + name, copy);
+            Assert.True(Locked(db, 2, copy));
+            Assert.Empty(Run(() => eta.Close()));
             Assert.False(Locked(db, 2, copy));
         }
     

@@ -27,7 +27,7 @@ namespace FMEAWindows
                     int forId = Convert.ToInt32(this.Tag.ToString());
 
                     // The prompt appears only after diagramView1_Click has set changeFlag.
-                    // Otherwise the form closes without touching the lock.
+                    // Otherwise the lock is released without asking.
                     if (changeFlag == true)
                     {
                         switch (MessageBox.Show("Do you want to save the changes?", "Event Tree Analysis",
@@ -69,6 +69,10 @@ namespace FMEAWindows
                                 break;
                         }
                     }
+                    else if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
+                        con.deletelock(forId, txtLocktype).ExecuteNonQuery();
+                    else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
+                        sqlcon.deletelock(forId, txtLocktype).ExecuteNonQuery();
                 }
             }
          }

@@ -1746,9 +1746,10 @@ namespace FMEAWindows
         }
 
         /// <summary>
-        /// Applies only when this form holds a lock and a change was recorded. Yes saves and
-        /// releases the lock, No only releases it, and Cancel keeps the form open. Cancel and Save
-        /// &amp; Close set flagclosed first, so they do not prompt a second time.
+        /// Applies only when this form holds a lock. After a recorded change, Yes saves and
+        /// releases the lock, No only releases it, and Cancel keeps the form open; with no change
+        /// the lock is released without asking. Cancel and Save &amp; Close set flagclosed first,
+        /// so they do not prompt a second time.
         /// </summary>
         public void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {             
@@ -1798,6 +1799,11 @@ namespace FMEAWindows
                                 break;
                         }
                     }
+                    // Nothing changed: the lock is released without asking.
+                    else if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
+                        con.deletelock(toolid, Modid).ExecuteNonQuery();
+                    else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
+                        sqlcon.deletelock(toolid, Modid).ExecuteNonQuery();
                 }
             }
         }
