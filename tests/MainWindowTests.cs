@@ -249,6 +249,26 @@ namespace FMEA.Tests
             Assert.Equal(0, Rows(db, "readSelectedFMEADetails", copy).Rows.Count);
         }
 
+        [Fact]
+        public void DeleteFromTheContextMenuDeletesTheRightClickedRow()
+        {
+            object db = Db();
+            Fmea(db, "RC-1");
+            int clicked = Fmea(db, "RC-2");
+            frmHomePage home = Home(Login());
+            DataGridView list = Field<DataGridView>(home, "dgvFMEA");
+            Pick(list, "FmeaNo", "RC-1");
+            int row = Col(list, "FmeaNo").IndexOf("RC-2");
+            list.FirstDisplayedScrollingRowIndex = row;
+            System.Drawing.Rectangle at = list.GetCellDisplayRectangle(list.Columns["FmeaNo"].Index, row, false);
+            home.GetType().GetMethod("dgvFMEA_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(home, new object[] { list, new MouseEventArgs(MouseButtons.Right, 1, at.X + 2, at.Y + 2, 0) });
+            Assert.Equal(new[] { row }, list.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
+            Assert.Equal(new[] { "Are you sure you want to delete FMEA 'RC-2'?", "FMEA 'RC-2' Deleted." },
+                Drive(() => Field<ToolStripMenuItem>(home, "deletefmea").PerformClick(), DialogResult.Yes));
+            Assert.Equal(0, Rows(db, "readSelectedFMEADetails", clicked).Rows.Count);
+            Assert.Contains("RC-1", Col(list, "FmeaNo"));
+        }
+
         [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
         public void TheListFiltersByTypeAndTeamAndSearchesHeaderAndCustomFields(string database)
         {

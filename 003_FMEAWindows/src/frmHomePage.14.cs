@@ -460,9 +460,10 @@ namespace FMEAWindows
                 DataGridView.HitTestInfo hit = dgvFMEA.HitTest(e.X, e.Y);
                 if (hit.RowIndex != -1)
                 {
-                    // Selecting the clicked cell first makes the Open, Delete and report commands
-                    // act on the row under the mouse, not on whatever row was selected before.
-                    dgvFMEA.Rows[hit.RowIndex].Cells[hit.ColumnIndex].Selected = true;
+                    // Making the clicked cell current (which selects its row alone) makes the Open,
+                    // Delete and report commands act on the row under the mouse, not on whatever row
+                    // was current before.
+                    dgvFMEA.CurrentCell = dgvFMEA.Rows[hit.RowIndex].Cells[hit.ColumnIndex];
                     strip.Items.Add(item1);
                     strip.Items.Add(deletefmea);
                     strip.Items.Add(new ToolStripSeparator());
@@ -503,7 +504,7 @@ namespace FMEAWindows
         }
 
         /// <summary>
-        /// Right-click on a diagram row: the row is selected first, then the menu shows at the
+        /// Right-click on a diagram row: the row is made current first, then the menu shows at the
         /// mouse, so Open and Delete act on the clicked row.
         /// </summary>
         private void dgv_DFMEApdiag_MouseClick(object sender, MouseEventArgs e)
@@ -523,7 +524,7 @@ namespace FMEAWindows
                 DataGridView.HitTestInfo hit = dgv_DFMEApdiag.HitTest(e.X, e.Y);
                 if (hit.RowIndex != -1)
                 {
-                    dgv_DFMEApdiag.Rows[hit.RowIndex].Cells[hit.ColumnIndex].Selected = true;
+                    dgv_DFMEApdiag.CurrentCell = dgv_DFMEApdiag.Rows[hit.RowIndex].Cells[hit.ColumnIndex];
                     strip.Items.Add(item1);
                     strip.Items.Add(item6);
                     strip.Show(dgv_DFMEApdiag, new Point(e.X, e.Y));
@@ -561,7 +562,7 @@ namespace FMEAWindows
                 DataGridView.HitTestInfo hit = dgv_DFMEAFTA.HitTest(e.X, e.Y);
                 if (hit.RowIndex != -1)
                 {
-                    dgv_DFMEAFTA.Rows[hit.RowIndex].Cells[hit.ColumnIndex].Selected = true;
+                    dgv_DFMEAFTA.CurrentCell = dgv_DFMEAFTA.Rows[hit.RowIndex].Cells[hit.ColumnIndex];
                     strip.Items.Add(item1);
                     strip.Items.Add(item6);
                     strip.Show(dgv_DFMEAFTA, new Point(e.X, e.Y));
@@ -600,7 +601,7 @@ namespace FMEAWindows
                 DataGridView.HitTestInfo hit = dgv_DFMEAETA.HitTest(e.X, e.Y);
                 if (hit.RowIndex != -1)
                 {
-                    dgv_DFMEAETA.Rows[hit.RowIndex].Cells[hit.ColumnIndex].Selected = true;
+                    dgv_DFMEAETA.CurrentCell = dgv_DFMEAETA.Rows[hit.RowIndex].Cells[hit.ColumnIndex];
                     strip.Items.Add(item1);
                     strip.Items.Add(item6);
                     strip.Show(dgv_DFMEAETA, new Point(e.X, e.Y));
@@ -639,7 +640,7 @@ namespace FMEAWindows
                 DataGridView.HitTestInfo hit = dgv_PFMEApfc.HitTest(e.X, e.Y);
                 if (hit.RowIndex != -1)
                 {
-                    dgv_PFMEApfc.Rows[hit.RowIndex].Cells[hit.ColumnIndex].Selected = true;
+                    dgv_PFMEApfc.CurrentCell = dgv_PFMEApfc.Rows[hit.RowIndex].Cells[hit.ColumnIndex];
                     strip.Items.Add(item1);
                     strip.Items.Add(item6);
                     strip.Show(dgv_PFMEApfc, new Point(e.X, e.Y));

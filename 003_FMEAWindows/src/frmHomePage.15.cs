@@ -33,9 +33,9 @@ namespace FMEAWindows
                 // there.
                 if (hitTest.RowIndex != -1)
                 {
-                    // A right-click does not move the DataGridView selection, so the clicked cell
-                    // is selected here before the menu opens.
-                    dgv_PFMEAcp.Rows[hitTest.RowIndex].Cells[hitTest.ColumnIndex].Selected = true;
+                    // A right-click does not move the DataGridView's current row, so the clicked
+                    // cell is made current here (selecting its row alone) before the menu opens.
+                    dgv_PFMEAcp.CurrentCell = dgv_PFMEAcp.Rows[hitTest.RowIndex].Cells[hitTest.ColumnIndex];
                     m.Items.Add(open);
                     m.Items.Add(delete);
                     m.Show(dgv_PFMEAcp, new Point(e.X, e.Y));
@@ -70,7 +70,7 @@ namespace FMEAWindows
                 DataGridView.HitTestInfo hitTest = dgv_PFMEAFTA.HitTest(e.X, e.Y);
                 if (hitTest.RowIndex != -1)
                 {
-                    dgv_PFMEAFTA.Rows[hitTest.RowIndex].Cells[hitTest.ColumnIndex].Selected = true;
+                    dgv_PFMEAFTA.CurrentCell = dgv_PFMEAFTA.Rows[hitTest.RowIndex].Cells[hitTest.ColumnIndex];
                     m.Items.Add(open);
                     m.Items.Add(delete);
                     m.Show(dgv_PFMEAFTA, new Point(e.X, e.Y));
@@ -102,7 +102,7 @@ namespace FMEAWindows
                 DataGridView.HitTestInfo hitTest = dgv_PFMEAETA.HitTest(e.X, e.Y);
                 if (hitTest.RowIndex != -1)
                 {
-                    dgv_PFMEAETA.Rows[hitTest.RowIndex].Cells[hitTest.ColumnIndex].Selected = true;
+                    dgv_PFMEAETA.CurrentCell = dgv_PFMEAETA.Rows[hitTest.RowIndex].Cells[hitTest.ColumnIndex];
                     m.Items.Add(open);
                     m.Items.Add(delete);
                     m.Show(dgv_PFMEAETA, new Point(e.X, e.Y));
