@@ -370,6 +370,9 @@ namespace FMEA.Tests
             f = Admin(db, 7);
             Assert.Equal("2525", Get<TextBox>(f, "txt_portnumber").Text);
             Assert.True(Get<CheckBox>(f, "cb_ssl").Checked);
+            // A refused save keeps the stored row.
+            Get<TextBox>(f, "txt_frommail").Text = "qa@example";
+            Assert.Equal(new[] { "Email ID is not valid" }, Click(f, "btn_emailsave_Click"));
             dynamic data = Data(db);
             var smtp = new DataTable();
             smtp.Load(data.read_SMTPDtls());

@@ -9,24 +9,11 @@ namespace FMEAWindows
 		#region email settings function
 
         /// <summary>
-        /// Stored details are deleted before any field is checked, so an entry rejected below
-        /// leaves no saved mail settings.
+        /// Stored details are replaced only once every field has passed its check, so an entry
+        /// rejected below keeps the saved mail settings.
         /// </summary>
         private void btn_emailsave_Click(object sender, System.EventArgs e)
 		{
-			if(FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
-			{
-				OleDbCommand cmd = con.deletesmtpdtls();
-				int nores = cmd.ExecuteNonQuery();
-				con.CloseConnection();
-			}
-			else if(FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
-			{
-				System.Data.SqlClient.SqlCommand cmd = sqlcon.deletesmtpdtls();
-				int nores = cmd.ExecuteNonQuery();
-				sqlcon.CloseConnection();
-			}
-
 			// Display name and port are optional; the other four fields must be non-empty.
 			if(txt_hostname.Text != string.Empty  && txt_username.Text != string.Empty && txt_password.Text != string.Empty  && txt_frommail.Text != string.Empty )
 			
@@ -69,6 +56,7 @@ namespace FMEAWindows
 					b = true ;
 				if(FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
 				{
+					con.deletesmtpdtls().ExecuteNonQuery();
 					OleDbCommand cmd = con.InsertSMTPDetails(txt_hostname.Text,iPortNo,txt_username.Text ,txt_password.Text,txt_frommail.Text , txt_displayname.Text,b);
 					int result = cmd.ExecuteNonQuery();
 					if(result>0)
@@ -79,6 +67,7 @@ namespace FMEAWindows
 				}
 				else if(FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
 				{
+					sqlcon.deletesmtpdtls().ExecuteNonQuery();
 					System.Data.SqlClient.SqlCommand cmd = sqlcon.InsertSMTPDetails(txt_hostname.Text,iPortNo,txt_username.Text ,txt_password.Text,txt_frommail.Text , txt_displayname.Text,b);
 					int result = cmd.ExecuteNonQuery();
 					if(result>0)
