@@ -674,7 +674,7 @@ namespace FMEAWindows
                                     {
                                         flagclosed = true;
                                         lockedCP = true;
-                                        MessageBox.Show("This Control Plan '" + con.getCPName(id) + "' is being edited by '" + name.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                        MessageBox.Show("This Control Plan '" + ReplaceUnderscore_SingleQuotes(con.getCPName(id)) + "' is being edited by '" + name.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                         // The text kept in message is shown again when a save is
                                         // refused, because lockedCP is set.
                                         message = "Read only - Control Plan being edited by " + name.ToString() + " Since " + value.ToShortDateString() + " " + value.ToShortTimeString() + ".";
@@ -726,7 +726,7 @@ namespace FMEAWindows
                                     {
                                         flagclosed = true;
                                         lockedCP = true;
-                                        MessageBox.Show("This Control Plan '" + sqlcon.getCPName(id) + "' is being edited by '" + name.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                        MessageBox.Show("This Control Plan '" + ReplaceUnderscore_SingleQuotes(sqlcon.getCPName(id)) + "' is being edited by '" + name.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                         message = "Read only - Control Plan being edited by " + name.ToString() + " Since " + value.ToShortDateString() + " " + value.ToShortTimeString() + ".";
                                         break;
                                     }

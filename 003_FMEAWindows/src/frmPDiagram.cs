@@ -144,7 +144,7 @@ namespace FMEAWindows
 			{
 				opennewflag = true;
 				Settings.Default.cnt = 0;
-				txt_pdiagramname.Text = pdiagramname;
+				txt_pdiagramname.Text = ReplaceUnderscore_SingleQuotes(pdiagramname);
 				if (Settings.Default.Database == "AccessDB")
 				{
 					// Privilege index 0 is "Owner can edit" and 1 is "All can edit", matching the
@@ -481,7 +481,7 @@ namespace FMEAWindows
 								{
 									flagclosed = true;
 									lockedpdiag = true;
-									MessageBox.Show("This Parameter Diagram '" + con.getPdiagName(pid) + "' is being edited by '" + createdname.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+									MessageBox.Show("This Parameter Diagram '" + ReplaceUnderscore_SingleQuotes(con.getPdiagName(pid)) + "' is being edited by '" + createdname.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 									message = "Read only - Parameter Diagram  being edited by " + createdname.ToString() + " Since " + toolcreated.ToShortDateString() + " " + toolcreated.ToShortTimeString() + ".";
 									break;
 								}
@@ -528,7 +528,7 @@ namespace FMEAWindows
 								{
 									flagclosed = true;
 									lockedpdiag = true;
-									MessageBox.Show("This Parameter Diagram '" + sqlcon.getPdiagName(pid) + "' is being edited by '" + createdname.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+									MessageBox.Show("This Parameter Diagram '" + ReplaceUnderscore_SingleQuotes(sqlcon.getPdiagName(pid)) + "' is being edited by '" + createdname.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 									message = "Read only - Parameter Diagram  being edited by " + createdname.ToString() + " Since " + toolcreated.ToShortDateString() + " " + toolcreated.ToShortTimeString() + ".";
 									break;
 								}

@@ -466,7 +466,7 @@ namespace FMEAWindows
                                 {
                                     flagclosed = true;
                                     lockedpfc = true;
-                                    MessageBox.Show("This Process Flow Chart '" + con.getPFCName(pfcid) + "' is being edited by '" + name.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                    MessageBox.Show("This Process Flow Chart '" + ReplaceUnderscore_SingleQuotes(con.getPFCName(pfcid)) + "' is being edited by '" + name.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     // lockedpfc and this text are what btn_SavePFC_Click shows
                                     // when a save is attempted on the locked chart.
                                     message = "Read only - Process Flow Chart being edited by " + name.ToString() + " Since " + tooldnt.ToShortDateString() + " " + tooldnt.ToShortTimeString();
@@ -521,7 +521,7 @@ namespace FMEAWindows
                                 {
                                     flagclosed = true;
                                     lockedpfc = true;
-                                    MessageBox.Show("This Process Flow Chart '" + sqlcon.getPFCName(pfcid) + "' is being edited by '" + name.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                    MessageBox.Show("This Process Flow Chart '" + ReplaceUnderscore_SingleQuotes(sqlcon.getPFCName(pfcid)) + "' is being edited by '" + name.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     message = "Read only - Process Flow Chart being edited by " + name.ToString() + " Since " + tooldnt.ToShortDateString() + " " + tooldnt.ToShortTimeString();
                                     break;
                                 }
