@@ -165,7 +165,8 @@ namespace FMEA.Tests
             var f = Admin("AccessDB", 1);
             DataGridView users = Get<DataGridView>(f, "dgvUserMgmt");
             Select(users, r => r.Cells["colLogin"].Value.Equals("cy"));
-            data.insertCoreTeam(777, Convert.ToInt32(users.CurrentRow.Tag), "Member").ExecuteNonQuery();
+            data.insertHeaderDetails("T-1", "Team pump", "Design FMEA", "Cooling", DateTime.Today, DateTime.Today, "Team", "A. Writer", "MY25", "Released").ExecuteNonQuery();
+            data.insertCoreTeam(data.readNewFmeaID(), Convert.ToInt32(users.CurrentRow.Tag), "Member").ExecuteNonQuery();
             data.CloseConnection();
             Assert.Contains("You cannot delete Cy Owner, because Cy Owner is a part of some FMEA or Tool.", Click(f, "btn_deleteuser_Click"));
             Select(users, r => r.Cells["colLogin"].Value.Equals("bo"));

@@ -66,6 +66,16 @@ namespace FMEAWindows.Tests
             return con.readNewFmeaID();
         }
 
+        /// <summary>A failure mode in a new tree of the FMEA (a cause or action needs its parent rows).</summary>
+        int NewFm(int fmea)
+        {
+            con.insertNewItem(fmea, "Casing", 1, "").ExecuteNonQuery();
+            con.insertNewFunc(con.readNewItemID(), "Hold water", 1).ExecuteNonQuery();
+            con.insertNewReq(con.readNewFuncID(), "No leak", 1).ExecuteNonQuery();
+            con.insertNewFM(con.readNewReqID(), "Leak", 1, "Major").ExecuteNonQuery();
+            return con.readNewFMID();
+        }
+
         static List<string> Column(IDataReader dr, string column)
         {
             var values = new List<string>();
@@ -115,18 +125,19 @@ namespace FMEAWindows.Tests
         [Fact]
         public void CauseRatingsAreUpdatedAndCauseDeleted()
         {
-            con.insertNewCause(77, "Worn seal", "Inspection", 3, "Leak test", 4, 0, 1).ExecuteNonQuery();
-            int cause = con.readNewCauseID(77);
-            con.updateCauseDtls("Worn seal", "Inspection", 6, "Leak test", 2, 96, cause, 77).ExecuteNonQuery();
-            var dr = con.readCause(77);
+            int fm = NewFm(NewFmea("F-110"));
+            con.insertNewCause(fm, "Worn seal", "Inspection", 3, "Leak test", 4, 0, 1).ExecuteNonQuery();
+            int cause = con.readNewCauseID(fm);
+            con.updateCauseDtls("Worn seal", "Inspection", 6, "Leak test", 2, 96, cause, fm).ExecuteNonQuery();
+            var dr = con.readCause(fm);
             Assert.True(dr.Read());
             Assert.Equal(6, int.Parse(dr["Occurance"].ToString()));
             Assert.Equal(2, int.Parse(dr["Detection"].ToString()));
             Assert.Equal(96, dr["RPN"]);
             dr.Close();
 
-            Assert.Equal(1, con.deleteCause(cause, 77).ExecuteNonQuery());
-            Assert.Empty(Column(con.readCause(77), "CauseID"));
+            Assert.Equal(1, con.deleteCause(cause, fm).ExecuteNonQuery());
+            Assert.Empty(Column(con.readCause(fm), "CauseID"));
             con.CloseConnection();
         }
 
@@ -142,9 +153,10 @@ namespace FMEAWindows.Tests
         [Fact]
         public void DateTextIsStoredAsADateAndFoundByDateRange()
         {
-            int fmea = NewFmea("F-400");
+            int fmea = NewFmea("F-400"), fm = NewFm(fmea);
             var target = new DateTime(2024, 7, 9);
-            con.insertNewAction(5, fmea, 6, "Add filter", 1, target.ToShortDateString(), "", new DateTime(1001, 1, 1).ToShortDateString(), 5, 2, 2, 20, 1, 1).ExecuteNonQuery();
+            con.insertNewCause(fm, "Dirt", "", 2, "", 2, 0, 1).ExecuteNonQuery();
+            con.insertNewAction(con.readNewCauseID(fm), fmea, fm, "Add filter", 1, target.ToShortDateString(), "", new DateTime(1001, 1, 1).ToShortDateString(), 5, 2, 2, 20, 1, 1).ExecuteNonQuery();
             var dr = con.readActionFMEA(fmea);
             Assert.True(dr.Read());
             Assert.Equal(target, Convert.ToDateTime(dr["TargetDate"]));
@@ -240,6 +252,16 @@ namespace FMEAWindows.Tests
             return sqlcon.readNewFmeaID();
         }
 
+        /// <summary>A failure mode in a new tree of the FMEA (a cause needs its parent rows).</summary>
+        int NewFm(int fmea)
+        {
+            sqlcon.insertNewItem(fmea, "Body", 1, "").ExecuteNonQuery();
+            sqlcon.insertNewFunc(sqlcon.readNewItemID(), "Shut off fuel", 1).ExecuteNonQuery();
+            sqlcon.insertNewReq(sqlcon.readNewFuncID(), "No leak", 1).ExecuteNonQuery();
+            sqlcon.insertNewFM(sqlcon.readNewReqID(), "Leak", 1, "Major").ExecuteNonQuery();
+            return sqlcon.readNewFMID();
+        }
+
         [Fact]
         public void CatalogIsMadeFromTheIniServerDetails()
         {
@@ -270,16 +292,17 @@ namespace FMEAWindows.Tests
         [Fact]
         public void CauseRatingsBoundAsTextAreStoredAsNumbers()
         {
-            sqlcon.insertNewCause(88, "Burr", "Deburring", 2, "Visual", 5, 0, 1).ExecuteNonQuery();
-            int cause = sqlcon.readNewCauseID(88);
-            sqlcon.updateCauseDtls("Burr", "Deburring", 7, "Gauge", 3, 168, cause, 88).ExecuteNonQuery();
-            var dr = sqlcon.readCause(88);
+            int fm = NewFm(NewFmea("S-110"));
+            sqlcon.insertNewCause(fm, "Burr", "Deburring", 2, "Visual", 5, 0, 1).ExecuteNonQuery();
+            int cause = sqlcon.readNewCauseID(fm);
+            sqlcon.updateCauseDtls("Burr", "Deburring", 7, "Gauge", 3, 168, cause, fm).ExecuteNonQuery();
+            var dr = sqlcon.readCause(fm);
             Assert.True(dr.Read());
             Assert.Equal(7, dr["Occurance"]);
             Assert.Equal("Gauge", dr["DetControl"]);
             dr.Close();
-            sqlcon.deleteCause(cause, 88).ExecuteNonQuery();
-            Assert.False(sqlcon.readCause(88).Read());
+            sqlcon.deleteCause(cause, fm).ExecuteNonQuery();
+            Assert.False(sqlcon.readCause(fm).Read());
         }
 
         [Fact]

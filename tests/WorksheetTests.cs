@@ -436,6 +436,21 @@ namespace FMEA.Tests
                 string.Join(" ", causes.Rows.Cast<DataRow>().Select(r => r["CauseDescription"])) + " / " + string.Join(" ", actions.Rows.Cast<DataRow>().Select(r => r["ReccActionDescription"])));
         }
 
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void DeletingACauseOrTheFmeaLeavesNothingOfItToFind(string database)
+        {
+            Open(database);
+            NewAction(NewCause("Sand in the intake", 5, 4), "Fit an intake strainer", 0);
+            Assert.Equal(new[] { "Are you sure you want to delete this Cause?" }, Say(() => Ui.Click(ws, "tsbtnDeleteCause_Click")));
+            Assert.Equal(0, Rows(db.readActionFMEA(fmea)).Rows.Count);
+
+            db.insertNewEffect(fm, "Pump runs dry", 7, 0).ExecuteNonQuery();
+            NewAction(NewCause("Inlet hose kinked", 4, 4), "Reroute the hose", 0);
+            db.deleteFMEA(fmea).ExecuteNonQuery();
+            Assert.Equal("0 0 0 0", string.Join(" ", Rows(db.advSearchForFM("No flow")).Select("FailureModeID = " + fm).Length, Rows(db.advSearchForEff("Pump runs dry")).Rows.Count,
+                Rows(db.advSearchForCau("Inlet hose kinked")).Rows.Count, Rows(db.advSearchForAct("Reroute the hose")).Rows.Count));
+        }
+
         [Fact]
         public void ActionsOfACauseExpandAndCollapse()
         {

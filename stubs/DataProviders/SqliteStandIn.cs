@@ -294,6 +294,8 @@ namespace DataProviders
             // finalizer closes that handle once more, and the second close crashes the process.
             GC.SuppressFinalize(Sqlite);
             Sqlite.Open();
+            // SQLite keeps the schema's ON DELETE CASCADE only on a connection that asks for it.
+            SqliteStandIn.Exec(Sqlite, "PRAGMA foreign_keys = ON");
         }
 
         public void Close()
