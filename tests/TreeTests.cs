@@ -401,6 +401,40 @@ namespace FMEA.Tests
             Assert.Equal(fm.ToString(), Settings["FMID"]);
             Assert.Contains(main.MdiChildren, f => f is frmEffect_Cause && f.Visible);
             Assert.True(tree.IsDisposed);
+            Assert.True(Settles(main));
+            Assert.Empty(Click(main.MdiChildren.OfType<frmEffect_Cause>().Single(), "btn_back_Click"));
+            Assert.True(Settles(main));
+            Assert.Contains(main.MdiChildren, f => f is frmFMEATree && f.Visible);
+        }
+
+        [Fact]
+        public void OpeningTheOpenFmeaAgainKeepsItsTree()
+        {
+            frmFMEATree tree = Open("AccessDB", "Design FMEA", "T-57", "Housing");
+            Activate(main);
+            Assert.Empty(Click(home, "rbtn_openeditfmea_Click"));
+            Assert.True(Settles(main));
+            Assert.Same(tree, main.MdiChildren.OfType<frmFMEATree>().Single());
+        }
+
+        /// <summary>
+        /// Handles the waiting messages; false when they don't run out within two seconds (Mono's MDI layout resizing a
+        /// child without end), the children then undocked so the loop ends.
+        /// </summary>
+        static bool Settles(Form main)
+        {
+            bool settled = true;
+            Timer watchdog = new Timer { Interval = 2000 };
+            watchdog.Tick += delegate
+            {
+                settled = false;
+                watchdog.Stop();
+                foreach (Form f in main.MdiChildren) f.Dock = DockStyle.None;
+            };
+            watchdog.Start();
+            Application.DoEvents();
+            watchdog.Dispose();
+            return settled;
         }
     
 

@@ -221,7 +221,8 @@ namespace FMEAWindows
 
         private void frmEffect_Cause_Activated(object sender, EventArgs e)
         {
-            this.WindowState = FormWindowState.Maximized;
+            // The tree docks this form to fill the main window; maximizing it as well sets Mono's MDI layout
+            // resizing it without end, so it is left to the dock.
         }
 
         private void frmEffect_Cause_FormClosing(object sender, FormClosingEventArgs e)

@@ -42,7 +42,7 @@ namespace FMEAWindows
                         // already open.
                         if (Convert.ToInt32(dgvFMEA.CurrentRow.Cells["dgv_FmeaID"].Value.ToString()) == Convert.ToInt32(child.Tag.ToString()))
                         {
-                            child.WindowState = FormWindowState.Maximized;
+                            child.WindowState = FormWindowState.Normal;
                             return;
                             
                         }
