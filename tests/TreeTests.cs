@@ -433,6 +433,18 @@ namespace FMEA.Tests
             Assert.Same(tree, main.MdiChildren.OfType<frmFMEATree>().Single());
         }
 
+        [Fact]
+        public void EffectsAndCausesOpenAfterAFlowChartWasMaximized()
+        {
+            frmFMEATree tree = Open("AccessDB", "Process FMEA", "T-58", "Cut");
+            Assert.Empty(Click(home, "btn_NewPFC_Click"));
+            Assert.True(Settles(main));
+            tree.Activate(); // as the Window menu does: Mono maximizes it like the flow chart
+            Tree(tree).SelectedNode = Tree(tree).Nodes[1].Nodes[0].Nodes[0].Nodes[0].Nodes[0];
+            Assert.Empty(Click(tree, "tsbtnExplore_Click"));
+            Assert.True(Settles(main));
+        }
+
         /// <summary>
         /// Handles the waiting messages; false when they don't run out within two seconds (Mono's MDI layout resizing a
         /// child without end), the children then undocked so the loop ends.

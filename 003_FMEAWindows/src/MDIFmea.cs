@@ -30,6 +30,12 @@ namespace FMEAWindows
         public MDIFmea(bool IsCloud)
         {
             InitializeComponent();
+            // Mono maximizes a child shown or activated while another is maximized (the tool editors maximize
+            // themselves); one its opener docks to fill this window is then resized without end, so a docked child is
+            // set back to Normal when the children are laid out.
+            foreach (Control c in Controls)
+                if (c is MdiClient)
+                    c.Layout += delegate { foreach (Form f in MdiChildren) if (f.Dock == DockStyle.Fill && f.WindowState == FormWindowState.Maximized) f.WindowState = FormWindowState.Normal; };
             IscloudLogin = IsCloud;
             if (IscloudLogin == false)
             {
