@@ -2,9 +2,26 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
+using Xunit.Sdk;
+
+[assembly: FMEA.Tests.FinalizeBeforeEachTest]
 
 namespace FMEA.Tests
 {
+    /// <summary>
+    /// Mono's finalizer thread deletes the GDI+ fonts of the forms an earlier test left to the collector while a test
+    /// draws, and libgdiplus can't take both at once (seen: a crash in GdipDeleteFont): they are finalized before each
+    /// test, while nothing draws (tests/run makes the collector's young space large, so it seldom runs in a test).
+    /// </summary>
+    public class FinalizeBeforeEachTestAttribute : BeforeAfterTestAttribute
+    {
+        public override void Before(MethodInfo methodUnderTest)
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+    }
+
     /// <summary>
     /// Runs the program's own handlers the way a click would and answers the message boxes they
     /// open, keeping the text of each so a test can read what the user was told.
