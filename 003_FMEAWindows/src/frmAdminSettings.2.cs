@@ -458,50 +458,26 @@ namespace FMEAWindows
         private void dgvUserMgmt_SelectionChanged(object sender, EventArgs e)
         {
             int userkeyid = Convert.ToInt32(dgvUserMgmt.CurrentRow.Tag);
-            if (Properties.Settings.Default.Database == "AccessDB")
+            // Both data layers give the user's row with the same columns.
+            System.Data.IDataReader oledbReader = Properties.Settings.Default.Database == "SqlDB" ? (System.Data.IDataReader)sqlcon.readSpecificAdminUserDtls(userkeyid) : con.readSpecificAdminUserDtls(userkeyid);
+            if (oledbReader.Read())
             {
-                OleDbDataReader oledbReader = con.readSpecificAdminUserDtls(userkeyid);
-                if (oledbReader.Read())
-                {
-                    txtFirstName.Text = ReplaceUnderscore_SingleQuotes(oledbReader["FirstName"].ToString());
-                    txtMiddleName.Text = ReplaceUnderscore_SingleQuotes(oledbReader["MiddleName"].ToString());
-                    txtLastName.Text = ReplaceUnderscore_SingleQuotes(oledbReader["LastName"].ToString());
-                    txtEmail.Text = oledbReader["Email"].ToString();
-                    txtLogin.Text = oledbReader["Login"].ToString();
-                    txtPassword.Text = oledbReader["Password1"].ToString();
-                    txtConfirmPassword.Text = txtPassword.Text;
-                    txtDisplayName.Text = ReplaceUnderscore_SingleQuotes(oledbReader["DisplayName"].ToString());
-                    if (oledbReader["Priviledge"].ToString() == "Administrator")
-                        cmbPriviledge.SelectedIndex = 0;
-                    else
-                        cmbPriviledge.SelectedIndex = 1;
-                }
-                oledbReader.Close();
-                oledbReader.Dispose();
-                con.CloseConnection();
+                txtFirstName.Text = ReplaceUnderscore_SingleQuotes(oledbReader["FirstName"].ToString());
+                txtMiddleName.Text = ReplaceUnderscore_SingleQuotes(oledbReader["MiddleName"].ToString());
+                txtLastName.Text = ReplaceUnderscore_SingleQuotes(oledbReader["LastName"].ToString());
+                txtEmail.Text = oledbReader["Email"].ToString();
+                txtLogin.Text = oledbReader["Login"].ToString();
+                txtPassword.Text = oledbReader["Password1"].ToString();
+                txtConfirmPassword.Text = txtPassword.Text;
+                txtDisplayName.Text = ReplaceUnderscore_SingleQuotes(oledbReader["DisplayName"].ToString());
+                if (oledbReader["Priviledge"].ToString() == "Administrator")
+                    cmbPriviledge.SelectedIndex = 0;
+                else
+                    cmbPriviledge.SelectedIndex = 1;
             }
-            else if (Properties.Settings.Default.Database == "SqlDB")
-            {
-                SqlDataReader sqlReader = sqlcon.readSpecificAdminUserDtls(userkeyid);
-                if (sqlReader.Read())
-                {
-                    txtFirstName.Text = ReplaceUnderscore_SingleQuotes(sqlReader["FirstName"].ToString());
-                    txtMiddleName.Text = ReplaceUnderscore_SingleQuotes(sqlReader["MiddleName"].ToString());
-                    txtLastName.Text = ReplaceUnderscore_SingleQuotes(sqlReader["LastName"].ToString());
-                    txtEmail.Text = sqlReader["Email"].ToString();
-                    txtLogin.Text = sqlReader["Login"].ToString();
-                    txtPassword.Text = sqlReader["Password1"].ToString();
-                    txtConfirmPassword.Text = txtPassword.Text;
-                    txtDisplayName.Text = ReplaceUnderscore_SingleQuotes(sqlReader["DisplayName"].ToString());
-                    if (sqlReader["Priviledge"].ToString() == "Administrator")
-                        cmbPriviledge.SelectedIndex = 0;
-                    else
-                        cmbPriviledge.SelectedIndex = 1;
-                }
-                sqlReader.Close();
-                sqlReader.Dispose();
-                sqlcon.CloseConnection();
-            }
+            oledbReader.Close();
+            oledbReader.Dispose();
+            if (Properties.Settings.Default.Database == "SqlDB") sqlcon.CloseConnection(); else con.CloseConnection();
             Enabledisabled(false);
         }
     }
