@@ -598,5 +598,57 @@ namespace FMEA.Tests
             DataTable related = Rows(db.readRelatedFMDetails(fmea));
             Assert.Equal("Gear slips|Same bearing supplier", related.Rows[0]["FailureModeDescription"] + "|" + related.Rows[0]["Narration"]);
         }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void ActionMailReachesAResponsiblePersonWithAnApostropheInTheName(string database)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "fmea-mail-" + Guid.NewGuid().ToString("N"));
+            using (SmtpSink.Sink sink = new SmtpSink.Sink(0, folder))
+            {
+                Open(database);
+                db.deletesmtpdtls().ExecuteNonQuery();
+                db.InsertSMTPDetails("127.0.0.1", sink.Port, "fmea", "secret", "fmea@example.com", "FMEA", false).ExecuteNonQuery();
+                db.CloseConnection();
+                NewMember("Dan O__Brien", "dan@example.com");
+                NewCause("Blocked inlet", 5, 4);
+                // Each action is added and then edited with Send Mail, first an active one, then a complete one.
+                foreach (string status in new[] { "Active", "Complete" })
+                    foreach (string handler in new[] { "tsbtnAddAction_Click", "tsbtnEditAction_Click" })
+                        With<frmAdd_EditCauseAction>((f, n) =>
+                        {
+                            if (handler == "tsbtnAddAction_Click") f.txtRecAct.Text = status + " screen";
+                            f.cmbRespPerson.SelectedItem = "Dan O'Brien";
+                            f.txtActionTaken.Text = "Screen fitted";
+                            (status == "Active" ? f.rdbtnActive : f.rdbtnComplete).Checked = true;
+                            Ui.Field<CheckBox>(f, "cb_sendmail").Checked = true;
+                            Press(f, "btn_save");
+                        }, () =>
+                        {
+                            if (handler == "tsbtnEditAction_Click") Select(Row("RecAction", status + " screen"));
+                            Ui.Click(ws, handler);
+                        });
+                var toDan = (Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0]).OrderBy(x => int.Parse(Path.GetFileNameWithoutExtension(x).Substring(5)))
+                    .Select(File.ReadAllText).Where(m => m.Contains("To: dan@example.com\r\n")).Select(m => m.Substring(m.IndexOf("Subject: ") + 9).Split('\r')[0]);
+                Assert.Equal(new[] { "A new task has been assigned to you", "A new task has been assigned to you", "You have completed a task.", "You have completed a task." }, toDan);
+            }
+            Directory.Delete(folder, true);
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void ActionWithAnApostropheKeepsTheOrderItIsMovedTo(string database)
+        {
+            Open(database);
+            int dirt = NewCause("Dirt", 3, 3);
+            NewAction(dirt, "Filter", 0);
+            NewAction(dirt, "Check operator__s gauge", 1);
+            ws.CauseBindData();
+            Func<string> order = () => { DataTable t = Rows(db.readAction(dirt)); return string.Join(" ", t.Rows.Cast<DataRow>().Select(r => r["ReccActionDescription"] + "=" + r["DisplayOrder"])); };
+            Select(Row("RecAction", "Check operator's gauge"));
+            Ui.Click(ws, "tsb_moveupcause_Click");
+            Assert.Equal("Check operator__s gauge=0 Filter=1", order());
+            Select(Row("RecAction", "Check operator's gauge"));
+            Ui.Click(ws, "tsb_movedowncause_Click");
+            Assert.Equal("Filter=0 Check operator__s gauge=1", order());
+        }
     }
 }

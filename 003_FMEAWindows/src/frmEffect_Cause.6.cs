@@ -458,14 +458,14 @@ namespace FMEAWindows
                     {
                         if (Settings.Default.Database == "AccessDB")
                         {
-                            var updateActionCommand = con.updateactionDisplayOrder(num6, Convert.ToInt32(Settings.Default.FMID.ToString()), dgvCauseAction.Rows[i].Cells["RecAction"].Value.ToString(), num5);
+                            var updateActionCommand = con.updateactionDisplayOrder(num6, Convert.ToInt32(Settings.Default.FMID.ToString()), ReplaceSingleQuotes_Underscore(dgvCauseAction.Rows[i].Cells["RecAction"].Value.ToString()), num5);
                             updateActionCommand.ExecuteNonQuery();
                             con.CloseConnection();
                             num5++;
                         }
                         else if (Settings.Default.Database == "SqlDB")
                         {
-                            var updateActionCommand2 = sqlcon.updateactionDisplayOrder(num6, Convert.ToInt32(Settings.Default.FMID.ToString()), dgvCauseAction.Rows[i].Cells["RecAction"].Value.ToString(), num5);
+                            var updateActionCommand2 = sqlcon.updateactionDisplayOrder(num6, Convert.ToInt32(Settings.Default.FMID.ToString()), ReplaceSingleQuotes_Underscore(dgvCauseAction.Rows[i].Cells["RecAction"].Value.ToString()), num5);
                             updateActionCommand2.ExecuteNonQuery();
                             sqlcon.CloseConnection();
                             num5++;
@@ -651,14 +651,14 @@ namespace FMEAWindows
                     {
                         if (Settings.Default.Database == "AccessDB")
                         {
-                            var updateActionCommand = con.updateactionDisplayOrder(num8, Convert.ToInt32(Settings.Default.FMID.ToString()), dgvCauseAction.Rows[i].Cells["RecAction"].Value.ToString(), num7);
+                            var updateActionCommand = con.updateactionDisplayOrder(num8, Convert.ToInt32(Settings.Default.FMID.ToString()), ReplaceSingleQuotes_Underscore(dgvCauseAction.Rows[i].Cells["RecAction"].Value.ToString()), num7);
                             updateActionCommand.ExecuteNonQuery();
                             con.CloseConnection();
                             num7++;
                         }
                         else if (Settings.Default.Database == "SqlDB")
                         {
-                            var updateActionCommand2 = sqlcon.updateactionDisplayOrder(num8, Convert.ToInt32(Settings.Default.FMID.ToString()), dgvCauseAction.Rows[i].Cells["RecAction"].Value.ToString(), num7);
+                            var updateActionCommand2 = sqlcon.updateactionDisplayOrder(num8, Convert.ToInt32(Settings.Default.FMID.ToString()), ReplaceSingleQuotes_Underscore(dgvCauseAction.Rows[i].Cells["RecAction"].Value.ToString()), num7);
                             updateActionCommand2.ExecuteNonQuery();
                             sqlcon.CloseConnection();
                             num7++;
