@@ -677,9 +677,9 @@ namespace FMEAWindows
                                         if (Properties.Settings.Default.Database == "AccessDB")
                                         {
                                             // The responsible person is looked up by the dialog's
-                                            // respperson value, not by the combo item used for the
-                                            // saved ID.
-                                            respuserid = con.readUserID(frmaddaction.respperson);
+                                            // respperson value, converted back to the stored name
+                                            // like the combo item used for the saved ID.
+                                            respuserid = con.readUserID(ReplaceSingleQuotes_Underscore(frmaddaction.respperson));
                                             OleDbDataReader rdadmin = con.readSpecificAdminUserDtls(respuserid);
                                             // If the user has several matching rows, the last
                                             // e-mail read is used. If the user has none, the
@@ -690,7 +690,7 @@ namespace FMEAWindows
                                         }
                                         else if (Properties.Settings.Default.Database == "SqlDB")
                                         {
-                                            respuserid = sqlcon.readUserID(frmaddaction.respperson);
+                                            respuserid = sqlcon.readUserID(ReplaceSingleQuotes_Underscore(frmaddaction.respperson));
                                             SqlDataReader rdsadmin = sqlcon.readSpecificAdminUserDtls(respuserid);
                                             while (rdsadmin.Read())
                                                 strmailto = rdsadmin["Email"].ToString();
@@ -915,7 +915,7 @@ namespace FMEAWindows
                                         int respID = 0;
                                         if (Properties.Settings.Default.Database == "AccessDB")
                                         {
-                                            respID = con.readUserID(frmaddaction.respperson);
+                                            respID = con.readUserID(ReplaceSingleQuotes_Underscore(frmaddaction.respperson));
                                             OleDbDataReader rdadmin = con.readSpecificAdminUserDtls(respID);
                                             while (rdadmin.Read())
                                                 ArrUserID.Add(rdadmin["Email"].ToString());
@@ -943,7 +943,7 @@ namespace FMEAWindows
                                         }
                                         else if (Properties.Settings.Default.Database == "SqlDB")
                                         {
-                                            respID = sqlcon.readUserID(frmaddaction.respperson);
+                                            respID = sqlcon.readUserID(ReplaceSingleQuotes_Underscore(frmaddaction.respperson));
                                             SqlDataReader rdadmin = sqlcon.readSpecificAdminUserDtls(respID);
                                             while (rdadmin.Read())
                                                 ArrUserID.Add(rdadmin["Email"].ToString());

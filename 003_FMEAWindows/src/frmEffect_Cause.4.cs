@@ -579,7 +579,7 @@ namespace FMEAWindows
                                          // The assignee is looked up by the name held in the
                                          // dialog's respperson field. If several rows come back,
                                          // the last Email value is used as the recipient.
-                                         userID = con.readUserID(frmACA.respperson);
+                                         userID = con.readUserID(ReplaceSingleQuotes_Underscore(frmACA.respperson));
                                          OleDbDataReader mailreader = con.readSpecificAdminUserDtls(userID);
                                          while (mailreader.Read())
                                              toMailID = mailreader["Email"].ToString();
@@ -588,7 +588,7 @@ namespace FMEAWindows
                                      }
                                      else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
                                      {
-                                         userID = sqlcon.readUserID(frmACA.respperson);
+                                         userID = sqlcon.readUserID(ReplaceSingleQuotes_Underscore(frmACA.respperson));
                                          SqlDataReader mailreader = sqlcon.readSpecificAdminUserDtls(userID);
                                          while (mailreader.Read())
                                              toMailID = mailreader["Email"].ToString();
@@ -806,7 +806,7 @@ namespace FMEAWindows
                                      int respuserID = 0;
                                      if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
                                      {
-                                         respuserID = con.readUserID(frmACA.respperson);
+                                         respuserID = con.readUserID(ReplaceSingleQuotes_Underscore(frmACA.respperson));
                                          OleDbDataReader mailreader = con.readSpecificAdminUserDtls(respuserID);
                                          while (mailreader.Read())
                                              MailList.Add(mailreader["Email"].ToString());
@@ -833,7 +833,7 @@ namespace FMEAWindows
                                      }
                                      else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
                                      {
-                                         respuserID = sqlcon.readUserID(frmACA.respperson);
+                                         respuserID = sqlcon.readUserID(ReplaceSingleQuotes_Underscore(frmACA.respperson));
                                          SqlDataReader mailreader = sqlcon.readSpecificAdminUserDtls(respuserID);
                                          while (mailreader.Read())
                                              MailList.Add(mailreader["Email"].ToString());
