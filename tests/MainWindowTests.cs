@@ -562,5 +562,50 @@ namespace FMEA.Tests
             Assert.Equal(new[] { "You do not have suffient privileges to delete 'FT eve'." }, Drive(() => Ui.Click(home, "deletedfta_Click")));
             Assert.Contains("FT eve", Col(ftas, "toolname"));
         }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void ToolsWithAnApostropheInTheNameOpenWithTheirOwnIdFromTheHomePageAndTheFileMenu(string database)
+        {
+            Set("Database", database);
+            string suffix = "Pump__s " + database, shown = "Pump's " + database;
+            Tools(Db(), suffix);
+            var tools = new Dictionary<string, string[]>
+            {
+                { "frmPDiagram", new[] { "PD", "PDiagram", Call(Db(), "getPID", "PD " + suffix).ToString() } },
+                { "frmFTA", new[] { "FT", "FTA", Call(Db(), "Read_FEBMaster", "FT " + suffix, 1).ToString() } },
+                { "frmETA", new[] { "ET", "ETA", Call(Db(), "Read_FEBMaster", "ET " + suffix, 2).ToString() } },
+                { "frmPFC", new[] { "PF", "PFC", Call(Db(), "getPFID", "PF " + suffix).ToString() } },
+                { "frmControlPlan", new[] { "CP", "ControlPlan", Call(Db(), "getCPID", "CP " + suffix).ToString() } },
+            };
+            // The id the opened editor works on (its Tag), after closing it.
+            Func<Action, object[], string> opened = (open, answers) =>
+            {
+                List<Form> before = Ui.OpenForms().ToList();
+                Drive(open, answers);
+                Form f = Ui.OpenForms().Except(before).Single();
+                string id = f.GetType().Name + " " + f.Tag;
+                Drive(() => f.Close(), DialogResult.No);
+                f.Dispose();
+                return id;
+            };
+            MDIFmea main = Login();
+            frmHomePage home = Home(main);
+            var expected = new List<string>();
+            var got = new List<string>();
+            foreach (string[] tab in ToolTabs)
+            {
+                string[] tool = tools[tab[4]];
+                Pick(Field<DataGridView>(home, tab[0]), "toolname", tool[0] + " " + shown);
+                expected.Add(tab[2] + ": " + tab[4] + " " + tool[2]);
+                got.Add(tab[2] + ": " + opened(() => Ui.Click(home, tab[2]), new object[0]));
+            }
+            foreach (KeyValuePair<string, string[]> tool in tools)
+            {
+                expected.Add("File Open " + tool.Value[1] + ": " + tool.Key + " " + tool.Value[2]);
+                got.Add("File Open " + tool.Value[1] + ": " + opened(() => Ui.Click(main, "tSM_Open" + tool.Value[1] + "_Click"),
+                    new object[] { (Action<Form>)(f => Field<ComboBox>(f, "cb_filename").SelectedItem = tool.Value[0] + " " + shown) }));
+            }
+            Assert.Equal(expected, got);
+        }
     }
 }

@@ -227,9 +227,9 @@ namespace FMEAWindows
 				// The static diagram name and the cnt setting are set before the form is shown.
 				frmPDiagram.pdiagramname = dgv_DFMEApdiag.SelectedRows[0].Cells["toolname"].Value.ToString();
 				if(Properties.Settings.Default.Database == "AccessDB")
-					frm.Tag = con.getPID(dgv_DFMEApdiag.SelectedRows[0].Cells["toolname"].Value.ToString());
+					frm.Tag = con.getPID(ReplaceSingleQuotes_Underscore(dgv_DFMEApdiag.SelectedRows[0].Cells["toolname"].Value.ToString()));
 				else if(Properties.Settings.Default.Database == "SqlDB")
-					frm.Tag = sqlcon.getPID(dgv_DFMEApdiag.SelectedRows[0].Cells["toolname"].Value.ToString());
+					frm.Tag = sqlcon.getPID(ReplaceSingleQuotes_Underscore(dgv_DFMEApdiag.SelectedRows[0].Cells["toolname"].Value.ToString()));
 				// If a diagram window with the same PID in its Tag is already open, it is
 				// maximized and no second window is created.
 				Form[] frms = MdiParent.MdiChildren;
@@ -602,9 +602,9 @@ namespace FMEAWindows
 				// istop is passed as 1 when looking up the FTA id that becomes the window Tag.
 				int istop = 1;
 				if(Properties.Settings.Default.Database == "AccessDB")
-					frm.Tag = con.Read_FEBMaster(dgv_DFMEAFTA.SelectedRows[0].Cells["toolname"].Value.ToString(), istop);
+					frm.Tag = con.Read_FEBMaster(ReplaceSingleQuotes_Underscore(dgv_DFMEAFTA.SelectedRows[0].Cells["toolname"].Value.ToString()), istop);
 				else if(Properties.Settings.Default.Database == "SqlDB")
-					frm.Tag = sqlcon.Read_FEBMaster(dgv_DFMEAFTA.SelectedRows[0].Cells["toolname"].Value.ToString(), istop);
+					frm.Tag = sqlcon.Read_FEBMaster(ReplaceSingleQuotes_Underscore(dgv_DFMEAFTA.SelectedRows[0].Cells["toolname"].Value.ToString()), istop);
 				// An FTA window that is already open with the same id is maximized instead of
 				// being opened again.
 				Form[] frms = MdiParent.MdiChildren;

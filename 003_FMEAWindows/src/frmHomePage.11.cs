@@ -469,9 +469,9 @@ namespace FMEAWindows
                 frmETA.ETAName = dgv_DFMEAETA.SelectedRows[0].Cells["toolname"].Value.ToString();
                 int doctype = Convert.ToInt32(DocType.ETA);
                 if (Properties.Settings.Default.Database == "AccessDB")
-                    frm.Tag = con.Read_FEBMaster(dgv_DFMEAETA.SelectedRows[0].Cells["toolname"].Value.ToString(), doctype);
+                    frm.Tag = con.Read_FEBMaster(ReplaceSingleQuotes_Underscore(dgv_DFMEAETA.SelectedRows[0].Cells["toolname"].Value.ToString()), doctype);
                 else if (Properties.Settings.Default.Database == "SqlDB")
-                    frm.Tag = sqlcon.Read_FEBMaster(dgv_DFMEAETA.SelectedRows[0].Cells["toolname"].Value.ToString(), doctype);
+                    frm.Tag = sqlcon.Read_FEBMaster(ReplaceSingleQuotes_Underscore(dgv_DFMEAETA.SelectedRows[0].Cells["toolname"].Value.ToString()), doctype);
                 // Open children are matched by form Name and by the id stored in Tag. Two windows
                 // for the same document are never shown.
                 Form[] childs = MdiParent.MdiChildren;

@@ -146,9 +146,9 @@ namespace FMEAWindows
                     // frmPFC. It must be set before Show so the new form can see it.
                     frmPFC.PFC_name = dgv_PFMEApfc.SelectedRows[0].Cells["toolname"].Value.ToString();
                     if (Properties.Settings.Default.Database == "AccessDB")
-                        objFrmPFC.Tag = con.getPFID(dgv_PFMEApfc.SelectedRows[0].Cells["toolname"].Value.ToString());
+                        objFrmPFC.Tag = con.getPFID(ReplaceSingleQuotes_Underscore(dgv_PFMEApfc.SelectedRows[0].Cells["toolname"].Value.ToString()));
                     else if (Properties.Settings.Default.Database == "SqlDB")
-                        objFrmPFC.Tag = sqlcon.getPFID(dgv_PFMEApfc.SelectedRows[0].Cells["toolname"].Value.ToString());
+                        objFrmPFC.Tag = sqlcon.getPFID(ReplaceSingleQuotes_Underscore(dgv_PFMEApfc.SelectedRows[0].Cells["toolname"].Value.ToString()));
                     // The duplicate search looks at the main window's children; the new window
                     // takes Form.ActiveForm as its MDI parent.
                     Form[] forms = MdiParent.MdiChildren;
@@ -529,9 +529,9 @@ namespace FMEAWindows
                     // instances.
                     frmControlPlan.controlplan_num = dgv_PFMEAcp.SelectedRows[0].Cells["toolname"].Value.ToString();
                     if (Properties.Settings.Default.Database == "AccessDB")
-                        objFrmControlPlan.Tag = con.getCPID(dgv_PFMEAcp.SelectedRows[0].Cells["toolname"].Value.ToString());
+                        objFrmControlPlan.Tag = con.getCPID(ReplaceSingleQuotes_Underscore(dgv_PFMEAcp.SelectedRows[0].Cells["toolname"].Value.ToString()));
                     else if (Properties.Settings.Default.Database == "SqlDB")
-                        objFrmControlPlan.Tag = sqlcon.getCPID(dgv_PFMEAcp.SelectedRows[0].Cells["toolname"].Value.ToString());
+                        objFrmControlPlan.Tag = sqlcon.getCPID(ReplaceSingleQuotes_Underscore(dgv_PFMEAcp.SelectedRows[0].Cells["toolname"].Value.ToString()));
                     Form[] forms = MdiParent.MdiChildren;
                     foreach (Form myForm in forms)
                     {

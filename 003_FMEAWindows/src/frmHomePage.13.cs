@@ -467,9 +467,9 @@ namespace FMEAWindows
             // use the same value.
             int type = 1;
             if (Properties.Settings.Default.Database == "AccessDB")
-            f1.Tag = con.Read_FEBMaster(dgv_PFMEAFTA.SelectedRows[0].Cells["toolname"].Value.ToString(),type);
+            f1.Tag = con.Read_FEBMaster(ReplaceSingleQuotes_Underscore(dgv_PFMEAFTA.SelectedRows[0].Cells["toolname"].Value.ToString()),type);
             else if (Properties.Settings.Default.Database == "SqlDB")
-                f1.Tag = sqlcon.Read_FEBMaster(dgv_PFMEAFTA.SelectedRows[0].Cells["toolname"].Value.ToString(), type);
+                f1.Tag = sqlcon.Read_FEBMaster(ReplaceSingleQuotes_Underscore(dgv_PFMEAFTA.SelectedRows[0].Cells["toolname"].Value.ToString()), type);
 
             // The duplicate search looks at the main window's children.
             foreach (Form f in MdiParent.MdiChildren)

@@ -112,9 +112,9 @@ namespace FMEAWindows
                 frmETA.ETAName = dgv_PFMEAETA.SelectedRows[0].Cells["toolname"].Value.ToString();
                 int id = 2;
                 if (Settings.Default.Database == "AccessDB")
-                    newForm.Tag = con.Read_FEBMaster(dgv_PFMEAETA.SelectedRows[0].Cells["toolname"].Value.ToString(), id);
+                    newForm.Tag = con.Read_FEBMaster(ReplaceSingleQuotes_Underscore(dgv_PFMEAETA.SelectedRows[0].Cells["toolname"].Value.ToString()), id);
                 else if (Settings.Default.Database == "SqlDB")
-                    newForm.Tag = sqlcon.Read_FEBMaster(dgv_PFMEAETA.SelectedRows[0].Cells["toolname"].Value.ToString(), id);
+                    newForm.Tag = sqlcon.Read_FEBMaster(ReplaceSingleQuotes_Underscore(dgv_PFMEAETA.SelectedRows[0].Cells["toolname"].Value.ToString()), id);
 
                 foreach (Form childForm in MdiParent.MdiChildren)
                 {

@@ -822,7 +822,7 @@ namespace FMEAWindows
             FMEAWindows.Properties.Settings.Default.cnt = 1;
             // Picking a name in the combo box opens it at once, the same way btn_Edit_Click does,
             // by setting cnt = 1 and closing.
-            MDIFmea.toolname = this.cb_filename.SelectedItem.ToString();
+            MDIFmea.toolname = ReplaceSingleQuotes_Underscore(this.cb_filename.SelectedItem.ToString());
             this.Close();
         }
 
