@@ -434,5 +434,43 @@ namespace FMEA.Tests
             Set("UserID", 1);
             Assert.Empty(Run(() => Reopen(() => new frmPDiagram(false), db, "getPID", "Seal " + db)));
         }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void FlowChartAsksBeforeClosingWithOnlyItsEditRightChanged(string db)
+        {
+            var pfc = Open(new frmPFC(false), db);
+            Type(pfc, "txt_PFCName", "Press " + db);
+            Row(Grid(pfc, "grid_PFC"), 2, "10", "Wear", "Press");
+            Ui.Field<ComboBox>(pfc, "cb_priviledge").SelectedIndex = 0;
+            Run(() => Click(pfc, "btn_SavePFC_Click"));
+            Click(pfc, "btn_Closewithoutsaving_Click");
+            var again = Reopen(() => new frmPFC(false), db, "getPFID", "Press " + db);
+            Ui.Field<ComboBox>(again, "cb_priviledge").SelectedIndex = 1;
+            Assert.Equal(new[] { "Do you want to save the changes?", "Data saved successfully." }, Run(() => again.Close(), DialogResult.Yes));
+            Assert.Equal(1, Ui.Field<ComboBox>(Reopen(() => new frmPFC(false), db, "getPFID", "Press " + db), "cb_priviledge").SelectedIndex);
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void DiagramPictureOfEachOfferedJpegNameIsSaved(string db)
+        {
+            foreach (string extension in new[] { ".jpe", ".jfif" })
+            {
+                string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + extension);
+                using (var b = new System.Drawing.Bitmap(40, 30)) b.Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);
+                var pd = Open(new frmPDiagram(false), db);
+                Type(pd, "txt_pdiagramname", "Gear" + extension + " " + db);
+                Run(() => Click(pd, "btn_browsefile_Click"), DialogResult.OK, d =>
+                {
+                    d.Controls.OfType<ComboBox>().Single(c => c.Text == "").Text = file;
+                    d.Controls.OfType<Button>().Single(c => c.Text == "Open").PerformClick();
+                });
+                System.IO.File.Delete(file);
+                Run(() => Click(pd, "btn_SavePDiagram_Click"));
+                Click(pd, "btn_Closewithoutsaving_Click");
+                var again = Reopen(() => new frmPDiagram(false), db, "getPID", "Gear" + extension + " " + db);
+                Assert.Equal(new System.Drawing.Size(40, 30), Picture(again).Image.Size);
+                Click(again, "btn_Closewithoutsaving_Click");
+            }
+        }
     }
 }

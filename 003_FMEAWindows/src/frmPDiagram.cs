@@ -1368,12 +1368,12 @@ namespace FMEAWindows
 					getFileExtension = fileExtension;
 					Bitmap bitmap = new Bitmap(ofd.FileName);
 					MemoryStream strmImage = new MemoryStream();
-					// The extension picks the encoder for imagebyte. .jpe and .jfif are offered by
-					// the filter but have no case, so imagebyte comes out zero-length for them
-					// while the picture box still shows the file.
+					// The extension picks the encoder for imagebyte.
 					switch (fileExtension.ToLowerInvariant())
 					{
 						case ".jpg":
+						case ".jpe":
+						case ".jfif":
 							bitmap.Save(strmImage, ImageFormat.Jpeg);
 							break;
 						case ".gif":

@@ -570,6 +570,7 @@ namespace FMEAWindows
             chkProdDesc = txt_ProductDescription.Text;
             chkdate = dtp_Date.Text;
             chkdept = txt_Department.Text;
+            chkprivilege = cb_priviledge.Text;
 
             //array
             int i1 = 2;
@@ -2116,7 +2117,7 @@ namespace FMEAWindows
 
                 // When the header fields all match the load-time snapshot, the grid is compared
                 // cell by cell; any header difference goes straight to the prompt.
-                if (chkPfcName.Equals(txt_PFCName.Text) && chkIdno.Equals(txt_idnumber.Text) && chkProdDesc.Equals(txt_ProductDescription.Text) && chkdate.Equals(dtp_Date.Text) && chkdept.Equals(txt_Department.Text))
+                if (chkPfcName.Equals(txt_PFCName.Text) && chkIdno.Equals(txt_idnumber.Text) && chkProdDesc.Equals(txt_ProductDescription.Text) && chkdate.Equals(dtp_Date.Text) && chkdept.Equals(txt_Department.Text) && chkprivilege.Equals(cb_priviledge.Text))
                 {
                     int i11 = 2;
                     bool found = false;
