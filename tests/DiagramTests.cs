@@ -530,5 +530,42 @@ namespace FMEA.Tests
             Assert.Equal("Safe", trip.Text);
             eta.Dispose();
         }
+
+        [Fact]
+        public void EventTreesOpenedTogetherEachEvaluateFromTheirOwnRoot()
+        {
+            Set("Database", "AccessDB");
+            Set("UserID", 1);
+            object db = Db("AccessDB");
+            var names = new[] { "Flood north", "Flood south" };
+            foreach (string name in names)
+            {
+                Diagram made;
+                frmETA eta = EventTree(out made);
+                Run(() => Ui.Click(eta, "btn_SaveETA_Click"), Caption(name));
+                Ui.Click(eta, "btn_Closewithoutsaving_Click");
+            }
+            Func<frmETA, string> selected = eta =>
+            {
+                Diagram d = Ui.Field<Diagram>(eta, "diagram1");
+                Mouse(Ui.Field<DiagramView>(eta, "diagramView1"), Mid(Text(d, "Fire")), Mid(Text(d, "Fire")));
+                string said = null;
+                Run(() => Ui.Click(eta, "btn_EvaluateprobabilityofSelectedNode_Click"), f => { said = Ui.Field<Label>(f, "lbl_probability").Text; f.Close(); });
+                return said;
+            };
+            Func<frmETA, string> endEvents = eta =>
+            {
+                string safe = null;
+                Run(() => Ui.Click(eta, "btn_EvaluateProbabilityofAllEndEvents_Click"), f => { safe = ((frmProbabilityofEndEvent)f).grid_PEE.Cell(3, 2).Text; f.Close(); });
+                return safe;
+            };
+            // Each evaluation, in the first tree opened and then in the second.
+            foreach (var evaluate in new[] { Tuple.Create(selected, "Probability of the selected node : 18 %"), Tuple.Create(endEvents, "12%") })
+            {
+                List<frmETA> trees = names.Select(n => Open<frmETA>(n, (int)Call(db, "Read_FEBMaster", n, 2))).ToList();
+                Assert.Equal(new[] { evaluate.Item2, evaluate.Item2 }, trees.Select(evaluate.Item1).ToArray());
+                foreach (frmETA eta in trees) Run(() => eta.Close(), null, DialogResult.No);
+            }
+        }
     }
 }

@@ -344,9 +344,8 @@ namespace FMEAWindows
 
                     // After a file is opened, the first node in the collection is taken as the
                     // start of every path.
-                    if (MDIFmea.openfileflag == true)
+                    if (opennewflag == true)
                     {
-                        MDIFmea.openfileflag = false;
                         basic_node = (ShapeNode)diagram1.Nodes[0];
                     }
 

@@ -35,11 +35,9 @@ namespace FMEAWindows
                 if (num_1 > 2)
                 {
                     // After a file has been opened, the first node in the collection is taken as
-                    // the root event. The flag is cleared so this happens once per opened file and
-                    // a root chosen later is not overwritten.
-                    if (MDIFmea.openfileflag == true)
+                    // the root event.
+                    if (opennewflag == true)
                     {
-                        MDIFmea.openfileflag = false;
                         // Every path search below starts from basic_node, so it must point at the
                         // tree's root before any probability is computed.
                         basic_node = (ShapeNode)diagram1.Nodes[0];
