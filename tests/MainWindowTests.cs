@@ -562,5 +562,48 @@ namespace FMEA.Tests
             Assert.Equal(new[] { "You do not have suffient privileges to delete 'FT eve'." }, Drive(() => Ui.Click(home, "deletedfta_Click")));
             Assert.Contains("FT eve", Col(ftas, "toolname"));
         }
+
+        [Fact]
+        public void AMemberOfAnOwnersOnlyFmeaHasNoDelete()
+        {
+            object db = Db();
+            int member = Fmea(db, "RP-D");
+            Call(db, "insertCoreTeam", member, 1, "M");
+            Call(db, "insertEditPriviledgeDetails", member, 2);
+            MDIFmea main = Login();
+            frmHomePage home = Home(main);
+            Pick(Field<DataGridView>(home, "dgvFMEA"), "dgv_FmeaID", member);
+            Assert.False(main.deleteFMEA.Enabled);
+            Assert.False(Field<Button>(home, "rbtn_deletefmea").Enabled);
+            Assert.False(Field<ToolStripMenuItem>(home, "deletefmea").Enabled);
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void ATreeDeletedOnOneTabLeavesBothListsWhileTheOtherIsNarrowed(string database)
+        {
+            Set("Database", database);
+            Tools(Db(), "kept " + database);
+            for (int i = 0; i < 4; i++) Tools(Db(), "gone" + i + " " + database);
+            frmHomePage home = Home(Login());
+            // Each tab's tree list, the other tab's list of the same trees, and its delete.
+            string[][] cases =
+            {
+                new[] { "dgv_PFMEAFTA", "dgv_DFMEAFTA", "deletepfta_Click", "FT gone0 " },
+                new[] { "dgv_PFMEAETA", "dgv_DFMEAETA", "deletepeta_Click", "ET gone1 " },
+                new[] { "dgv_DFMEAFTA", "dgv_PFMEAFTA", "deletedfta_Click", "FT gone2 " },
+                new[] { "dgv_DFMEAETA", "dgv_PFMEAETA", "deletedeta_Click", "ET gone3 " },
+            };
+            foreach (string[] c in cases)
+            {
+                string box = c[1].Replace("dgv_", "txt_") + "search", name = c[3] + database;
+                Field<TextBox>(home, box).Text = "kept " + database;
+                home.GetType().GetMethod(box + "_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(home, new object[] { null, new KeyPressEventArgs('\r') });
+                Assert.Single(Field<DataGridView>(home, c[1]).Rows);
+                Pick(Field<DataGridView>(home, c[0]), "toolname", name);
+                Assert.Equal(new[] { "Are you sure you want to delete '" + name + "'?" }, Drive(() => Ui.Click(home, c[2]), DialogResult.Yes));
+                Assert.DoesNotContain(name, Col(Field<DataGridView>(home, c[0]), "toolname"));
+                Assert.DoesNotContain(name, Col(Field<DataGridView>(home, c[1]), "toolname"));
+            }
+        }
     }
 }

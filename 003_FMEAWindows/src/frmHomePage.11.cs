@@ -127,7 +127,6 @@ namespace FMEAWindows
                         // The row is removed locally first. Both grids are then cleared and
                         // reloaded from the database, so the final contents come from the query
                         // rather than from this removal.
-                        dgv_PFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
                         dgv_DFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
                         // The counter is reset because rows are added to a freshly cleared grid,
                         // and index i always addresses the row just added.
@@ -174,7 +173,6 @@ namespace FMEAWindows
                         cmd = sqlcon.deleteMasterFEB(febid);
                         cmd.ExecuteNonQuery();
                         sqlcon.CloseConnection();
-                        dgv_PFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
                         dgv_DFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
                         i = 0;
                         #region DFMEAFTA
@@ -237,7 +235,6 @@ namespace FMEAWindows
                                 cmd = con.deleteMasterFEB(febid);
                                 cmd.ExecuteNonQuery();
                                 con.CloseConnection();
-                                dgv_PFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
                                 dgv_DFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
                                 i = 0;
                                 #region DFMEAFTA
@@ -274,7 +271,6 @@ namespace FMEAWindows
                                 cmd = sqlcon.deleteMasterFEB(febid);
                                 cmd.ExecuteNonQuery();
                                 sqlcon.CloseConnection();
-                                dgv_PFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
                                 dgv_DFMEAFTA.Rows.RemoveAt(dgv_DFMEAFTA.CurrentRow.Index);
                                 i = 0;
                                 #region DFMEAFTA
@@ -600,7 +596,6 @@ namespace FMEAWindows
                         cmd = con.deleteMasterFEB(febid);
                         cmd.ExecuteNonQuery();
                         con.CloseConnection();
-                        dgv_PFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
                         dgv_DFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
                         i = 0;
                         #region DFMEAETA
@@ -641,7 +636,6 @@ namespace FMEAWindows
                         cmd = sqlcon.deleteMasterFEB(febid);
                         cmd.ExecuteNonQuery();
                         sqlcon.CloseConnection();
-                        dgv_PFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
                         dgv_DFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
                         i = 0;
                         #region DFMEAETA
@@ -701,7 +695,6 @@ namespace FMEAWindows
                                 cmd = con.deleteMasterFEB(febid);
                                 cmd.ExecuteNonQuery();
                                 con.CloseConnection();
-                                dgv_PFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
                                 dgv_DFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
                                 i = 0;
                                 #region DFMEAETA
@@ -738,7 +731,6 @@ namespace FMEAWindows
                                 cmd = sqlcon.deleteMasterFEB(febid);
                                 cmd.ExecuteNonQuery();
                                 sqlcon.CloseConnection();
-                                dgv_PFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
                                 dgv_DFMEAETA.Rows.RemoveAt(dgv_DFMEAETA.CurrentRow.Index);
                                 i = 0;
                                 #region DFMEAETA

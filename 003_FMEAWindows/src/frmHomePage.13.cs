@@ -613,10 +613,6 @@ namespace FMEAWindows
                         cmd2.ExecuteNonQuery();
                         con.CloseConnection();
 
-                        // The row is removed from the DFMEA grid using the PFMEA grid's index. If
-                        // the DFMEA grid has fewer rows, this throws before the PFMEA row is
-                        // removed.
-                        dgv_DFMEAFTA.Rows.RemoveAt(dgv_PFMEAFTA.CurrentRow.Index);
                         dgv_PFMEAFTA.Rows.RemoveAt(dgv_PFMEAFTA.CurrentRow.Index);
 
                         rowcntr = 0;
@@ -666,7 +662,6 @@ namespace FMEAWindows
                         sqlcmd2.ExecuteNonQuery();
                         sqlcon.CloseConnection();
 
-                        dgv_DFMEAFTA.Rows.RemoveAt(dgv_PFMEAFTA.CurrentRow.Index);
                         dgv_PFMEAFTA.Rows.RemoveAt(dgv_PFMEAFTA.CurrentRow.Index);
 
                         rowcntr = 0;
@@ -731,7 +726,6 @@ namespace FMEAWindows
                                 cmd2.ExecuteNonQuery();
                                 con.CloseConnection();
 
-                                dgv_DFMEAFTA.Rows.RemoveAt(dgv_PFMEAFTA.CurrentRow.Index);
                                 dgv_PFMEAFTA.Rows.RemoveAt(dgv_PFMEAFTA.CurrentRow.Index);
 
                                 rowcntr = 0;
@@ -780,7 +774,6 @@ namespace FMEAWindows
                                 sqlcmd2.ExecuteNonQuery();
                                 sqlcon.CloseConnection();
 
-                                dgv_DFMEAFTA.Rows.RemoveAt(dgv_PFMEAFTA.CurrentRow.Index);
                                 dgv_PFMEAFTA.Rows.RemoveAt(dgv_PFMEAFTA.CurrentRow.Index);
 
                                 rowcntr = 0;

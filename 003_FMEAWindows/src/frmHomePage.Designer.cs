@@ -219,7 +219,6 @@ namespace FMEAWindows
                         deletebc.ExecuteNonQuery();
                         con.CloseConnection();
 
-                        dgv_DFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
                         dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
 
                         cnt = 0;
@@ -259,7 +258,6 @@ namespace FMEAWindows
                         deletebc.ExecuteNonQuery();
                         sqlcon.CloseConnection();
 
-                        dgv_DFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
                         dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
 
                         cnt = 0;
@@ -306,7 +304,6 @@ namespace FMEAWindows
                                 deletebc.ExecuteNonQuery();
                                 con.CloseConnection();
 
-                                dgv_DFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
                                 dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
 
                                 cnt = 0;
@@ -341,7 +338,6 @@ namespace FMEAWindows
                                 deletebc.ExecuteNonQuery();
                                 sqlcon.CloseConnection();
 
-                                dgv_DFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
                                 dgv_PFMEAETA.Rows.RemoveAt(dgv_PFMEAETA.CurrentRow.Index);
 
                                 cnt = 0;

@@ -584,8 +584,8 @@ namespace FMEAWindows
                         {
                             Properties.Settings.Default.PriviViewOnly = false;
                             rbtn_openeditfmea.Enabled = true;
-                            rbtn_deletefmea.Enabled = true;
-                            deletefmea.Enabled = true;
+                            rbtn_deletefmea.Enabled = false;
+                            deletefmea.Enabled = false;
                             objParent.editFMEA.Enabled = true;
                             objParent.deleteFMEA.Enabled = false;
                             objParent.saveAsFMEA.Enabled = true;
