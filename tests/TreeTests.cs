@@ -575,5 +575,53 @@ namespace FMEA.Tests
             Assert.Equal("Hold parts", shown.Nodes[1].Nodes[0].Text);
             Assert.Contains(Enumerable.Range(1, flow.Rows - 1), r => flow.Cell(r, 2).Text == "Blade wear");
         }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void ARenameOnCheckInIsTakenBesideStoredNamesWithoutADot(string database)
+        {
+            Settings["Database"] = database;
+            dynamic data = database == "SqlDB" ? (object)new SqlModule.SqlDBModule() : new AccessModule.AccessDB();
+            string readme = "README-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            data.insertGuidelineDocs(readme, "Notes", 1).ExecuteNonQuery();
+            data.insertTemplate(readme, "Notes", 1).ExecuteNonQuery();
+            data.insertHeaderDetails("T-27" + database, "Pump", "Design FMEA", "Cooling", new DateTime(2024, 3, 5), new DateTime(2024, 6, 1),
+                "Design team", "A. Writer", "MY2025", "Not Released").ExecuteNonQuery();
+            int id = data.readNewFmeaID();
+            data.insertNewItem(id, "Housing", 1, "").ExecuteNonQuery();
+            data.insertNewFunc(data.readNewItemID(), "Hold parts", 1).ExecuteNonQuery();
+            data.insertNewReq(data.readNewFuncID(), "No leak", 1).ExecuteNonQuery();
+            data.insertNewFM(data.readNewReqID(), "Cracked", 1, "").ExecuteNonQuery();
+            int fm = data.readNewFMID();
+            data.insertFmeaAttach(id, readme, "Notes", 1).ExecuteNonQuery();
+            data.insertFMAttach(id, fm, readme, "Notes", "2024-03-05", 1).ExecuteNonQuery();
+            data.CloseConnection();
+            Settings["FmeaID"] = id.ToString();
+            Settings["FMID"] = fm.ToString();
+            // The dialog as each check-in shows it: guideline and template documents, FMEA and failure mode attachments.
+            Action<bool>[] kinds = { on => frmAdminSettings.Guidelineflag = on, on => frmAdminSettings.Templateflag = on,
+                on => frmFMEATree.FmeaAttachDocsflag = on, on => frmEffect_Cause.FmAttachDocsflag = on };
+            foreach (Action<bool> kind in kinds)
+            {
+                kind(true);
+                frmRename.replacedname = "";
+                frmRename rename = new frmRename(false);
+                rename.Show();
+                Ui.Field<TextBox>(rename, "txtRenameFilename").Text = "drawing-2";
+                try { Assert.Empty(Ui.Run(() => Ui.Click(rename, "btn_OK_Click"))); }
+                finally { kind(false); rename.Dispose(); }
+                Assert.Equal("drawing-2", frmRename.replacedname);
+            }
+            frmRename.replacedname = "";
+            foreach (string[] list in new[] { new[] { "readGuidelineDocsDtls", "DocID", "deleteGuidelineDocs" }, new[] { "readTemplateDtls", "TemplateID", "deleteTemplate" } })
+            {
+                var docs = new System.Data.DataTable();
+                docs.Load((System.Data.IDataReader)data.GetType().GetMethod(list[0], Type.EmptyTypes).Invoke(data, null));
+                foreach (System.Data.DataRow r in docs.Select("FileName = '" + readme + "'"))
+                    ((dynamic)data.GetType().GetMethod(list[2]).Invoke(data, new object[] { Convert.ToInt32(r[list[1]]), readme })).ExecuteNonQuery();
+            }
+            data.CloseConnection();
+        }
     }
 }

@@ -62,11 +62,10 @@ namespace FMEAWindows
                     {
                         FileInfo fi = new FileInfo(dr["FileName"].ToString());
                         // The base name is cut at the first dot, so "Report.v2.pdf" compares as
-                        // "Report". A stored name with no dot gives -1 here, and Remove then
-                        // throws. The == comparison is case-sensitive, so "report" does not clash
-                        // with "Report".
+                        // "Report"; a stored name with no dot compares whole. The == comparison is
+                        // case-sensitive, so "report" does not clash with "Report".
                         int index = fi.Name.IndexOf('.');
-                        Dtlsfilename = fi.Name.Remove(index);
+                        Dtlsfilename = index < 0 ? fi.Name : fi.Name.Remove(index);
                         if (Dtlsfilename == rename)
                             filenameexists = true;
                     }
@@ -81,7 +80,7 @@ namespace FMEAWindows
                     {
                         FileInfo fi = new FileInfo(dr["FileName"].ToString());
                         int index = fi.Name.IndexOf('.');
-                        Dtlsfilename = fi.Name.Remove(index);
+                        Dtlsfilename = index < 0 ? fi.Name : fi.Name.Remove(index);
                         if (Dtlsfilename == rename)
                             filenameexists = true;
 
@@ -99,7 +98,7 @@ namespace FMEAWindows
                     {
                         FileInfo fi = new FileInfo(dr["FileName"].ToString());
                         int index = fi.Name.IndexOf('.');
-                        Dtlsfilename = fi.Name.Remove(index);
+                        Dtlsfilename = index < 0 ? fi.Name : fi.Name.Remove(index);
                         if (Dtlsfilename == rename)
                             filenameexists = true;
                     }
@@ -113,7 +112,7 @@ namespace FMEAWindows
                     {
                         FileInfo fi = new FileInfo(dr["FileName"].ToString());
                         int index = fi.Name.IndexOf('.');
-                        Dtlsfilename = fi.Name.Remove(index);
+                        Dtlsfilename = index < 0 ? fi.Name : fi.Name.Remove(index);
                         if (Dtlsfilename == rename)
                             filenameexists = true;
                     }
@@ -132,7 +131,7 @@ namespace FMEAWindows
                     {
                         FileInfo fi = new FileInfo(dr["FileName"].ToString());
                         int index = fi.Name.IndexOf('.');
-                        Dtlsfilename = fi.Name.Remove(index);
+                        Dtlsfilename = index < 0 ? fi.Name : fi.Name.Remove(index);
                         if (Dtlsfilename == rename)
                             filenameexists = true;
                     }
@@ -146,7 +145,7 @@ namespace FMEAWindows
                     {
                         FileInfo fi = new FileInfo(dr["FileName"].ToString());
                         int index = fi.Name.IndexOf('.');
-                        Dtlsfilename = fi.Name.Remove(index);
+                        Dtlsfilename = index < 0 ? fi.Name : fi.Name.Remove(index);
                         if (Dtlsfilename == rename)
                             filenameexists = true;
                     }
@@ -165,7 +164,7 @@ namespace FMEAWindows
                     {
                         FileInfo fi = new FileInfo(dr["FileName"].ToString());
                         int index = fi.Name.IndexOf('.');
-                        Dtlsfilename = fi.Name.Remove(index);
+                        Dtlsfilename = index < 0 ? fi.Name : fi.Name.Remove(index);
                         if (Dtlsfilename == rename)
                             filenameexists = true;
                     }
@@ -179,7 +178,7 @@ namespace FMEAWindows
                     {
                         FileInfo fi = new FileInfo(dr["FileName"].ToString());
                         int index = fi.Name.IndexOf('.');
-                        Dtlsfilename = fi.Name.Remove(index);
+                        Dtlsfilename = index < 0 ? fi.Name : fi.Name.Remove(index);
                         if (Dtlsfilename == rename)
                             filenameexists = true;
                     }
