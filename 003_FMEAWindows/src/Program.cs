@@ -276,11 +276,11 @@ namespace FMEAWindows
                             {
                                 // The stored path is used only if it is non-empty and the file
                                 // still exists. Otherwise the default folder and then the dialog
-                                // are tried. On this path only FileUploadPath is written, not
-                                // dbPath.
+                                // are tried.
                                 if (!objIniFile.IniReadValue("Info", "FileUploadPath").Equals(string.Empty) && File.Exists(objIniFile.IniReadValue("Info", "FileUploadPath")))
                                 {
                                     Properties.Settings.Default.FileUploadPath = objIniFile.IniReadValue("Info", "FileUploadPath");
+                                    objIniFile.IniWriteValue("Info", "dbPath", Properties.Settings.Default.FileUploadPath);
                                     Properties.Settings.Default.FileUploadPath = Properties.Settings.Default.FileUploadPath.Remove(Properties.Settings.Default.FileUploadPath.IndexOf("FMEAEx6.mdb"));
                                 }
                                 else
@@ -307,6 +307,7 @@ namespace FMEAWindows
                                             {
                                                 Properties.Settings.Default.FileUploadPath = dlg.FileName;
                                                 objIniFile.IniWriteValue("Info", "FileUploadPath", Properties.Settings.Default.FileUploadPath);
+                                                objIniFile.IniWriteValue("Info", "dbPath", Properties.Settings.Default.FileUploadPath);
 
                                                 Properties.Settings.Default.FileUploadPath = Properties.Settings.Default.FileUploadPath.Remove(Properties.Settings.Default.FileUploadPath.IndexOf("FMEAEx6.mdb"));
                                             }
@@ -402,6 +403,7 @@ namespace FMEAWindows
                                         {
                                             Properties.Settings.Default.FileUploadPath = dlg.FileName;
                                             objIniFile.IniWriteValue("Info", "FileUploadPath", Properties.Settings.Default.FileUploadPath);
+                                            objIniFile.IniWriteValue("Info", "dbPath", Properties.Settings.Default.FileUploadPath);
 
                                             Properties.Settings.Default.FileUploadPath = Properties.Settings.Default.FileUploadPath.Remove(Properties.Settings.Default.FileUploadPath.IndexOf("FMEAEx6.mdb"));
                                         }
