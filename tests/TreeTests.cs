@@ -575,5 +575,133 @@ namespace FMEA.Tests
             Assert.Equal("Hold parts", shown.Nodes[1].Nodes[0].Text);
             Assert.Contains(Enumerable.Range(1, flow.Rows - 1), r => flow.Cell(r, 2).Text == "Blade wear");
         }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void SessionNotesOfAnotherFmeaAreKeptWhenOneIsSavedAndClosed(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-60" + database);
+            int id = int.Parse(tree.Tag.ToString());
+            db.insertHeaderDetails("T-60B" + database, "Fan", "Design FMEA", "Cooling", DateTime.Today, DateTime.Today, "Team", "Me", "MY", "Not Released").ExecuteNonQuery();
+            int other = db.readNewFmeaID();
+            db.InsertCurrentSession(other, DateTime.Now.ToString(), "Fan blade to be checked").ExecuteNonQuery();
+            db.CloseConnection();
+            Click(tree, "btn_SessionNotes_Click", f =>
+            {
+                Ui.Field<TextBox>(f, "txt_notes").Text = "Seal supplier to be asked";
+                return Later(f, () => Ui.Click(f, "btn_save_Click"));
+            });
+            Assert.Equal(new[] { "Fan blade to be checked" }, (List<string>)Column(db.ReadCurrentSession(other), "Notes"));
+            Assert.Empty(Click(tree, "btn_closeFMEA_Click"));
+            Assert.Equal(new[] { "Fan blade to be checked" }, (List<string>)Column(db.ReadCurrentSession(other), "Notes"));
+            Assert.Equal(new[] { "Seal supplier to be asked" }, (List<string>)Column(db.ReadFMEASession(id), "Notes"));
+        }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void DeleteLinkUnlinksTheDocumentFromThisFmeaOnly(string database)
+        {
+            string s = "T-61" + database;
+            db = database == "SqlDB" ? (object)new SqlModule.SqlDBModule() : new AccessModule.AccessDB();
+            db.insertHeaderDetails(s + "B", "Fan", "Process FMEA", "Cooling", DateTime.Today, DateTime.Today, "Team", "Me", "MY", "Not Released").ExecuteNonQuery();
+            int other = db.readNewFmeaID();
+            db.InsertMasterDataPDiagram("PD " + s, new byte[0], 1, 1, 1).ExecuteNonQuery();
+            db.InsertMasterDataFEBDiagram(1, "FT " + s, "", 1, 1, 1).ExecuteNonQuery();
+            db.InsertMasterDataFEBDiagram(2, "ET " + s, "", 1, 1, 1).ExecuteNonQuery();
+            db.InsertMasterDataProcessFlowChart("PF " + s, "Assembly", "Pump", 0, "2024-03-05", 1).ExecuteNonQuery();
+            string now = DateTime.Now.ToString();
+            db.InsertMasterDataControlPlan("CP " + s, "Prototype", "P1", "Part", "Org", "OC", "Kim", now, now, now, now, now, now, 1, 1).ExecuteNonQuery();
+            int pd = db.getPID("PD " + s), ft = db.getFEBID("FT " + s, 1), et = db.getFEBID("ET " + s, 2), pf = db.getPFID("PF " + s), cp = db.getCPID("CP " + s);
+            Dictionary<string, Func<int, dynamic>> link = new Dictionary<string, Func<int, dynamic>>
+            {
+                { "PD ", f => db.Insert_PDLinkage(pd, f) }, { "FT ", f => db.Insert_FEBLinkage(ft, f) }, { "ET ", f => db.Insert_FEBLinkage(et, f) },
+                { "PF ", f => db.Insert_PFCLinkage(pf, f) }, { "CP ", f => db.Insert_CPLinkage(cp, f) },
+            };
+            Dictionary<string, Func<dynamic>> read = new Dictionary<string, Func<dynamic>>
+            {
+                { "PD ", () => db.Read_PDLinkage(pd) }, { "FT ", () => db.Read_FEBLinkage(ft) }, { "ET ", () => db.Read_FEBLinkage(et) },
+                { "PF ", () => db.Read_PFCLinkage(pf) }, { "CP ", () => db.Read_CPLinkage(cp) },
+            };
+            foreach (string type in new[] { "Design FMEA", "Process FMEA" })
+            {
+                frmFMEATree tree = Open(database, type, s + type[0]);
+                string[] docs = type == "Design FMEA" ? new[] { "PD ", "FT ", "ET " } : new[] { "PF ", "CP ", "FT ", "ET " };
+                foreach (int fmea in new[] { int.Parse(tree.Tag.ToString()), other })
+                    foreach (string doc in docs) link[doc](fmea).ExecuteNonQuery();
+                db.CloseConnection();
+                Ui.Click(tree, "frmFMEATree_Load");
+                foreach (string doc in docs)
+                {
+                    Linkage(tree, doc + s);
+                    Assert.Equal(new[] { "Do you want to delete linked " + doc + s + " attachment ?" }, Click(tree, "btn_DeleteLink_Click"));
+                    Assert.Equal(new[] { other.ToString() }, ((List<string>)Column(read[doc](), "FMEAID")).Distinct());
+                }
+                Assert.Empty(Click(tree, "btn_closeFMEA_Click"));
+            }
+        }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void EditingAStepChangesThatStepOnlyWhenAnotherSharesItsDescription(string database)
+        {
+            frmFMEATree tree = Open(database, "Process FMEA", "T-62" + database, "Inspect", "Cut");
+            TreeView tv = Tree(tree);
+            Func<string, string, Func<Form, DialogResult>> edit = (text, id) => f => { ((frmEdit)f).txtEdit.Text = text; ((frmEdit)f).txt_processstepid.Text = id; return DialogResult.OK; };
+            tv.SelectedNode = tv.Nodes[2];
+            Assert.Empty(Click(tree, "tsbtnNewProcessStep_Click", Add("Inspect", "50")));
+            tv.SelectedNode = tv.Nodes[3];
+            Assert.Empty(Click(tree, "tsbtnEditIFnRFm_Click", edit("Final inspect", "50")));
+            Assert.Equal(new[] { "Inspect", "Cut", "Final inspect" }, Items(tree));
+            tv.SelectedNode = tv.Nodes[3];
+            Assert.Empty(Click(tree, "tsbtnNewProcessStep_Click", Add("Inspect", "60")));
+            tv.SelectedNode = tv.Nodes[4];
+            Assert.Empty(Click(tree, "editbranch_Click", edit("Last inspect", "60")));
+            Assert.Equal(new[] { "Inspect", "Cut", "Final inspect", "Last inspect" }, Items(tree));
+            Assert.Equal(new[] { "10", "20", "50", "60" }, Column(db.readItemDetails(int.Parse(tree.Tag.ToString())), "ProcessStepID"));
+        }
+
+        [Fact]
+        public void StepsImportedFromAFlowChartOnSqlDbTakeFunctionsUnderThemselves()
+        {
+            frmFMEATree tree = Open("SqlDB", "Process FMEA", "T-63");
+            db.InsertMasterDataProcessFlowChart("Line T-63", "Assembly", "Pump", 0, "2024-03-05", 1).ExecuteNonQuery();
+            int pfc = db.getPFID("Line T-63");
+            db.InsertDataProcessFlowChart(pfc, "10", "", 1, "", 1, "Weld").ExecuteNonQuery();
+            db.Insert_PFCLinkage(pfc, int.Parse(tree.Tag.ToString())).ExecuteNonQuery();
+            int next = db.getMaxItemID() + 1;
+            db.CloseConnection();
+            AccessModule.AccessDB access = new AccessModule.AccessDB(); // its last item id is not the one SqlDB gives the step
+            access.insertHeaderDetails("T-63A", "Spare", "Process FMEA", "Cooling", DateTime.Today, DateTime.Today, "Team", "Me", "MY", "Not Released").ExecuteNonQuery();
+            int spare = access.readNewFmeaID();
+            while (access.getMaxItemID() < next + 10) access.insertNewItem(spare, "Spare", 1, "").ExecuteNonQuery();
+            access.CloseConnection();
+            Tree(tree).SelectedNode = Tree(tree).Nodes[0];
+            Assert.Empty(Click(tree, "importfrompfc_Click", f =>
+            {
+                foreach (DataGridViewRow row in ((frmPFCImport)f).dgvpfcdata.Rows) row.Cells["dgv_chk"].Value = true;
+                return DialogResult.OK;
+            }));
+            Tree(tree).SelectedNode = Tree(tree).Nodes[1];
+            Assert.Empty(Click(tree, "tsbtnNewFunction_Click", Add("Join plates")));
+            Assert.Equal(new[] { "Join plates" }, Branch(tree, "Weld"));
+        }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void StepWithAColonInItsDescriptionTakesNewFunctionsAndSteps(string database)
+        {
+            frmFMEATree tree = Open(database, "Process FMEA", "T-64" + database, "Inspect: visual");
+            TreeView tv = Tree(tree);
+            tv.SelectedNode = tv.Nodes[1];
+            Assert.Empty(Click(tree, "tsbtnNewFunction_Click", Add("Find cracks")));
+            tv.SelectedNode = tv.Nodes[1];
+            Assert.Empty(Click(tree, "tsbtnNewProcessStep_Click", Add("Pack", "20")));
+            Assert.Equal(new[] { "Hold parts", "No leak", "Cracked", "Find cracks" }, Branch(tree, "Inspect: visual"));
+            Assert.Equal(new[] { "Inspect: visual", "Pack" }, Items(tree));
+        }
     }
 }

@@ -203,18 +203,19 @@ namespace AccessModule
         }
 
         /// <summary>
-        /// This changes both the description and the process step ID of the row or rows that have
-        /// the old description.
+        /// This changes both the description and the process step ID of the row with the given
+        /// item ID.
         /// </summary>
-        public OleDbCommand updateProcessStepDtls(string NewItemDesc, int FmeaID, string ItemDesc,string processstepid)
+        public OleDbCommand updateProcessStepDtls(string NewItemDesc, int FmeaID, string ItemDesc,string processstepid, int ItemID)
         {
             if (con.State == ConnectionState.Closed) con.Open();
-            // The placeholders appear in the order new description, step ID, old description. The
-            // three Add calls below follow that order.
-            OleDbCommand updateItem = new OleDbCommand("UPDATE tblFMEAItemMaster SET ItemDescription = @NewItemDescription, ProcessStepID = @ProcessStepID WHERE FmeaID = " + FmeaID.ToString() + " AND ItemDescription = @ItemDescription", con);
+            // The placeholders appear in the order new description, step ID, old description,
+            // item ID. The four Add calls below follow that order.
+            OleDbCommand updateItem = new OleDbCommand("UPDATE tblFMEAItemMaster SET ItemDescription = @NewItemDescription, ProcessStepID = @ProcessStepID WHERE FmeaID = " + FmeaID.ToString() + " AND ItemDescription = @ItemDescription AND ItemID = @ItemID", con);
             updateItem.Parameters.Add("@NewItemDescription", OleDbType.VarChar).Value = NewItemDesc ?? "";
             updateItem.Parameters.Add("@ProcessStepID", OleDbType.VarChar).Value = processstepid ?? "";
             updateItem.Parameters.Add("@ItemDescription", OleDbType.VarChar).Value = ItemDesc ?? "";
+            updateItem.Parameters.Add("@ItemID", OleDbType.Integer).Value = ItemID;
             return updateItem;
         }
         //Get the ItemID of the specified FMEAID and Item description

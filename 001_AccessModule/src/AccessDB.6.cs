@@ -425,11 +425,12 @@ namespace AccessModule
             OleDbCommand cmdDelete = new OleDbCommand("DELETE * FROM tblCPProcLinkage WHERE CPID = " + cpid, con);
             return cmdDelete;
         }
-        public OleDbCommand deleteCPLink(int cpid)
+        public OleDbCommand deleteCPLink(int cpid, int fmeaid)
         {
             if (con.State == ConnectionState.Closed)
                 con.Open();
-            OleDbCommand cmdDelete = new OleDbCommand("DELETE * FROM tblCPLinkage WHERE CPID = " + cpid, con);
+            OleDbCommand cmdDelete = new OleDbCommand("DELETE * FROM tblCPLinkage WHERE CPID = " + cpid + " AND FMEAID = @FMEAID", con);
+            cmdDelete.Parameters.Add("@FMEAID", OleDbType.Integer).Value = fmeaid;
             return cmdDelete;
         }
         public OleDbCommand delete_CPLinkage(int fmeaid)

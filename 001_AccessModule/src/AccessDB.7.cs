@@ -358,6 +358,13 @@ namespace AccessModule
             OleDbCommand ins = new OleDbCommand("DELETE * FROM tblPFCLinkage WHERE PFCID = " + pfcid.ToString(), con);
             return ins;
         }
+        public OleDbCommand deletePFC(int pfcid, int fmeaid)
+        {
+            if (con.State == ConnectionState.Closed) con.Open();
+            OleDbCommand ins = new OleDbCommand("DELETE * FROM tblPFCLinkage WHERE PFCID = " + pfcid.ToString() + " AND FMEAID = @FMEAID", con);
+            ins.Parameters.Add("@FMEAID", OleDbType.Integer).Value = fmeaid;
+            return ins;
+        }
         public OleDbCommand deleteDataPFC(int pfcid)
         {
             if (con.State == ConnectionState.Closed) con.Open();

@@ -97,6 +97,18 @@ namespace AccessModule
 			return command;
 		}
 
+		//Delete PdiagLinkage of one FMEA
+		public OleDbCommand deletePdiag(int pid, int fmeaid)
+		{			   
+			if (con.State == ConnectionState.Closed)
+				con.Open();
+
+			OleDbCommand command = new OleDbCommand("DELETE * FROM tblPDLinkage WHERE PID = " + pid + " AND FMEAID = @FMEAID", con);
+			command.Parameters.Add("@FMEAID", OleDbType.Integer).Value = fmeaid;
+
+			return command;
+		}
+
 		//Delete PdiagMaster
 		public OleDbCommand deletePdiagMaster(int pid)
 		{			   
@@ -755,6 +767,18 @@ namespace AccessModule
 			return command;
 		}
 
+		//Delete FEBLinkage of one FMEA
+		public OleDbCommand deleteFEB_Linkage(int febid, int fmeaid)
+		{			   
+			if (con.State == ConnectionState.Closed)
+				con.Open();
+
+			OleDbCommand command = new OleDbCommand("DELETE * FROM tblFEBLinkage WHERE FEBID = " + febid + " AND FMEAID = @FMEAID", con);
+			command.Parameters.Add("@FMEAID", OleDbType.Integer).Value = fmeaid;
+
+			return command;
+		}
+
 		//Delete FEBMaster
 		public OleDbCommand deleteMasterFEB(int febid)
 		{			   
@@ -870,13 +894,13 @@ namespace AccessModule
 		}
 
 		//Delete records in current session
-		public OleDbCommand DeleteCurrentSession()
+		public OleDbCommand DeleteCurrentSession(int fmeaid)
 		{			   
 			if (con.State == ConnectionState.Closed)
 				con.Open();
 			
-			// There is no WHERE clause, so this clears the notes of every FMEA, not only one.
-			OleDbCommand command = new OleDbCommand("Delete * from tblCurrentSessionNotes", con);
+			OleDbCommand command = new OleDbCommand("Delete * from tblCurrentSessionNotes where FMEAID = @FMEAID", con);
+			command.Parameters.Add("@FMEAID", OleDbType.Integer).Value = fmeaid;
 						
 			return command;
 		}

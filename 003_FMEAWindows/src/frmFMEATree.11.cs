@@ -700,7 +700,7 @@ namespace FMEAWindows
                                 if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
                                     nc.Tag = Convert.ToInt32(con.getMaxItemID());
                                 else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
-                                    nc.Tag = Convert.ToInt32(con.getMaxItemID());
+                                    nc.Tag = Convert.ToInt32(sqlcon.getMaxItemID());
                             }
                         }
                     }

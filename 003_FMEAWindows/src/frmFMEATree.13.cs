@@ -236,13 +236,13 @@ namespace FMEAWindows
                                                 // database with itemid, taken from Tag before the
                                                 // loop, not with itemid1. It runs before the update
                                                 // so it still returns the old value.
-                                                OleDbCommand cmd_update = con.updateProcessStepDtls(itemdesc, int.Parse(str_fmeaid), ReplaceSingleQuotes_Underscore(con.getItemDesc(itemid)), ReplaceSingleQuotes_Underscore(frmEdit.txt_processstepid.Text.ToString()));
+                                                OleDbCommand cmd_update = con.updateProcessStepDtls(itemdesc, int.Parse(str_fmeaid), ReplaceSingleQuotes_Underscore(con.getItemDesc(itemid)), ReplaceSingleQuotes_Underscore(frmEdit.txt_processstepid.Text.ToString()), itemid);
                                                 cmd_update.ExecuteNonQuery();
                                                 con.CloseConnection();
                                             }
                                             else if (Properties.Settings.Default.Database == "SqlDB")
                                             {
-                                                SqlCommand cmd_update = sqlcon.updateProcessStepDtls(itemdesc, int.Parse(str_fmeaid), ReplaceSingleQuotes_Underscore(sqlcon.getItemDesc(itemid)), ReplaceSingleQuotes_Underscore(frmEdit.txt_processstepid.Text.ToString()));
+                                                SqlCommand cmd_update = sqlcon.updateProcessStepDtls(itemdesc, int.Parse(str_fmeaid), ReplaceSingleQuotes_Underscore(sqlcon.getItemDesc(itemid)), ReplaceSingleQuotes_Underscore(frmEdit.txt_processstepid.Text.ToString()), itemid);
                                                 cmd_update.ExecuteNonQuery();
                                                 sqlcon.CloseConnection();
                                             }

@@ -66,14 +66,14 @@ namespace FMEAWindows
                                         if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
                                         {
                                             result = con.getPID(linkedname);
-                                            OleDbCommand deletepdiag = con.deletePdiag(result);
+                                            OleDbCommand deletepdiag = con.deletePdiag(result, Convert.ToInt32(this.Tag.ToString()));
                                             deletepdiag.ExecuteNonQuery();
                                             con.CloseConnection();
                                         }
                                         else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
                                         {
                                             result = sqlcon.getPID(linkedname);
-                                            SqlCommand deletepdiagsql = sqlcon.deletePdiag(result);
+                                            SqlCommand deletepdiagsql = sqlcon.deletePdiag(result, Convert.ToInt32(this.Tag.ToString()));
                                             deletepdiagsql.ExecuteNonQuery();
                                             sqlcon.CloseConnection();
 
@@ -87,14 +87,14 @@ namespace FMEAWindows
                                         if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
                                         {
                                             result = con.getFEBID(linkedname, intflag);
-                                            OleDbCommand deletefeb = con.deleteFEB_Linkage(result);
+                                            OleDbCommand deletefeb = con.deleteFEB_Linkage(result, Convert.ToInt32(this.Tag.ToString()));
                                             deletefeb.ExecuteNonQuery();
                                             con.CloseConnection();
                                         }
                                         else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
                                         {
                                             result = sqlcon.getFEBID(linkedname, intflag);
-                                            SqlCommand deletefebsql = sqlcon.deleteFEB_Linkage(result);
+                                            SqlCommand deletefebsql = sqlcon.deleteFEB_Linkage(result, Convert.ToInt32(this.Tag.ToString()));
                                             deletefebsql.ExecuteNonQuery();
                                             sqlcon.CloseConnection();
 
@@ -105,14 +105,14 @@ namespace FMEAWindows
                                         if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
                                         {
                                             result = con.getFEBID(linkedname, intflag);
-                                            OleDbCommand deletefeb = con.deleteFEB_Linkage(result);
+                                            OleDbCommand deletefeb = con.deleteFEB_Linkage(result, Convert.ToInt32(this.Tag.ToString()));
                                             deletefeb.ExecuteNonQuery();
                                             con.CloseConnection();
                                         }
                                         else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
                                         {
                                             result = sqlcon.getFEBID(linkedname, intflag);
-                                            SqlCommand deletefebsql = sqlcon.deleteFEB_Linkage(result);
+                                            SqlCommand deletefebsql = sqlcon.deleteFEB_Linkage(result, Convert.ToInt32(this.Tag.ToString()));
                                             deletefebsql.ExecuteNonQuery();
                                             sqlcon.CloseConnection();
                                         }
@@ -183,14 +183,14 @@ namespace FMEAWindows
                                         if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
                                         {
                                             result = con.getPFID(linkedname);
-                                            OleDbCommand deletepfc = con.deletePFC(result);
+                                            OleDbCommand deletepfc = con.deletePFC(result, Convert.ToInt32(this.Tag.ToString()));
                                             deletepfc.ExecuteNonQuery();
                                             con.CloseConnection();
                                         }
                                         else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
                                         {
                                             result = sqlcon.getPFID(linkedname);
-                                            SqlCommand deletepfc = sqlcon.deletePFC(result);
+                                            SqlCommand deletepfc = sqlcon.deletePFC(result, Convert.ToInt32(this.Tag.ToString()));
                                             deletepfc.ExecuteNonQuery();
                                             sqlcon.CloseConnection();
                                         }
@@ -199,14 +199,14 @@ namespace FMEAWindows
                                         if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
                                         {
                                             result = con.getCPID(linkedname);
-                                            OleDbCommand deletecp = con.deleteCPLink(result);
+                                            OleDbCommand deletecp = con.deleteCPLink(result, Convert.ToInt32(this.Tag.ToString()));
                                             deletecp.ExecuteNonQuery();
                                             con.CloseConnection();
                                         }
                                         else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
                                         {
                                             result = sqlcon.getCPID(linkedname);
-                                            SqlCommand deletecpsql = sqlcon.deleteCPLink(result);
+                                            SqlCommand deletecpsql = sqlcon.deleteCPLink(result, Convert.ToInt32(this.Tag.ToString()));
                                             deletecpsql.ExecuteNonQuery();
                                             sqlcon.CloseConnection();
                                         }
@@ -216,14 +216,14 @@ namespace FMEAWindows
                                         if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
                                         {
                                             result = con.getFEBID(linkedname, intflag);
-                                            OleDbCommand deletefeb = con.deleteFEB_Linkage(result);
+                                            OleDbCommand deletefeb = con.deleteFEB_Linkage(result, Convert.ToInt32(this.Tag.ToString()));
                                             deletefeb.ExecuteNonQuery();
                                             con.CloseConnection();
                                         }
                                         else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
                                         {
                                             result = sqlcon.getFEBID(linkedname, intflag);
-                                            SqlCommand deletefebsql = sqlcon.deleteFEB_Linkage(result);
+                                            SqlCommand deletefebsql = sqlcon.deleteFEB_Linkage(result, Convert.ToInt32(this.Tag.ToString()));
                                             deletefebsql.ExecuteNonQuery();
                                             sqlcon.CloseConnection();
 
@@ -234,14 +234,14 @@ namespace FMEAWindows
                                         if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
                                         {
                                             result = con.getFEBID(linkedname, intflag);
-                                            OleDbCommand deletefeb = con.deleteFEB_Linkage(result);
+                                            OleDbCommand deletefeb = con.deleteFEB_Linkage(result, Convert.ToInt32(this.Tag.ToString()));
                                             deletefeb.ExecuteNonQuery();
                                             con.CloseConnection();
                                         }
                                         else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
                                         {
                                             result = sqlcon.getFEBID(linkedname, intflag);
-                                            SqlCommand deletefebsql = sqlcon.deleteFEB_Linkage(result);
+                                            SqlCommand deletefebsql = sqlcon.deleteFEB_Linkage(result, Convert.ToInt32(this.Tag.ToString()));
                                             deletefebsql.ExecuteNonQuery();
                                             sqlcon.CloseConnection();
 
@@ -711,15 +711,13 @@ namespace FMEAWindows
                     currentsession.Close();
                     sqlcon.CloseConnection();
                 }
-                // Empty notes leave the stored session untouched. Otherwise the current-session
-                // table is cleared and one row is written back for this FMEA.
+                // Empty notes leave the stored session untouched. Otherwise this FMEA's
+                // current-session notes are cleared and archived as one row.
                 if (fmeanotes != string.Empty)
                 {
                     if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
                     {
-                        // DeleteCurrentSession takes no FMEA id, so this removes whatever that
-                        // command covers before the insert.
-                        OleDbCommand deletecs = con.DeleteCurrentSession();
+                        OleDbCommand deletecs = con.DeleteCurrentSession(Convert.ToInt32(this.Tag.ToString()));
                         deletecs.ExecuteNonQuery();
                         con.CloseConnection();
                         OleDbCommand inserttoCS = con.InsertFMEASession(Convert.ToInt32(this.Tag.ToString()), currentdt, fmeanotes);
@@ -728,7 +726,7 @@ namespace FMEAWindows
                     }
                     else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
                     {
-                        SqlCommand deletecs = sqlcon.DeleteCurrentSession();
+                        SqlCommand deletecs = sqlcon.DeleteCurrentSession(Convert.ToInt32(this.Tag.ToString()));
                         deletecs.ExecuteNonQuery();
                         sqlcon.CloseConnection();
                         SqlCommand inserttoCS = sqlcon.InsertFMEASession(Convert.ToInt32(this.Tag.ToString()), currentdt, fmeanotes);

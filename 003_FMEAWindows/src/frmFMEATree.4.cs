@@ -50,14 +50,12 @@ namespace FMEAWindows
                                     strtvselected = ReplaceSingleQuotes_Underscore(tvFMEA.SelectedNode.Text.ToString());
                                     // Process step nodes are labelled "ID : description", so only
                                     // the part after the first colon is compared. For example, "10
-                                    // : Weld" compares as "Weld". A description that itself holds
-                                    // a colon keeps only the text between the first and second
-                                    // colon.
+                                    // : Weld" compares as "Weld".
                                     if (strtvselected.Contains(":"))
                                     {
                                         string[] mystring = null;
                                         char[] delimiter = new char[] { ':' };
-                                        mystring = strtvselected.Split(delimiter);
+                                        mystring = strtvselected.Split(delimiter, 2);
                                         strtvselected = mystring[1].ToString().Trim();
                                     }
                                 }
@@ -93,7 +91,7 @@ namespace FMEAWindows
                                     {
                                         string[] mystring = null;
                                         char[] delimiter = new char[] { ':' };
-                                        mystring = strtvselected.Split(delimiter);
+                                        mystring = strtvselected.Split(delimiter, 2);
                                         strtvselected = mystring[1].ToString().Trim();
                                     }
                                 }
@@ -464,7 +462,7 @@ namespace FMEAWindows
                                     {
                                         string[] mystring = null;
                                         char[] delimiter = new char[] { ':' };
-                                        mystring = strtvselected.Split(delimiter);
+                                        mystring = strtvselected.Split(delimiter, 2);
                                         strtvselected = mystring[1].ToString().Trim();//for Process step node split the text and get the processstep (Exclude the p id)
                                     }
                                     string strtest = dr["ItemDescription"].ToString();
@@ -519,7 +517,7 @@ namespace FMEAWindows
                                     {
                                         string[] mystring = null;
                                         char[] delimiter = new char[] { ':' };
-                                        mystring = strtvselected.Split(delimiter);
+                                        mystring = strtvselected.Split(delimiter, 2);
                                         strtvselected = mystring[1].ToString().Trim();//for Process step node split the text and get the processstep (Exclude the p id)
                                     }
                                     string strtest = row["ItemDescription"].ToString();

@@ -274,13 +274,13 @@ namespace FMEAWindows
                                                 // The old description is read again by itemId to
                                                 // locate the row, because the node text may carry
                                                 // the "ID : " prefix.
-                                                OleDbCommand dbCmd = con.updateProcessStepDtls(ReplaceSingleQuotes_Underscore(edit.txtEdit.Text.ToString()), int.Parse(fmeaId), ReplaceSingleQuotes_Underscore(con.getItemDesc(itemId)), ReplaceSingleQuotes_Underscore(edit.txt_processstepid.Text.ToString()));
+                                                OleDbCommand dbCmd = con.updateProcessStepDtls(ReplaceSingleQuotes_Underscore(edit.txtEdit.Text.ToString()), int.Parse(fmeaId), ReplaceSingleQuotes_Underscore(con.getItemDesc(itemId)), ReplaceSingleQuotes_Underscore(edit.txt_processstepid.Text.ToString()), itemId);
                                                 dbCmd.ExecuteNonQuery();
                                                 con.CloseConnection();
                                             }
                                             else if (Properties.Settings.Default.Database == "SqlDB")
                                             {
-                                                SqlCommand dbCmd = sqlcon.updateProcessStepDtls(ReplaceSingleQuotes_Underscore(edit.txtEdit.Text.ToString()), int.Parse(fmeaId), ReplaceSingleQuotes_Underscore(sqlcon.getItemDesc(itemId)), ReplaceSingleQuotes_Underscore(edit.txt_processstepid.Text.ToString()));
+                                                SqlCommand dbCmd = sqlcon.updateProcessStepDtls(ReplaceSingleQuotes_Underscore(edit.txtEdit.Text.ToString()), int.Parse(fmeaId), ReplaceSingleQuotes_Underscore(sqlcon.getItemDesc(itemId)), ReplaceSingleQuotes_Underscore(edit.txt_processstepid.Text.ToString()), itemId);
                                                 dbCmd.ExecuteNonQuery();
                                                 sqlcon.CloseConnection();
                                             }

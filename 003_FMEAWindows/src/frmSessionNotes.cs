@@ -51,20 +51,20 @@ namespace FMEAWindows
                 dgv_history.Rows.Add(row["FMEADate"].ToString(), row["Notes"].ToString());
         }
 
-        /// <summary>The current-session table holds one row: it is emptied, then this FMEA's notes are written.</summary>
+        /// <summary>This FMEA's current-session row is emptied, then its notes are written.</summary>
         private void btn_save_Click(object sender, EventArgs e)
         {
             int id = Convert.ToInt32(FMEAID);
             string now = DateTime.Now.ToString();
             if (Properties.Settings.Default.Database == "AccessDB")
             {
-                con.DeleteCurrentSession().ExecuteNonQuery();
+                con.DeleteCurrentSession(id).ExecuteNonQuery();
                 con.InsertCurrentSession(id, now, txt_notes.Text).ExecuteNonQuery();
                 con.CloseConnection();
             }
             else if (Properties.Settings.Default.Database == "SqlDB")
             {
-                sqlcon.DeleteCurrentSession().ExecuteNonQuery();
+                sqlcon.DeleteCurrentSession(id).ExecuteNonQuery();
                 sqlcon.InsertCurrentSession(id, now, txt_notes.Text).ExecuteNonQuery();
                 sqlcon.CloseConnection();
             }

@@ -237,6 +237,14 @@ namespace SqlModule
             return deletedetail;
         }
 
+        public SqlCommand deletePdiag(int pid, int fmeaid)
+        {
+            if (con.State == ConnectionState.Closed) con.Open();
+            SqlCommand deletedetail = new SqlCommand("DELETE FROM tblPDLinkage WHERE PID = " + pid + " AND FMEAID = @FMEAID", con);
+            deletedetail.Parameters.Add("@FMEAID", SqlDbType.Int).Value = fmeaid;
+            return deletedetail;
+        }
+
         public SqlCommand deletePdiagMaster(int pid)
         {
             if (con.State == ConnectionState.Closed) con.Open();

@@ -136,19 +136,20 @@ namespace SqlModule
             return sqlComm;
         }
         /// <summary>
-        /// Matches the row by its old description only, so the process step ID is overwritten on
-        /// every row of this FMEA that shares that description, whatever step ID it had before.
+        /// Matches the row by its old description and its item ID, so two steps sharing a
+        /// description are changed one at a time.
         /// </summary>
-        public SqlCommand updateProcessStepDtls(string NewItemDesc, int FmeaID, string ItemDesc, string processstepid)
+        public SqlCommand updateProcessStepDtls(string NewItemDesc, int FmeaID, string ItemDesc, string processstepid, int ItemID)
         {
             if (con.State == ConnectionState.Closed)
             {
                 con.Open();
             }
-            SqlCommand sqlComm = new SqlCommand("UPDATE tblFMEAItemMaster SET ItemDescription = @ItemDescriptionnew, ProcessStepID = @ProcessStepID WHERE FmeaID = " + FmeaID + " AND ItemDescription = @ItemDescription", con);
+            SqlCommand sqlComm = new SqlCommand("UPDATE tblFMEAItemMaster SET ItemDescription = @ItemDescriptionnew, ProcessStepID = @ProcessStepID WHERE FmeaID = " + FmeaID + " AND ItemDescription = @ItemDescription AND ItemID = @ItemID", con);
             sqlComm.Parameters.Add("@ItemDescriptionnew", SqlDbType.NVarChar).Value = NewItemDesc;
             sqlComm.Parameters.Add("@ItemDescription", SqlDbType.NVarChar).Value = ItemDesc;
             sqlComm.Parameters.Add("@ProcessStepID", SqlDbType.NVarChar).Value = processstepid;
+            sqlComm.Parameters.Add("@ItemID", SqlDbType.Int).Value = ItemID;
             return sqlComm;
         }
 

@@ -277,12 +277,13 @@ namespace SqlModule
         }
 
         //Delete the CPlinkadata
-        public SqlCommand deleteCPLink(int cpid)
+        public SqlCommand deleteCPLink(int cpid, int fmeaid)
         {
             if (con.State == System.Data.ConnectionState.Closed)
                 con.Open();
 
-            SqlCommand cmd = new SqlCommand("DELETE FROM tblCPLinkage WHERE CPID = " + cpid, con);
+            SqlCommand cmd = new SqlCommand("DELETE FROM tblCPLinkage WHERE CPID = " + cpid + " AND FMEAID = @FMEAID", con);
+            cmd.Parameters.Add("@FMEAID", System.Data.SqlDbType.Int).Value = fmeaid;
 
             return cmd;
         }

@@ -113,6 +113,14 @@ namespace SqlModule
             return deletedetail;
         }
 
+        public SqlCommand deletePFC(int pfcid, int fmeaid)
+        {
+            if (con.State == ConnectionState.Closed) con.Open();
+            SqlCommand deletedetail = new SqlCommand("DELETE FROM tblPFCLinkage WHERE PFCID = " + pfcid + " AND FMEAID = @FMEAID",  con);
+            deletedetail.Parameters.Add("@FMEAID", SqlDbType.Int).Value = fmeaid;
+            return deletedetail;
+        }
+
         public SqlCommand deleteDataPFC( int pfcid)
         {
             if (con.State == ConnectionState.Closed) con.Open();

@@ -282,6 +282,13 @@ namespace SqlModule
             SqlCommand deletecmd = new SqlCommand("DELETE FROM tblFEBLinkage WHERE FEBID = " + febid, con);
             return deletecmd;
         }
+        public SqlCommand deleteFEB_Linkage(int febid, int fmeaid)
+        {
+            if (con.State == ConnectionState.Closed) con.Open();
+            SqlCommand deletecmd = new SqlCommand("DELETE FROM tblFEBLinkage WHERE FEBID = " + febid + " AND FMEAID = @FMEAID", con);
+            deletecmd.Parameters.Add("@FMEAID", SqlDbType.Int).Value = fmeaid;
+            return deletecmd;
+        }
         public SqlCommand deleteMasterFEB(int febid)
         {
             if (con.State == ConnectionState.Closed) con.Open();
@@ -347,11 +354,12 @@ namespace SqlModule
             readDtls = cmd.ExecuteReader();
             return readDtls;
         }
-        // Delete all current session notes
-        public SqlCommand DeleteCurrentSession()
+        // Delete the current session notes of one FMEA
+        public SqlCommand DeleteCurrentSession(int fmeaid)
         {
             if (con.State == ConnectionState.Closed) con.Open();
-            SqlCommand deletecmd = new SqlCommand("Delete from tblCurrentSessionNotes", con);
+            SqlCommand deletecmd = new SqlCommand("Delete from tblCurrentSessionNotes where FMEAID = @FMEAID", con);
+            deletecmd.Parameters.Add("@FMEAID", SqlDbType.Int).Value = fmeaid;
             return deletecmd;
         }
         //Reading the lock
