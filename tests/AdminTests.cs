@@ -415,5 +415,20 @@ namespace FMEA.Tests
             (guideline ? data.deleteGuidelineDocs(Convert.ToInt32(docs.Rows[0].Tag), "present.txt") : data.deleteTemplate(Convert.ToInt32(docs.Rows[0].Tag), "present.txt")).ExecuteNonQuery();
             data.CloseConnection();
         }
+
+        [Fact]
+        public void PurgeOnAccessDbKeepsTheChosenDayWhateverTimeThePickerHolds()
+        {
+            dynamic data = Data("AccessDB");
+            foreach (DateTime when in new[] { new DateTime(2005, 1, 31, 23, 0, 0), new DateTime(2005, 2, 1, 8, 0, 0) })
+                data.insertAuditTrailDetails(1, 0, when.ToString(), 0).ExecuteNonQuery();
+            var f = Admin("AccessDB", 4);
+            Get<DateTimePicker>(f, "dtpPurgeDate").Value = new DateTime(2005, 2, 1, 12, 0, 0); // picked on a day, the time of day kept
+            Assert.Equal(new[] { "Audit Trail data before " + new DateTime(2005, 2, 1).ToShortDateString() + " deleted." }, Click(f, "btn_deleteaudittrail_Click"));
+            var left = new DataTable();
+            left.Load(data.readATMemberVisitHistory(1, new DateTime(2005, 1, 1), new DateTime(2006, 1, 1)));
+            data.CloseConnection();
+            Assert.Equal(new[] { new DateTime(2005, 2, 1, 8, 0, 0) }, left.Rows.Cast<DataRow>().Select(r => Convert.ToDateTime(r["AuditDate"])));
+        }
     }
 }

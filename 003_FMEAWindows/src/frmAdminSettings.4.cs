@@ -461,7 +461,7 @@ namespace FMEAWindows
             DateTime date = dtpPurgeDate.Value;
             if (Properties.Settings.Default.Database == "AccessDB")
             {
-                OleDbCommand cmd = con.deleteAuditTrail(date);
+                OleDbCommand cmd = con.deleteAuditTrail(date.Date);
                 cmd.ExecuteNonQuery();
             }
             else if (Properties.Settings.Default.Database == "SqlDB")
