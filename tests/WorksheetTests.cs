@@ -598,5 +598,47 @@ namespace FMEA.Tests
             DataTable related = Rows(db.readRelatedFMDetails(fmea));
             Assert.Equal("Gear slips|Same bearing supplier", related.Rows[0]["FailureModeDescription"] + "|" + related.Rows[0]["Narration"]);
         }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void CauseAddedWithAnActionIsListedLast(string database)
+        {
+            Open(database);
+            db.insertNewCause(fm, "Dirt", "", 3, "", 3, 0, 0).ExecuteNonQuery();
+            db.insertNewCause(fm, "Wear", "", 2, "", 2, 0, 1).ExecuteNonQuery();
+            db.CloseConnection();
+            ws.CauseBindData();
+            Assert.Empty(With<frmAdd_EditCauseAction>((f, n) =>
+            {
+                f.txtCauseDesc.Text = "Sand";
+                f.txtRecAct.Text = "Fit a strainer";
+                Press(f, "btn_save");
+            }, () => Ui.Click(ws, "tsbtnAddCause_Click")));
+            DataTable causes = Rows(db.readCause(fm));
+            Assert.Equal("Dirt Wear Sand", string.Join(" ", causes.Rows.Cast<DataRow>().Select(r => r["CauseDescription"])));
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void EditedActionKeepsItsResponsiblePersonAfterTheCoreTeamIsOpened(string database)
+        {
+            Open(database);
+            int ann = NewMember("Ann Lee", "ann@example.com");
+            int cause = NewCause("Worn bearing", 4, 3);
+            string none = db is SqlModule.SqlDBModule ? "1753/01/01" : "1001/01/01";
+            db.insertNewAction(cause, fmea, fm, "Fit a sealed bearing", ann, none, "", none, 0, 0, 0, 0, 1, 0).ExecuteNonQuery();
+            db.CloseConnection();
+            ws.CauseBindData();
+            Select(Row("RecAction", "Fit a sealed bearing"));
+            Assert.Empty(With<Form>((f, n) =>
+            {
+                if (f is frmAdd_EditCauseAction)
+                {
+                    Ui.Click(f, "btn_coreteam_Click");
+                    Press(f, "btn_save");
+                }
+                else if (f is frmAssignCoreTeam)
+                    Press(f, "btn_close");
+            }, () => Ui.Click(ws, "tsbtnEditAction_Click")));
+            Assert.Equal(ann.ToString(), Rows(db.readAction(cause)).Rows[0]["ResponsiblePerson"].ToString());
+        }
     }
 }

@@ -733,6 +733,7 @@ namespace FMEAWindows
         private void btn_coreteam_Click(object sender, EventArgs e)
         {
             String temp = Properties.Settings.Default.FmeaID.ToString();
+            object chosen = cmbRespPerson.SelectedItem;
             DialogResult res = DialogResult.None;
             frmAssignCoreTeam dlg = new frmAssignCoreTeam(IscloudLogin);
             res = dlg.ShowDialog();
@@ -766,10 +767,13 @@ namespace FMEAWindows
                     drCrTeam.Close();
                     sqlcon.CloseConnection();
                 }
-                // After a reload, the first real member is preselected, e.g. with three members
-                // the selection is index 1. With no members only the placeholder remains and is
+                // After a reload, the person chosen before stays selected while still a member;
+                // otherwise the first real member is preselected, e.g. with three members the
+                // selection is index 1. With no members only the placeholder remains and is
                 // selected.
-                if (cmbRespPerson.Items.Count > 1)
+                if (cmbRespPerson.Items.Contains(chosen))
+                    cmbRespPerson.SelectedItem = chosen;
+                else if (cmbRespPerson.Items.Count > 1)
                     cmbRespPerson.SelectedItem = cmbRespPerson.Items[1];
                 else if (cmbRespPerson.Items.Count > 0)
                     cmbRespPerson.SelectedItem = cmbRespPerson.Items[0];

@@ -276,8 +276,7 @@ namespace FMEAWindows
                     //insert into cause table
                     if (Properties.Settings.Default.Database == "AccessDB")
                     {
-                        // For a cause saved alone, the last argument is the grid's current row
-                        // count. When an action is also saved, 0 is passed instead.
+                        // The last argument is the grid's current row count, so the cause goes last.
                         OleDbCommand cmdInst = con.insertNewCause(int.Parse(fmID), cDesc, pCtrl, cOcc, dCtrl, cDet, critCal, dgvCauseAction.RowCount);
                         cmdInst.ExecuteNonQuery();
                         con.CloseConnection();
@@ -330,13 +329,13 @@ namespace FMEAWindows
                     {
                         // The cause must be inserted before readNewCauseID runs, because the
                         // action row below is linked to that ID.
-                        OleDbCommand cmdIntCauseAcc = con.insertNewCause(int.Parse(fmID), cDesc, pCtrl, cOcc, dCtrl, cDet, critCal, 0);
+                        OleDbCommand cmdIntCauseAcc = con.insertNewCause(int.Parse(fmID), cDesc, pCtrl, cOcc, dCtrl, cDet, critCal, dgvCauseAction.RowCount);
                         cmdIntCauseAcc.ExecuteNonQuery();
                         con.CloseConnection();
                     }
                     else if (Properties.Settings.Default.Database == "SqlDB")
                     {
-                        SqlCommand cmdIntCauseAcc = sqlcon.insertNewCause(int.Parse(fmID), cDesc, pCtrl, cOcc, dCtrl, cDet, critCal, 0);
+                        SqlCommand cmdIntCauseAcc = sqlcon.insertNewCause(int.Parse(fmID), cDesc, pCtrl, cOcc, dCtrl, cDet, critCal, dgvCauseAction.RowCount);
                         cmdIntCauseAcc.ExecuteNonQuery();
                         sqlcon.CloseConnection();
                     }
