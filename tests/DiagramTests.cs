@@ -530,5 +530,129 @@ namespace FMEA.Tests
             Assert.Equal("Safe", trip.Text);
             eta.Dispose();
         }
+
+        /// <summary>An editor of stored documents: its lock type, a new unsaved one, how its name is typed (fault and
+        /// event trees ask for it on Save), a stored one opened by name as the home page does, and its Save handler.</summary>
+        class Tool
+        {
+            public int Type;
+            public string Save;
+            public Func<Form> Blank;
+            public Action<Form, string> Name = (f, name) => { };
+            public Func<string, Form> Open;
+        }
+
+        static List<Tool> Tools(string database)
+        {
+            Set("Database", database);
+            Set("UserID", 1);
+            Set("DemoMode", false);
+            Set("flag", false);
+            object db = Db(database);
+            Func<Form, string, object, Form> show = (f, name, id) =>
+            {
+                Set("cnt", name == null ? 2 : 1);
+                if (name != null) frmPFC.PFC_name = frmControlPlan.controlplan_num = frmPDiagram.pdiagramname = name;
+                f.Tag = id;
+                f.Show();
+                Application.DoEvents();
+                return f;
+            };
+            return new List<Tool>
+            {
+                new Tool { Type = 3, Save = "btn_SaveCP_Click", Blank = () => show(new frmControlPlan(false), null, null),
+                    Name = (f, name) => { var g = Ui.Field<FlexCell.Grid>(f, "grid_controlplan"); g.Cell(3, 2).Text = "1"; g.Cell(5, 3).Text = name; g.Cell(7, 3).Text = "P-2"; },
+                    Open = name => show(new frmControlPlan(false), name, Call(db, "getCPID", name)) },
+                new Tool { Type = 4, Save = "btn_SavePFC_Click", Blank = () => show(new frmPFC(false), null, null),
+                    Name = (f, name) => Ui.Field<TextBox>(f, "txt_PFCName").Text = name,
+                    Open = name => show(new frmPFC(false), name, Call(db, "getPFID", name)) },
+                new Tool { Type = 5, Save = "btn_SavePDiagram_Click", Blank = () => show(new frmPDiagram(false), null, null),
+                    Name = (f, name) => { Ui.Field<TextBox>(f, "txt_pdiagramname").Text = name; Ui.Field<ComboBox>(f, "cb_priviledge").SelectedIndex = 0; },
+                    Open = name => show(new frmPDiagram(false), name, Call(db, "getPID", name)) },
+                new Tool { Type = 2, Save = "btn_SaveETA_Click", Blank = () => show(new frmETA(false), null, null),
+                    Open = name => Open<frmETA>(name, (int)Call(db, "Read_FEBMaster", name, 2)) },
+                new Tool { Type = 1, Save = "btn_SaveFTA_Click", Blank = () => { Diagram d; return FaultTree(out d); },
+                    Open = name => Open<frmFTA>(name, (int)Call(db, "Read_FEBMaster", name, 1)) },
+            };
+        }
+
+        /// <summary>A new document of the tool saved under the name (it holds the document's lock).</summary>
+        static Form Saved(Tool tool, string name)
+        {
+            Form f = tool.Blank();
+            tool.Name(f, name);
+            Run(() => Ui.Click(f, tool.Save), Caption(name));
+            return f;
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void SaveAndCloseOfADocumentOpenedReadOnlyKeepsTheEditorsLock(string database)
+        {
+            object db = Db(database);
+            foreach (Tool tool in Tools(database).Where(t => t.Type != 1))
+            {
+                string name = "Held " + tool.Type + " " + database;
+                Form mine = Saved(tool, name), other = null;
+                Assert.Contains("is being edited by", Run(() => other = tool.Open(name)).Single());
+                Assert.Contains("being edited by", Run(() => Ui.Click(other, "btn_SaveandClose_Click")).Single());
+                Assert.False(other.IsDisposed, tool.Save);
+                Assert.True(Locked(db, tool.Type, Convert.ToInt32(mine.Tag)), tool.Save);
+                Run(() => other.Close(), null, DialogResult.No);
+                Run(() => mine.Close(), null, DialogResult.No);
+            }
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void SaveAsOfADocumentOpenedReadOnlyGivesACopyItsUserEditsAndReleases(string database)
+        {
+            object db = Db(database);
+            foreach (Tool tool in Tools(database))
+            {
+                string name = "Shared " + tool.Type + " " + database;
+                Form mine = Saved(tool, name), other = null;
+                Run(() => other = tool.Open(name));
+                Run(() => Ui.Click(other, "btn_SaveAs_Click"), Caption(name + " copy"));
+                int copy = Convert.ToInt32(other.Tag);
+                Assert.True(Locked(db, tool.Type, copy), tool.Save);
+                Assert.DoesNotContain(Run(() => Ui.Click(other, tool.Save)), m => m.Contains("being edited by"));
+                Run(() => other.Close(), null, DialogResult.No);
+                Assert.True(other.IsDisposed, tool.Save);
+                Assert.False(Locked(db, tool.Type, copy), tool.Save);
+                Assert.True(Locked(db, tool.Type, Convert.ToInt32(mine.Tag)), tool.Save);
+                Run(() => mine.Close(), null, DialogResult.No);
+            }
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void SaveAndCloseRefusedForTheNameKeepsTheLockTillTheEditorCloses(string database)
+        {
+            object db = Db(database);
+            foreach (Tool tool in Tools(database).Where(t => t.Type == 4 || t.Type == 5))
+            {
+                // A new document: refused without a name, then named and saved, then closed.
+                Form f = tool.Blank();
+                Assert.Contains("Mandatory", Run(() => Ui.Click(f, "btn_SaveandClose_Click")).Single());
+                tool.Name(f, "Named late " + tool.Type + " " + database);
+                Run(() => Ui.Click(f, tool.Save));
+                int id = Convert.ToInt32(f.Tag);
+                Assert.True(Locked(db, tool.Type, id), tool.Save);
+                Run(() => f.Close(), null, DialogResult.No);
+                Assert.True(f.IsDisposed, tool.Save);
+                Assert.False(Locked(db, tool.Type, id), tool.Save);
+
+                // A stored one: refused with its name cleared, it stays open and locked.
+                string name = "Renamed " + tool.Type + " " + database;
+                f = Saved(tool, name);
+                id = Convert.ToInt32(f.Tag);
+                tool.Name(f, "");
+                Assert.Contains("Mandatory", Run(() => Ui.Click(f, "btn_SaveandClose_Click")).Single());
+                Assert.False(f.IsDisposed, tool.Save);
+                Assert.True(Locked(db, tool.Type, id), tool.Save);
+                tool.Name(f, name);
+                Run(() => Ui.Click(f, tool.Save));
+                Run(() => f.Close(), null, DialogResult.No);
+                Assert.False(Locked(db, tool.Type, id), tool.Save);
+            }
+        }
     }
 }

@@ -1106,6 +1106,7 @@ namespace FMEAWindows
                         if (lockedCP)
                         {
                             MessageBox.Show(message, "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            flagsaveandclose = true;
                             return;
                         }
                         // With "Owner can edit", only the owner stored with the plan may save.
@@ -2174,6 +2175,8 @@ namespace FMEAWindows
                             cmd.ExecuteNonQuery();
                             sqlcon.CloseConnection();
                         }
+                        flagclosed = false;
+                        lockedCP = false;
                     }
                 }
 

@@ -501,6 +501,7 @@ namespace FMEAWindows
                 if (lockedETA == true)
                 {
                     MessageBox.Show(this.message, "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    flagsaveandclose = true;
                 }
                 else
                 {
@@ -777,6 +778,8 @@ namespace FMEAWindows
                         updateLockStatus.ExecuteNonQuery();
                         sqlcon.CloseConnection();
                     }
+                    flagclosed = false;
+                    lockedETA = false;
                 }
             }
         }

@@ -2870,6 +2870,8 @@ namespace FMEAWindows
                     lock_cmd1.ExecuteNonQuery();
                     sqlcon.CloseConnection();
             }
+            flagclosed = false;
+            lockedFTA = false;
             
         }
         }

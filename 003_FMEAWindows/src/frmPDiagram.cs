@@ -1184,6 +1184,7 @@ namespace FMEAWindows
 					{
 						this.Cursor = Cursors.Default;
 						MessageBox.Show(message, "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						flagsaveandclose = true;
 						return;
 					}
 					// A non-owner is stopped only when the stored privilege is also 0.
@@ -1837,26 +1838,8 @@ namespace FMEAWindows
 		}
 		private void btn_SaveandClose_Click(object sender, System.EventArgs e)
 		{
-			// Drops the lock before saving and again after. Setting flagclosed stops FormClosing
-			// from asking again, and flags suppresses the success message.
-			if (flagclosed == false && opennewflag)
-			{
-				int process = 5;//pdiag
-				int pdiagid = Convert.ToInt32(this.Tag.ToString());
-				if (Settings.Default.Database == "AccessDB")
-				{
-					OleDbCommand cmd = con.deletelock(pdiagid, process);
-					cmd.ExecuteNonQuery();
-					con.CloseConnection();
-				}
-				else if (Settings.Default.Database == "SqlDB")
-				{
-					SqlCommand cmd = sqlcon.deletelock(pdiagid, process);
-					cmd.ExecuteNonQuery();
-					sqlcon.CloseConnection();
-				}
-			}
-			flagclosed = true;
+			// Drops the lock after a save that went through. Setting flagclosed then stops
+			// FormClosing from asking again, and flags suppresses the success message.
 			flags = true;
 			btn_SavePDiagram_Click(sender, e);
 			if (flagsaveandclose == false && opennewflag)
@@ -1876,10 +1859,13 @@ namespace FMEAWindows
 					sqlcon.CloseConnection();
 				}
 			}
-			// A true flagsaveandclose means Save stopped early, so the form stays open and the
-			// flag is cleared for the next try.
+			// A true flagsaveandclose means Save stopped early, so the form stays open with its
+			// lock and the flag is cleared for the next try.
 			if (flagsaveandclose == false)
+			{
+				flagclosed = true;
 				Close();
+			}
 			flagsaveandclose = false;
 		}
 
@@ -2057,6 +2043,8 @@ namespace FMEAWindows
 					cmd.ExecuteNonQuery();
 					sqlcon.CloseConnection();
 				}
+				flagclosed = false;
+				lockedpdiag = false;
 			}
 		}
 

@@ -902,6 +902,7 @@ namespace FMEAWindows
                         if (lockedpfc)
                         {
                             MessageBox.Show(message, "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            flagsaveandclose = true;
                             return;
                         }
                         // The owner check runs only while the combo says "Owner can edit". It
@@ -1088,35 +1089,13 @@ namespace FMEAWindows
         private void btn_SaveandClose_Click(object sender, EventArgs e)
         {
 
-            // openewflag is true only once a chart has been loaded or saved, so Tag holds its id
-            // here. flagclosed false means this form holds the lock, which is released before
-            // saving.
-            if (!flagclosed && openewflag)
-            {
-                int typeid = 4;
-                int toolid = Convert.ToInt32(this.Tag.ToString());
-                if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
-                {
-                    OleDbCommand Cmd = con.deletelock(toolid, typeid);
-                    Cmd.ExecuteNonQuery();
-                    con.CloseConnection();
-                }
-                else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
-                {
-                    SqlCommand Cmd = sqlcon.deletelock(toolid, typeid);
-                    Cmd.ExecuteNonQuery();
-                    sqlcon.CloseConnection();
-                }
-            }
-            // flagclosed stops frmPFC_FormClosing from prompting again, and flags silences the
-            // "saved" message.
-            flagclosed = true;
+            // flags silences the "saved" message.
             flags = true;
             btn_SavePFC_Click(sender, e);
 
-            // Repeats the lock release after saving, because a chart saved for the first time by
-            // the call above has just been given a lock and openewflag. This is skipped when the
-            // save was refused.
+            // The lock is released after saving; a chart saved for the first time by the call
+            // above has just been given a lock and openewflag. This is skipped when the save was
+            // refused.
             if (!flagsaveandclose && openewflag)
             {
                 int typeid = 4;
@@ -1134,10 +1113,13 @@ namespace FMEAWindows
                     sqlcon.CloseConnection();
                 }
             }
-            // A refused save keeps the form open; the flag is reset so the next attempt starts
-            // clean.
+            // A refused save keeps the form open with its lock; the flag is reset so the next
+            // attempt starts clean. flagclosed stops frmPFC_FormClosing from prompting again.
             if (!flagsaveandclose)
+            {
+                flagclosed = true;
                 Close();
+            }
             flagsaveandclose = false;
         }
 
@@ -1904,6 +1886,8 @@ namespace FMEAWindows
                         SqlCommand newCmd = sqlcon.InsertLockentry(maxid, typeid, FMEAWindows.Properties.Settings.Default.UserID, Todaydt.ToString(), user);
                         newCmd.ExecuteNonQuery();
                     }
+                    flagclosed = false;
+                    lockedpfc = false;
                 }
             }
         }
