@@ -575,5 +575,90 @@ namespace FMEA.Tests
             Assert.Equal("Hold parts", shown.Nodes[1].Nodes[0].Text);
             Assert.Contains(Enumerable.Range(1, flow.Rows - 1), r => flow.Cell(r, 2).Text == "Blade wear");
         }
+
+        /// <summary>The user names under which the FMEA's edit lock is held (one row per lock).</summary>
+        List<string> Holders(int id)
+        {
+            List<string> names = new List<string>();
+            dynamic r = db.Read_Alllock(0, id);
+            while (r.Read())
+                if (r["ToolID"].ToString() == id.ToString()) names.Add(r["ToolUserName"].ToString());
+            r.Close();
+            db.CloseConnection();
+            return names;
+        }
+
+        /// <summary>Opens a listed FMEA again from the home page.</summary>
+        frmFMEATree Reopen(string number, int id)
+        {
+            DataGridView grid = Ui.Field<DataGridView>(home, "dgvFMEA");
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["FmeaNo"].Value.ToString() == number).Cells["FmeaNo"];
+            Activate(main);
+            Assert.Empty(Click(home, "rbtn_openeditfmea_Click"));
+            return main.MdiChildren.OfType<frmFMEATree>().Single(f => f.Tag.ToString() == id.ToString());
+        }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void TreeAndEffectsAndCausesOpenedReadOnlyLeaveTheEditorsLock(string database)
+        {
+            string number = "T-60" + database;
+            frmFMEATree tree = Open(database, "Design FMEA", number, "Housing");
+            int id = int.Parse(tree.Tag.ToString());
+            Assert.Empty(Click(tree, "btn_closeFMEA_Click"));
+            // Another user, A, edits the FMEA: it opens read-only here.
+            db.InsertLockentry(id, 0, (int)Settings["UserID"], DateTime.Now.ToString(), "A").ExecuteNonQuery();
+            db.CloseConnection();
+            tree = Reopen(number, id);
+            Assert.StartsWith("Read only - FMEA being edited by", tree.message);
+            Assert.Empty(Click(tree, "btn_closeFMEA_Click"));
+            Assert.Equal(new[] { "A" }, Holders(id));
+
+            tree = Reopen(number, id);
+            Tree(tree).SelectedNode = Tree(tree).Nodes[1].Nodes[0].Nodes[0].Nodes[0].Nodes[0];
+            Assert.Empty(Click(tree, "tsbtnExplore_Click"));
+            Assert.True(Settles(main));
+            frmEffect_Cause effects = main.MdiChildren.OfType<frmEffect_Cause>().Single();
+            effects.removemasterentry(); // what its handlers run on a failure
+            Assert.Equal(new[] { "A" }, Holders(id));
+            Assert.Empty(Click(effects, "btn_back_Click"));
+            Assert.True(Settles(main));
+            Assert.StartsWith("Read only - FMEA being edited by", main.MdiChildren.OfType<frmFMEATree>().Single().message);
+            Assert.Equal(new[] { "A" }, Holders(id));
+        }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void EffectsAndCausesAskedOnAnItemFunctionOrRequirementKeepTheEditLock(string database)
+        {
+            frmFMEATree tree = Open(database, "Design FMEA", "T-61" + database, "Housing");
+            int id = int.Parse(tree.Tag.ToString());
+            TreeNode item = Tree(tree).Nodes[1];
+            foreach (TreeNode node in new[] { item, item.Nodes[0], item.Nodes[0].Nodes[0] })
+            {
+                Tree(tree).SelectedNode = node;
+                Click(tree, "tsbtnExplore_Click"); // a double-click on the tree runs the same
+                Assert.False(tree.IsDisposed);
+                Assert.Single(Holders(id));
+            }
+        }
+
+        [Theory]
+        [InlineData("AccessDB")]
+        [InlineData("SqlDB")]
+        public void AnotherTreeClosedAfterEffectsAndCausesReleasesItsLock(string database)
+        {
+            frmFMEATree first = Open(database, "Design FMEA", "T-62" + database, "Housing");
+            frmFMEATree second = Open(database, "Design FMEA", "T-63" + database, "Rotor");
+            int id = int.Parse(second.Tag.ToString());
+            Tree(first).SelectedNode = Tree(first).Nodes[1].Nodes[0].Nodes[0].Nodes[0].Nodes[0];
+            Assert.Empty(Click(first, "tsbtnExplore_Click"));
+            Assert.True(Settles(main));
+            Assert.Empty(Click(second, "btn_closeFMEA_Click"));
+            Assert.Empty(Holders(id));
+            Assert.StartsWith("You have an Edit Privilege", Reopen("T-63" + database, id).message);
+        }
     }
 }

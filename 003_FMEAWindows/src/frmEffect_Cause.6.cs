@@ -23,6 +23,9 @@ namespace FMEAWindows
 
         public void removemasterentry()
         {
+            // Read only: the lock is the editor's.
+            if (Settings.Default.chkvieworeditclick)
+                return;
             var veff = 0;
             // Tag must hold an integer string. A null Tag throws here, before any database call.
             var num = Convert.ToInt32(Tag.ToString());

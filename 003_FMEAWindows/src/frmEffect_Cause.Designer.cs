@@ -229,6 +229,9 @@ namespace FMEAWindows
         {
             if (!backclick)
                 Settings.Default.FmeaID = "";
+            // Read only: the lock is the editor's.
+            if (Settings.Default.chkvieworeditclick)
+                return;
             int codeflag = 0;
             int s = Convert.ToInt32(this.Tag.ToString());
 

@@ -663,12 +663,15 @@ namespace FMEAWindows
         {
             try
             {
-                // The lock is released only when the Nodelete setting is false. Lock type 0 is the
-                // kind removed on close.
+                // The lock is released only when the Nodelete setting is false, and only by a tree
+                // that was not opened read-only (the lock there is its editor's). Lock type 0 is
+                // the kind removed on close.
                 if (Properties.Settings.Default.Nodelete == false)
                 {
                     int locktype = 0;
                     int fmeaid = Convert.ToInt32(this.Tag.ToString());
+                if (!message.Contains("Read only"))
+                {
                 if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
                 {
                     OleDbCommand deletelock = con.deletelock(fmeaid,locktype);
@@ -679,10 +682,14 @@ namespace FMEAWindows
                     SqlCommand deletelock = sqlcon.deletelock(fmeaid,locktype);
                     deletelock.ExecuteNonQuery();
                 }
+                }
                 // Clearing FmeaID means later code that reads this setting no longer sees this
                 // FMEA as open.
                 Properties.Settings.Default.FmeaID = "";
                 }
+                // Nodelete was set for this tree's way to effects and causes only; another tree
+                // closed later releases its own lock.
+                Properties.Settings.Default.Nodelete = false;
 
                 string fmeanotes = "";
                 string currentdt = "";

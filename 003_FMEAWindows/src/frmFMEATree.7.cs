@@ -257,8 +257,8 @@ namespace FMEAWindows
 			try
 			{
 				// Selection must be depth five, a child of a failure-mode node; depths one to four
-				// throw NullReferenceException here, and no selection throws too. The catch runs
-				// removemasterentry silently, with no message.
+				// throw NullReferenceException here, and no selection throws too. The catch opens
+				// nothing, with no message, and leaves the edit lock to the open tree.
 				if(tvFMEA.SelectedNode.Parent.Parent.Parent.Parent.Parent == null)
 				{
                     MDIFmea.tslblStatus.Text = "";
@@ -363,7 +363,6 @@ namespace FMEAWindows
 			}
 			catch(Exception )
 			{
-				removemasterentry();
 			}
 		}
 
