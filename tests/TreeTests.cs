@@ -779,7 +779,7 @@ namespace FMEA.Tests
         [InlineData("SqlDB")]
         public void TreeAndEffectsAndCausesOpenedReadOnlyLeaveTheEditorsLock(string database)
         {
-            string number = "T-60" + database;
+            string number = "T-70" + database;
             frmFMEATree tree = Open(database, "Design FMEA", number, "Housing");
             int id = int.Parse(tree.Tag.ToString());
             Assert.Empty(Click(tree, "btn_closeFMEA_Click"));
@@ -809,7 +809,7 @@ namespace FMEA.Tests
         [InlineData("SqlDB")]
         public void EffectsAndCausesAskedOnAnItemFunctionOrRequirementKeepTheEditLock(string database)
         {
-            frmFMEATree tree = Open(database, "Design FMEA", "T-61" + database, "Housing");
+            frmFMEATree tree = Open(database, "Design FMEA", "T-71" + database, "Housing");
             int id = int.Parse(tree.Tag.ToString());
             TreeNode item = Tree(tree).Nodes[1];
             foreach (TreeNode node in new[] { item, item.Nodes[0], item.Nodes[0].Nodes[0] })
@@ -826,15 +826,15 @@ namespace FMEA.Tests
         [InlineData("SqlDB")]
         public void AnotherTreeClosedAfterEffectsAndCausesReleasesItsLock(string database)
         {
-            frmFMEATree first = Open(database, "Design FMEA", "T-62" + database, "Housing");
-            frmFMEATree second = Open(database, "Design FMEA", "T-63" + database, "Rotor");
+            frmFMEATree first = Open(database, "Design FMEA", "T-72" + database, "Housing");
+            frmFMEATree second = Open(database, "Design FMEA", "T-73" + database, "Rotor");
             int id = int.Parse(second.Tag.ToString());
             Tree(first).SelectedNode = Tree(first).Nodes[1].Nodes[0].Nodes[0].Nodes[0].Nodes[0];
             Assert.Empty(Click(first, "tsbtnExplore_Click"));
             Assert.True(Settles(main));
             Assert.Empty(Click(second, "btn_closeFMEA_Click"));
             Assert.Empty(Holders(id));
-            Assert.StartsWith("You have an Edit Privilege", Reopen("T-63" + database, id).message);
+            Assert.StartsWith("You have an Edit Privilege", Reopen("T-73" + database, id).message);
         }
     }
 }
