@@ -530,5 +530,84 @@ namespace FMEA.Tests
             Assert.Equal("Safe", trip.Text);
             eta.Dispose();
         }
+
+        /// <summary>A new fault tree: an OR gate over AND gates, each over two primary events of the probabilities given.</summary>
+        static frmFTA OrOfAnds(out Diagram d, params string[] probabilities)
+        {
+            Set("cnt", 2);
+            var fta = new frmFTA(false);
+            fta.Show();
+            var view = Ui.Field<DiagramView>(fta, "diagramView1");
+            d = Ui.Field<Diagram>(fta, "diagram1");
+            Ui.Click(fta, "btn_orgate_Click");
+            Mouse(view, new PointF(60, 20), new PointF(60, 20));
+            ShapeNode top = Node(d, "Output Event");
+            for (int g = 1; g <= probabilities.Length / 2; g++)
+            {
+                Mouse(view, Mid(top), Mid(top));
+                Ui.Click(fta, "insertANDGateToolStripMenuItem_Click");
+                ShapeNode andBox = Node(d, "Output Event", g);
+                Ui.Click(fta, "insertPrimaryBasicEventToolStripMenuItem_Click");
+                andBox.Selected = true;
+                Ui.Click(fta, "insertPrimaryBasicEventToolStripMenuItem_Click");
+            }
+            for (int i = 0; i < probabilities.Length; i++)
+            {
+                DoubleClick(view, Node(d, "Output Event1", i).OutgoingLinks[0].Destination);
+                var prop = Ui.OpenForms().OfType<frmPropertyForm>().Single();
+                Ui.Field<TextBox>(prop, "txt_probability").Text = probabilities[i];
+                Ui.Field<Button>(prop, "btn_ok").PerformClick();
+            }
+            return fta;
+        }
+
+        [Fact]
+        public void FaultTreeReportGivesAnOrOfGatesAsCalculateDoes()
+        {
+            // 1 - (1 - 0.1 * 0.2)(1 - 0.3 * 0.4), and an OR over one AND gate is that gate's value.
+            foreach (var tree in new[] { Tuple.Create(new[] { "0.1", "0.2", "0.3", "0.4" }, "0.1376"), Tuple.Create(new[] { "0.1", "0.2" }, "0.02") })
+            {
+                Diagram d;
+                frmFTA fta = OrOfAnds(out d, tree.Item1);
+                List<string> said = Calculate(fta, Node(d, "Output Event"));
+                var lines = new List<string>();
+                Run(() => Ui.Click(fta, "btn_ExporttoExcel_Click"), Report(lines, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fta-or.pdf")));
+                fta.Dispose();
+                Assert.Equal(new[] { "probability of a fault tree upto selected node is  " + tree.Item2.PadRight(10, '0') + "." }, said);
+                Assert.Contains("1 |  | " + tree.Item2, lines);
+            }
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void PDiagramReportWithAPictureHasFootersOnEveryPageAndItsPreparer(string database)
+        {
+            Set("Database", database);
+            var s = (ApplicationSettingsBase)typeof(frmFTA).Assembly.GetType("FMEAWindows.Properties.Settings").GetProperty("Default").GetValue(null);
+            object name = s["DisplayName"];
+            Set("DisplayName", "Pia Drawer");
+            object db = Db(database);
+            ((dynamic)Call(db, "updateReportDetails", "PD-DOC-9", "Rev B", "2025-01-02", "P-Diagram")).ExecuteNonQuery();
+            var lines = new List<string>();
+            try
+            {
+                Set("cnt", 2);
+                var pd = new frmPDiagram(false);
+                pd.Show();
+                Ui.Field<TextBox>(pd, "txt_pdiagramname").Text = "Rig " + database;
+                Run(() => Ui.Click(pd, "btn_browsefile_Click"), SaveAs(Logo()));
+                Run(() => Ui.Click(pd, "btn_report_Click"), Report(lines, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pdiagram.pdf")));
+                pd.Dispose();
+            }
+            finally
+            {
+                ((dynamic)Call(db, "updateReportDetails", "", "", "", "P-Diagram")).ExecuteNonQuery();
+                Call(db, "CloseConnection");
+                Set("DisplayName", name);
+            }
+            Assert.Contains("Pia Drawer", string.Join("\n", lines));
+            string[] pages = string.Join("\n", lines).Split(new[] { "---------- page break ----------" }, StringSplitOptions.None);
+            Assert.Equal(2, pages.Length);
+            Assert.All(pages, p => Assert.Equal(2, p.Split(new[] { "PD-DOC-9" }, StringSplitOptions.None).Length));
+        }
     }
 }

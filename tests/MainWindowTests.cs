@@ -562,5 +562,117 @@ namespace FMEA.Tests
             Assert.Equal(new[] { "You do not have suffient privileges to delete 'FT eve'." }, Drive(() => Ui.Click(home, "deletedfta_Click")));
             Assert.Contains("FT eve", Col(ftas, "toolname"));
         }
+
+        /// <summary>An FMEA whose first failure mode has a rated effect and one cause, and whose second has no effect, two
+        /// causes and two actions on the first; the actions are for the given responsible member.</summary>
+        static int BareSecondMode(object db, string no, int responsible)
+        {
+            int f = Fmea(db, no);
+            Call(db, "insertNewItem", f, "Gearbox", 1, "10");
+            Call(db, "insertNewFunc", (int)Call(db, "readNewItemID"), "Carry torque", 1);
+            Call(db, "insertNewReq", (int)Call(db, "readNewFuncID"), "50 Nm", 1);
+            int req = (int)Call(db, "readNewReqID");
+            Call(db, "insertNewFM", req, "Seal leaks", 1, "");
+            int rated = (int)Call(db, "readNewFMID");
+            Call(db, "insertNewEffect", rated, "Oil on floor", 7, 1);
+            Call(db, "insertNewCause", rated, "Hard seal", "Spec", 3, "Leak test", 2, 42, 1);
+            Call(db, "insertNewAction", (int)Call(db, "readNewCauID"), f, rated, "Check seal", responsible, "2025/03/01", "Checked", "2025/04/01", 0, 0, 0, 0, 0, 1);
+            Call(db, "insertNewFM", req, "Shaft breaks", 2, "");
+            int bare = (int)Call(db, "readNewFMID");
+            Call(db, "insertNewCause", bare, "Overload", "Limiter", 2, "Torque test", 3, 0, 1);
+            int cause = (int)Call(db, "readNewCauID");
+            Call(db, "insertNewCause", bare, "Fatigue", "Life rating", 2, "Life test", 3, 0, 2);
+            Call(db, "insertNewAction", cause, f, bare, "Fit limiter", responsible, "2025/03/01", "Fitted", "2025/04/01", 0, 0, 0, 0, 0, 1);
+            Call(db, "insertNewAction", cause, f, bare, "Add alarm", responsible, "2025/03/01", "Added", "2025/04/01", 0, 0, 0, 0, 0, 2);
+            return f;
+        }
+
+        static string ViewerText(Form f) { return ((frmstimulsoftReport)f).stiViewerControl1.Controls.OfType<TextBox>().Single().Text; }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void SpreadsheetViewRepeatsNoEffectOfAnEarlierFailureMode(string database)
+        {
+            Set("Database", database);
+            object db = Db();
+            int id = BareSecondMode(db, "PE-" + database, 0);
+            frmHomePage home = Home(Login());
+            Pick(Field<DataGridView>(home, "dgvFMEA"), "dgv_FmeaID", id);
+            var reports = new List<string>();
+            Action<Form> read = f => { reports.Add(ViewerText(f)); f.Close(); };
+            Drive(() => Ui.Click(home, "btnA3_Click"), read);
+            Drive(() => Ui.Click(home, "btnA4_Click"), read);
+            Assert.Equal(2, reports.Count);
+            foreach (string text in reports)
+            {
+                Assert.Contains("Add alarm", text);
+                Assert.Equal(2, text.Split(new[] { "Oil on floor" }, StringSplitOptions.None).Length);
+            }
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void ExcelExportKeepsCausesWithoutEffectsAndNamesTheResponsible(string database)
+        {
+            Set("Database", database);
+            object db = Db();
+            int rita = NewUser(db, "rresp" + database, "Rita Resp");
+            int id = BareSecondMode(db, "XE-" + database, rita);
+            frmHomePage home = Home(Login());
+            Pick(Field<DataGridView>(home, "dgvFMEA"), "dgv_FmeaID", id);
+            string path = Path.Combine(Path.GetTempPath(), "fmea-" + Guid.NewGuid().ToString("N") + ".xlsx"), opener = path + ".bin", env = Environment.GetEnvironmentVariable("PATH");
+            Directory.CreateDirectory(opener);
+            File.WriteAllText(Path.Combine(opener, "xdg-open"), "#!/bin/sh\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(opener, "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", opener + ":" + env);
+            try
+            {
+                Assert.Single(Drive(() => Ui.Click(home, "btnExcel_Click"), (Action<Form>)(f =>
+                {
+                    object dialog = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = path;
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+                })));
+            }
+            finally { Environment.SetEnvironmentVariable("PATH", env); }
+            Directory.Delete(opener, true);
+            var rows = new List<string>();
+            using (FileStream file = File.OpenRead(path))
+            {
+                NPOI.SS.UserModel.ISheet sheet = new NPOI.XSSF.UserModel.XSSFWorkbook(file).GetSheetAt(0);
+                for (int r = 7; r <= sheet.LastRowNum; r++)
+                    rows.Add(string.Join("|", new[] { 7, 13, 14 }.Select(c => sheet.GetRow(r) == null ? "" : Convert.ToString(sheet.GetRow(r).GetCell(c)).Trim())));
+            }
+            File.Delete(path);
+            string target = new DateTime(2025, 3, 1).ToShortDateString();
+            Assert.Contains("Hard seal|Check seal|Rita Resp\n" + target, rows);
+            Assert.Contains("Overload|Fit limiter|Rita Resp\n" + target, rows);
+            Assert.Contains("|Add alarm|Rita Resp\n" + target, rows);
+            Assert.Contains("Fatigue||", rows);
+        }
+
+        [Fact]
+        public void KeyboardSpreadSheetViewIsTheA4WorksheetAfterAnyReport()
+        {
+            int id = Sheet(Db(), "KS-1");
+            frmHomePage home = Home(Login());
+            DataGridView list = Field<DataGridView>(home, "dgvFMEA");
+            Pick(list, "dgv_FmeaID", id);
+            var lefts = new List<double>();
+            Action<Form> read = f =>
+            {
+                var table = ((frmstimulsoftReport)f).stiViewerControl1.Report.Pages[0].Components.OfType<Stimulsoft.Report.Components.Table.StiTable>().Single();
+                var effect = table.Components.OfType<Stimulsoft.Report.Components.Table.StiTableCell>().FirstOrDefault(c => c.Text.Value == "Engine overheats\n\n");
+                lefts.Add(effect == null ? -1 : effect.Left);
+                f.Close();
+            };
+            Action keyboard = () =>
+            {
+                home.GetType().GetMethod("dgvFMEA_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(home, new object[] { list, new KeyEventArgs(Keys.Apps) });
+                ReportsTests.MenuItem("SpreadSheetView").PerformClick();
+            };
+            Drive(keyboard, read);
+            Drive(() => Ui.Click(home, "btnA3_Click"), (Action<Form>)(f => f.Close()));
+            Drive(keyboard, read);
+            Assert.Equal(new[] { 2.6, 2.6 }, lefts);
+        }
     }
 }

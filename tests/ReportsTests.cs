@@ -337,5 +337,142 @@ namespace FMEA.Tests
             Assert.Equal(new[] { "'To Date' should be greated than 'From Date'." }, Press(audit, "btn_AtFMEAVisitHistoryShow"));
             audit.Close();
         }
+
+        /// <summary>Sets the reports program's Database setting and returns the data layer of it.</summary>
+        static dynamic Data(string database)
+        {
+            object settings = typeof(R.frmLogin).Assembly.GetType("FMEAReports.Properties.Settings").GetProperty("Default").GetValue(null);
+            settings.GetType().GetProperty("Database").SetValue(settings, database);
+            return database == "SqlDB" ? (object)new SqlModule.SqlDBModule() : new AccessDB();
+        }
+
+        static int Member(dynamic data, string login, string name)
+        {
+            data.insertNewUser(name, "", "", "", login, "pw", name, "User").ExecuteNonQuery();
+            var users = new System.Data.DataTable();
+            users.Load(data.readUserDetails());
+            return users.Rows.Cast<System.Data.DataRow>().Where(r => r["Login"].ToString() == login).Select(r => Convert.ToInt32(r["UserID"])).Single();
+        }
+
+        static int Fmea(dynamic data, string no)
+        {
+            data.insertHeaderDetails(no, "Pump " + no, "Design FMEA", "Cooling", today, today, "Team", "A. Writer", "MY25", "Released").ExecuteNonQuery();
+            return data.readNewFmeaID();
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void InactiveLoginsLeaveOutMembersSeenAfterTheDate(string database)
+        {
+            dynamic data = Data(database);
+            try
+            {
+                string s = database.Substring(0, 1);
+                int f = Fmea(data, "R-IA" + s);
+                int idle = Member(data, "ia1" + s, "Ada Idle"), back = Member(data, "ia2" + s, "Kim West"), early = Member(data, "ia3" + s, "Max Early");
+                DateTime seen = new DateTime(2022, 11, 20, 8, 0, 0);
+                foreach (int u in new[] { idle, back, early }) data.insertAuditTrailDetails(u, f, seen.ToString(), 1).ExecuteNonQuery();
+                data.insertAuditTrailDetails(back, f, new DateTime(2022, 12, 10, 8, 0, 0).ToString(), 1).ExecuteNonQuery();
+                // The morning after the picked day, before the picker's time of day.
+                data.insertAuditTrailDetails(early, f, new DateTime(2022, 11, 23, 9, 0, 0).ToString(), 1).ExecuteNonQuery();
+                data.CloseConnection();
+                var form = Open(new R.FrmAudittrail(false), 3);
+                Find<DateTimePicker>(form, "dtpATInactiveLogins").Value = new DateTime(2022, 11, 22, 15, 0, 0);
+                Press(form, "btn_AtInactiveLoginsShow");
+                string text = Shown(form, "stiViewerControl4");
+                form.Close();
+                Assert.Contains(Row("ia1" + s, "Ada Idle", seen.ToShortDateString(), seen.ToShortTimeString(), "Pump R-IA" + s), text);
+                Assert.DoesNotContain("ia2" + s, text);
+                Assert.DoesNotContain("ia3" + s, text);
+            }
+            finally { Data("AccessDB"); }
+        }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void AuditReportsLeaveOutDeletedMembersAndFmeas(string database)
+        {
+            dynamic data = Data(database);
+            try
+            {
+                string s = database.Substring(0, 1);
+                int gone = Fmea(data, "R-DG" + s), kept = Fmea(data, "R-DK" + s);
+                int left = Member(data, "dm1" + s, "Dan Gone"), stays = Member(data, "dm2" + s, "Dora Stay");
+                DateTime seen = new DateTime(2018, 2, 3, 7, 10, 0), later = new DateTime(2018, 2, 4, 7, 20, 0);
+                data.insertAuditTrailDetails(left, gone, seen.ToString(), 1).ExecuteNonQuery();
+                data.insertAuditTrailDetails(stays, kept, later.ToString(), 1).ExecuteNonQuery();
+                data.deleteSpecificAdminUserDtls(left).ExecuteNonQuery();
+                data.deleteFMEA(gone).ExecuteNonQuery();
+                data.CloseConnection();
+                var form = Open(new R.FrmAudittrail(false), 3);
+                Find<DateTimePicker>(form, "dtpATInactiveLogins").Value = new DateTime(2018, 3, 1);
+                Assert.Empty(Press(form, "btn_AtInactiveLoginsShow"));
+                string text = Shown(form, "stiViewerControl4");
+                form.Close();
+                Assert.Contains(Row(1, "dm2" + s, "Dora Stay", later.ToShortDateString(), later.ToShortTimeString(), "Pump R-DK" + s), text);
+                Assert.DoesNotContain(seen.ToShortTimeString(), text);
+
+                form = Open(new R.FrmAudittrail(false), 2);
+                Find<DateTimePicker>(form, "dtpATUnvisitedFMEAsDate").Value = new DateTime(2018, 3, 1);
+                Press(form, "btn_AtUnvisitedFMEAShow");
+                text = Shown(form, "stiViewerControl3");
+                form.Close();
+                Assert.Contains(Row("R-DK" + s, "Pump R-DK" + s, "Cooling", "Design", "Team", later.ToShortDateString(), later.ToShortTimeString()), text);
+                Assert.DoesNotContain(seen.ToShortTimeString(), text);
+            }
+            finally { Data("AccessDB"); }
+        }
+
+        /// <summary>The item of the open context menu with this text.</summary>
+        internal static ToolStripItem MenuItem(string text)
+        {
+            var strips = (List<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            return strips.Select(w => w.Target).OfType<ContextMenuStrip>().Where(m => m.Visible).SelectMany(m => m.Items.Cast<ToolStripItem>()).Last(i => i.Text == text);
+        }
+
+        [Fact]
+        public void HomePageContextMenuOpensTheRightClickedReport()
+        {
+            var mdi = Open(new R.MDIFMEAReports("SYMPHONY", "symphony", "Acme~Tools", false));
+            var home = (R.frmHomePage)mdi.MdiChildren.Single();
+            home.dgvreport.CurrentCell = home.dgvreport.Rows[1].Cells[0];
+            System.Drawing.Rectangle at = home.dgvreport.GetCellDisplayRectangle(0, 3, false);
+            home.GetType().GetMethod("dgvreport_MouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(home, new object[] { home.dgvreport, new MouseEventArgs(MouseButtons.Right, 1, at.X + 2, at.Y + 2, 0) });
+            MenuItem("Open").PerformClick();
+            List<Form> opened = Ui.OpenForms().Where(f => f is R.FrmActionOverdue || f is R.FrmFMEAListing).ToList();
+            opened.ForEach(f => f.Close());
+            mdi.Close();
+            Licensee("");
+            Assert.Equal(new[] { "FrmActionOverdue" }, opened.Select(f => f.GetType().Name));
+        }
+
+        [Fact]
+        public void ListingRepeatsNoEffectOfAnEarlierFailureMode()
+        {
+            int f = Fmea("R-PE1", "Released", today);
+            db.insertNewItem(f, "Gearbox", 1, "10").ExecuteNonQuery();
+            db.insertNewFunc(db.readNewItemID(), "Carry torque", 1).ExecuteNonQuery();
+            db.insertNewReq(db.readNewFuncID(), "50 Nm", 1).ExecuteNonQuery();
+            int req = db.readNewReqID();
+            db.insertNewFM(req, "Seal leaks", 1, "").ExecuteNonQuery();
+            int rated = db.readNewFMID();
+            db.insertNewEffect(rated, "Oil on floor", 7, 1).ExecuteNonQuery();
+            db.insertNewCause(rated, "Hard seal", "Spec", 3, "Leak test", 2, 42, 1).ExecuteNonQuery();
+            db.insertNewFM(req, "Shaft breaks", 2, "").ExecuteNonQuery();
+            int bare = db.readNewFMID();
+            db.insertNewCause(bare, "Overload", "Limiter", 2, "Torque test", 3, 0, 1).ExecuteNonQuery();
+            int cause = db.readNewCauseID(bare);
+            db.insertNewCause(bare, "Fatigue", "Life rating", 2, "Life test", 3, 0, 2).ExecuteNonQuery();
+            string none = new DateTime(1001, 1, 1).ToShortDateString();
+            db.insertNewAction(cause, f, bare, "Fit limiter", 0, none, "", none, 0, 0, 0, 0, 1, 1).ExecuteNonQuery();
+            db.insertNewAction(cause, f, bare, "Add alarm", 0, none, "", none, 0, 0, 0, 0, 1, 2).ExecuteNonQuery();
+            db.CloseConnection();
+            var form = Open(new R.FrmFMEAListing(false));
+            var combo = Find<ComboBox>(form, "cmbFMEAListingSelectFMEA");
+            combo.SelectedIndex = combo.Items.Cast<object>().Select(o => o.ToString()).ToList().IndexOf("R-PE1");
+            string text = Shown(form, "stiViewerControl");
+            form.Close();
+            Assert.Contains("Fatigue", text);
+            Assert.Equal(2, text.Split(new[] { "Oil on floor" }, StringSplitOptions.None).Length);
+        }
     }
 }

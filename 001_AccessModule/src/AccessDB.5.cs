@@ -450,10 +450,9 @@ namespace AccessModule
             if (con.State == ConnectionState.Closed)
                 con.Open();
             //AuditTrail Objects
-            OleDbCommand cmd = new OleDbCommand("SELECT MAX(AuditDate) AS MaxDate, UserID FROM tblAuditTrail WHERE AuditDate <= @UnvisitedDatevar GROUP BY(UserID)", con);
-            // The WHERE runs before the grouping, so each user's latest date is taken only from
-            // entries at or before the cutoff. Users who were also active after the cutoff are
-            // still listed.
+            OleDbCommand cmd = new OleDbCommand("SELECT MAX(AuditDate) AS MaxDate, UserID FROM tblAuditTrail GROUP BY(UserID) HAVING MAX(AuditDate) <= @UnvisitedDatevar", con);
+            // Each user's latest entry is compared with the cutoff, so users also active after the
+            // cutoff are left out.
             OleDbParameter param = new OleDbParameter("@UnvisitedDatevar", OleDbType.Date);
             param.Value = UnvisitedDate;
             cmd.Parameters.Add(param);

@@ -372,9 +372,8 @@ namespace FMEAWindows
                     FM_List.Add(Convert.ToInt32(eff_row["FailureModeID"]));
                 }
             }
-            // No effects means Cause was never called. One row is reserved instead, and no merge
-            // is made.
-            if (effect_Table.Rows.Count <= 0) { Row++; }
+            // With no effects the causes are written here, and no merge is made.
+            if (effect_Table.Rows.Count <= 0) { Row = Cause(ref sheet, Row, FM_ID); }
             else
             {
                 // Row is the next free row after the causes, so Row - 1 is the last cause row. The
@@ -448,7 +447,7 @@ namespace FMEAWindows
                 (sheet.Cells[Row, Column_Index + (int)COLUMNS.COL_RECOMMENDED_ACTION] as Microsoft.Office.Interop.Excel.Range).Value = Home_Instance.ReplaceUnderscore_SingleQuotes(Convert.ToString(action_row["ReccActionDescription"]));
                 // The responsible person and the target date share one cell, split by a line
                 // break. Each part is left out when it is empty or unset.
-                Resp_Row = string.IsNullOrEmpty(Convert.ToString(action_row["ResponsiblePerson"])) ? "" : Home_Instance.ReplaceUnderscore_SingleQuotes(Return_Empty_String(Convert.ToString(action_row["ResponsiblePerson"]))) + "\n";
+                Resp_Row = string.IsNullOrEmpty(Convert.ToString(action_row["ResponsiblePerson"])) ? "" : Home_Instance.ReplaceUnderscore_SingleQuotes(Access ? acon.readDisplayName(Convert.ToInt32(action_row["ResponsiblePerson"])) : con.readDisplayName(Convert.ToInt32(action_row["ResponsiblePerson"]))) + "\n";
                 // DEFAULT_DATE (1753-01-01, the SQL Server datetime minimum, or Access's 1001-01-01)
                 // is used here as "no date". The values are compared as short date strings, so both sides must use
                 // the same culture format.

@@ -1651,7 +1651,7 @@ namespace FMEAWindows
                                             answer1 = answer1 + logval2;
 
                                         }
-                                        Res = Math.Exp(answer1);
+                                        Res = 1 - Math.Exp(answer1);
                                         stack.Push(Res);
                                     }
                                     else
@@ -1662,7 +1662,7 @@ namespace FMEAWindows
                                         double sub = 1;
                                         sub = sub - arg1;
                                         logval2 = Math.Log(sub);
-                                        answer = Math.Exp(logval2);
+                                        answer = 1 - Math.Exp(logval2);
                                         stack.Push(answer);
                                     }
                                 }

@@ -30,6 +30,9 @@ namespace FMEAWindows
                 this.Cursor = Cursors.WaitCursor;
                 int id = 0;
                 fmeatype = "";
+                // This view is laid out in the A4 columns.
+                flagA3 = false;
+                flagA4 = true;
 
                 // A non-numeric or empty FmeaID setting throws here, and the catch at the end
                 // reports it in a message box.

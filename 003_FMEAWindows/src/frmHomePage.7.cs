@@ -90,7 +90,8 @@ namespace FMEAWindows
                 else
                 {
                     // With no severity above zero, the effect and severity cells are still written
-                    // as blanks so the row keeps its full set of columns.
+                    // as blanks so the row keeps its full set of columns. The copies are cleared
+                    // too, so later cause rows do not repeat an earlier failure mode's values.
                     if (flagA3)
                     {
                         setdatacell(dataCell, "", 1.9, 5, dataindex);
@@ -101,6 +102,8 @@ namespace FMEAWindows
                         setdatacell(dataCell, "", 0.6, 2.6, dataindex);
                         setdatacell(dataCell, "", 0.2, 3.2, dataindex);
                     }
+                    this.PEF = "";
+                    this.MaxES = "";
                 }
 
                 // Classification is written whether or not any effect exists.

@@ -1553,7 +1553,7 @@ namespace FMEAWindows
 				report.Pages[0].Watermark.Text = "FMEA Executive" + "\nExample Vendor" + "\nDemo Copy";
 			}
 
-			if (btn_SavePDiagram.Text == "Save to Database")
+			if (opennewflag == false)
 			{
 				textobj = new StiText(new RectangleD(1.4, 0.6, 5.0, 0.3));
 				textobj.Text = Settings.Default.DisplayName;
@@ -1719,12 +1719,11 @@ namespace FMEAWindows
 				OleDbDataReader dr = con.readFooters("P-Diagram");
 				if (dr.Read())
 				{
-					// Footers are added to the first page once for each page in the report. The
-					// page name in each component name keeps the names distinct. Only portrait
-					// pages get footers.
+					// Footers are added to each page in the report. The page name in each
+					// component name keeps the names distinct. Only portrait pages get footers.
 					for (int j = 0; j < report.Pages.Count; j++)
 					{
-						if (page.Orientation == StiPageOrientation.Portrait)
+						if (report.Pages[j].Orientation == StiPageOrientation.Portrait)
 						{
 							//left text
 							StiText text;
@@ -1735,7 +1734,7 @@ namespace FMEAWindows
 							text.Font = new Font("Verdana", 8, FontStyle.Regular);
 							text.VertAlignment = StiVertAlignment.Center;
 							text.HorAlignment = StiTextHorAlignment.Left;
-							page.Components.Add(text);
+							report.Pages[j].Components.Add(text);
 							//center text
 							rect = new RectangleD(2.7, 10.3, 2.3, 0.2);
 							text = new StiText(rect);
@@ -1744,7 +1743,7 @@ namespace FMEAWindows
 							text.Font = new Font("Verdana", 8, FontStyle.Regular);
 							text.VertAlignment = StiVertAlignment.Center;
 							text.HorAlignment = StiTextHorAlignment.Center;
-							page.Components.Add(text);
+							report.Pages[j].Components.Add(text);
 							//right text
 							rect = new RectangleD(5.3, 10.3, 2.3, 0.2);
 							text = new StiText(rect);
@@ -1753,7 +1752,7 @@ namespace FMEAWindows
 							text.Font = new Font("Verdana", 8, FontStyle.Regular);
 							text.VertAlignment = StiVertAlignment.Center;
 							text.HorAlignment = StiTextHorAlignment.Right;
-							page.Components.Add(text);
+							report.Pages[j].Components.Add(text);
 						}
 					}
 				}
@@ -1766,7 +1765,7 @@ namespace FMEAWindows
 				{
 					for (int j = 0; j < report.Pages.Count; j++)
 					{
-						if (page.Orientation == StiPageOrientation.Portrait)
+						if (report.Pages[j].Orientation == StiPageOrientation.Portrait)
 						{
 							//left text
 							StiText text;
@@ -1777,7 +1776,7 @@ namespace FMEAWindows
 							text.Font = new Font("Verdana", 8, FontStyle.Regular);
 							text.VertAlignment = StiVertAlignment.Center;
 							text.HorAlignment = StiTextHorAlignment.Left;
-							page.Components.Add(text);
+							report.Pages[j].Components.Add(text);
 							//center text
 							rect = new RectangleD(2.7, 10.3, 2.3, 0.2);
 							text = new StiText(rect);
@@ -1786,7 +1785,7 @@ namespace FMEAWindows
 							text.Font = new Font("Verdana", 8, FontStyle.Regular);
 							text.VertAlignment = StiVertAlignment.Center;
 							text.HorAlignment = StiTextHorAlignment.Center;
-							page.Components.Add(text);
+							report.Pages[j].Components.Add(text);
 							//right text
 							rect = new RectangleD(5.3, 10.3, 2.3, 0.2);
 							text = new StiText(rect);
@@ -1795,7 +1794,7 @@ namespace FMEAWindows
 							text.Font = new Font("Verdana", 8, FontStyle.Regular);
 							text.VertAlignment = StiVertAlignment.Center;
 							text.HorAlignment = StiTextHorAlignment.Right;
-							page.Components.Add(text);
+							report.Pages[j].Components.Add(text);
 						}
 					}
 				}

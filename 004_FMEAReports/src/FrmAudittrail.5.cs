@@ -256,13 +256,13 @@ namespace FMEAReports
                     if (fmeaDescriptionr["FmeaID"].ToString() != "")
                     {
                         OleDbDataReader dr = con.searchFMEADescription(Convert.ToInt32(fmeaDescriptionr["FmeaID"]));
-                        stitable.RowCount = stitable.RowCount + 1;
-                        // Every record writes all eight columns in the same order, including
-                        // blanks when no description is found, so the cells stay in step with
-                        // their columns.
-                        setdatacell(dataCell, "" + count, 0.40, 0, dataindex);
+                        // Every record writes all eight columns in the same order, so the cells
+                        // stay in step with their columns. An FMEA deleted since keeps its audit
+                        // rows; it is not listed.
                         if (dr.Read())
                         {
+                            stitable.RowCount = stitable.RowCount + 1;
+                            setdatacell(dataCell, "" + count, 0.40, 0, dataindex);
                             setdatacell(dataCell, dr["FmeaNo"].ToString(), 1.40, 0.40, dataindex);
                             setdatacell(dataCell, ReplaceUnderscore_SingleQuotes(dr["FmeaDescription"].ToString()), 1.8, 1.8, dataindex);
                             setdatacell(dataCell, ReplaceUnderscore_SingleQuotes(dr["SystemName"].ToString()), 0.7, 3.6, dataindex);
@@ -270,20 +270,12 @@ namespace FMEAReports
                             if (dr["FmeaType"].ToString() == "P") type = "Process"; else type = "Design";
                             setdatacell(dataCell, "" + type, 0.6, 4.3, dataindex);
                             setdatacell(dataCell, ReplaceUnderscore_SingleQuotes(dr["DesignResponsibility"].ToString()), 1.2, 4.9, dataindex);
+                            // The last visit date and time both come from the same ADate value of the
+                            // outer row, not from the description lookup.
+                            setdatacell(dataCell, "" + Convert.ToDateTime(fmeaDescriptionr["ADate"]).ToShortDateString(), 0.8, 6.1, dataindex);
+                            setdatacell(dataCell, "" + Convert.ToDateTime(fmeaDescriptionr["ADate"]).ToShortTimeString(), 0.8, 6.9, dataindex);
+                            count++;
                         }
-                        else
-                        {
-                            setdatacell(dataCell, "", 1.40, 0.40, dataindex);
-                            setdatacell(dataCell, "", 1.8, 1.8, dataindex);
-                            setdatacell(dataCell, "", 0.7, 3.6, dataindex);
-                            setdatacell(dataCell, "", 0.6, 4.3, dataindex);
-                            setdatacell(dataCell, "", 1.2, 4.9, dataindex);
-                        }
-                        // The last visit date and time both come from the same ADate value of the
-                        // outer row, not from the description lookup.
-                        setdatacell(dataCell, "" + Convert.ToDateTime(fmeaDescriptionr["ADate"]).ToShortDateString(), 0.8, 6.1, dataindex);
-                        setdatacell(dataCell, "" + Convert.ToDateTime(fmeaDescriptionr["ADate"]).ToShortTimeString(), 0.8, 6.9, dataindex);
-                        count++;
                         dr.Close();
                     }
                 }
@@ -305,10 +297,10 @@ namespace FMEAReports
                     if (dr["FmeaID"].ToString() != "")
                     {
                         SqlDataReader drr = sqlcon.searchFMEADescription(Convert.ToInt32(dr["FmeaID"]));
-                        stitable.RowCount = stitable.RowCount + 1;
-                        setdatacell(dataCell, "" + count, 0.40, 0, dataindex);
                         if (drr.Read())
                         {
+                            stitable.RowCount = stitable.RowCount + 1;
+                            setdatacell(dataCell, "" + count, 0.40, 0, dataindex);
                             setdatacell(dataCell, drr["FmeaNo"].ToString(), 1.40, 0.40, dataindex);
                             setdatacell(dataCell, ReplaceUnderscore_SingleQuotes(drr["FmeaDescription"].ToString()), 1.8, 1.8, dataindex);
                             setdatacell(dataCell, ReplaceUnderscore_SingleQuotes(drr["SystemName"].ToString()), 0.7, 3.6, dataindex);
@@ -316,18 +308,10 @@ namespace FMEAReports
                             if (drr["FmeaType"].ToString() == "P") type = "Process"; else type = "Design";
                             setdatacell(dataCell, "" + type, 0.6, 4.3, dataindex);
                             setdatacell(dataCell, ReplaceUnderscore_SingleQuotes(drr["DesignResponsibility"].ToString()), 1.2, 4.9, dataindex);
+                            setdatacell(dataCell, "" + Convert.ToDateTime(dr["ADate"]).ToShortDateString(), 0.8, 6.1, dataindex);
+                            setdatacell(dataCell, "" + Convert.ToDateTime(dr["ADate"]).ToShortTimeString(), 0.8, 6.9, dataindex);
+                            count++;
                         }
-                        else
-                        {
-                            setdatacell(dataCell, "", 1.40, 0.40, dataindex);
-                            setdatacell(dataCell, "", 1.8, 1.8, dataindex);
-                            setdatacell(dataCell, "", 0.7, 3.6, dataindex);
-                            setdatacell(dataCell, "", 0.6, 4.3, dataindex);
-                            setdatacell(dataCell, "", 1.2, 4.9, dataindex);
-                        }
-                        setdatacell(dataCell, "" + Convert.ToDateTime(dr["ADate"]).ToShortDateString(), 0.8, 6.1, dataindex);
-                        setdatacell(dataCell, "" + Convert.ToDateTime(dr["ADate"]).ToShortTimeString(), 0.8, 6.9, dataindex);
-                        count++;
                         drr.Close();
                     }
                 }

@@ -234,15 +234,17 @@ namespace FMEAReports
                 int rowno = 1;
                 if (FMEAReports.Properties.Settings.Default.Database == "AccessDB")
                 {
-                    // The cutoff is one day after the picked date, so activity on the picked day
-                    // itself falls before it. The value goes through a string and back, so it
-                    // depends on the current culture parsing its own format.
-                    OleDbDataReader atinactivelogins = con.readATInactiveLogins(Convert.ToDateTime(dtpATInactiveLogins.Value.AddDays(1).ToString()));
+                    // The cutoff is midnight after the picked date, so activity on the picked day
+                    // itself falls before it. The value goes through a short date string and back,
+                    // which drops the time of day, so it depends on the current culture parsing
+                    // its own format.
+                    OleDbDataReader atinactivelogins = con.readATInactiveLogins(Convert.ToDateTime(dtpATInactiveLogins.Value.AddDays(1).ToShortDateString()));
                     while (atinactivelogins.Read())
                     {
-                        stitable.RowCount += 1;
                         OleDbDataReader LoginName = con.readUserDetails(Convert.ToInt32(atinactivelogins["UserID"]));
-                        LoginName.Read();
+                        // A member deleted since keeps his audit rows; he is not listed.
+                        if (!LoginName.Read()) { LoginName.Close(); continue; }
+                        stitable.RowCount += 1;
 
                         setdatacell(dataCell, rowno.ToString(), .4, 0, dataindex);
 
@@ -319,7 +321,7 @@ namespace FMEAReports
                 }
                 else if (FMEAReports.Properties.Settings.Default.Database == "SqlDB")
                 {
-                    SqlDataReader atinactivelogins = sqlcon.readATInactiveLogins(Convert.ToDateTime(dtpATInactiveLogins.Value.AddDays(1).ToString()));
+                    SqlDataReader atinactivelogins = sqlcon.readATInactiveLogins(Convert.ToDateTime(dtpATInactiveLogins.Value.AddDays(1).ToShortDateString()));
                     DataTable dtatinactivelogins = new DataTable();
                     // Loading into a DataTable puts the outer rows in memory before the nested
                     // per-user queries run against sqlcon.
@@ -329,19 +331,17 @@ namespace FMEAReports
                         SqlDataReader AtFmeaAccessedDetails = sqlcon.readATInactiveLogins(Convert.ToInt32(datrow["UserID"]), Convert.ToDateTime(datrow["MaxDate"].ToString()));
                         DataTable dtatfmeaaccesseddetails = new DataTable();
                         dtatfmeaaccesseddetails.Load(AtFmeaAccessedDetails);
-                        // If this user has no audit row at MaxDate, no table row is added but
-                        // rowno still advances, so the numbering skips a value.
                         foreach (DataRow dr in dtatfmeaaccesseddetails.Rows)
                         {
                             // One table row is added per audit row. If several entries share the
                             // same MaxDate, the user appears once for each of them.
-                            stitable.RowCount += 1;
                             SqlDataReader LoginName = sqlcon.readUserDetails(Convert.ToInt32(datrow["UserID"]));
                             DataTable dtloginname = new DataTable();
                             dtloginname.Load(LoginName);
-                            // The user's details fill the first three columns. This assumes
-                            // readUserDetails returns exactly one row, because any other count
-                            // shifts the cells that follow.
+                            // A member deleted since keeps his audit rows; he is not listed.
+                            if (dtloginname.Rows.Count == 0) { LoginName.Close(); continue; }
+                            stitable.RowCount += 1;
+                            // The user's details fill the first three columns.
                             foreach (DataRow loginnameRow in dtloginname.Rows)
                             {
                                 setdatacell(dataCell, rowno.ToString(), .4, 0, dataindex);
@@ -374,10 +374,9 @@ namespace FMEAReports
 
                                 setdatacell(dataCell, "", 2, 5.7, dataindex);
                             }
-
+                            rowno++;
                         }
                         AtFmeaAccessedDetails.Close();
-                        rowno++;
                     }
                     atinactivelogins.Close();
 

@@ -32,7 +32,7 @@ namespace FMEAReports
 			else if (Settings.Default.Database == "SqlDB")
 				num = sqlcon.getMaxSeverity(FMID);
 			// Effects and top severity are written only when the top severity is above zero.
-			// Otherwise both cells are blank, and PEF and MaxES keep their earlier values.
+			// Otherwise both cells are blank, and PEF and MaxES are cleared.
 			if (num > 0)
 			{
 				OleDbDataReader oleDbDataReader;
@@ -71,8 +71,9 @@ namespace FMEAReports
 			else
 			{
 				setdatacell(dataCell, "", 0.6, 2.6, dataindex);
-
+				PEF = "";
 				setdatacell(dataCell, "", 0.2, 3.2, dataindex);
+				MaxES = "";
 			}
 
 			// Classification is written whether or not any effects were found.

@@ -197,7 +197,8 @@ namespace FMEAReports
                 // Clicks on the header or on empty space below the rows give -1 and show no menu.
                 if (Thistest.RowIndex != -1)
                 {
-                    dgvreport.Rows[Thistest.RowIndex].Cells[Thistest.ColumnIndex].Selected = true;
+                    // The clicked cell is made current, as Open opens the current row's report.
+                    dgvreport.CurrentCell = dgvreport.Rows[Thistest.RowIndex].Cells[Thistest.ColumnIndex];
                     ObjMenu.Items.Add(TMenuItem);
                     ObjMenu.Show(dgvreport, new Point(e.X, e.Y));
                 }

@@ -169,9 +169,8 @@ namespace SqlModule
             if (con.State == System.Data.ConnectionState.Closed)
                 con.Open();
 
-            // Gives, per user, the latest audit date among rows at or before the cutoff. Entries
-            // after the cutoff are not considered by this query.
-            SqlCommand cmd = new SqlCommand("SELECT MAX(AuditDate) AS MaxDate, UserID FROM tblAuditTrail WHERE AuditDate <= @auditdate GROUP BY(UserID)", con);
+            // Gives the users whose latest audit date is at or before the cutoff, with that date.
+            SqlCommand cmd = new SqlCommand("SELECT MAX(AuditDate) AS MaxDate, UserID FROM tblAuditTrail GROUP BY(UserID) HAVING MAX(AuditDate) <= @auditdate", con);
             cmd.Parameters.Add("@auditdate", System.Data.SqlDbType.DateTime).Value = UnvisitedDate;
             readDtls = cmd.ExecuteReader();
             return readDtls;
