@@ -1554,7 +1554,7 @@ namespace FMEAWindows
 				report.Pages[0].Watermark.Text = "FMEA Executive" + "\nExample Vendor" + "\nDemo Copy";
 			}
 
-			if (btn_SavePDiagram.Text == "Save to Database")
+			if (opennewflag == false)
 			{
 				textobj = new StiText(new RectangleD(1.4, 0.6, 5.0, 0.3));
 				textobj.Text = Settings.Default.DisplayName;
@@ -1720,12 +1720,11 @@ namespace FMEAWindows
 				OleDbDataReader dr = con.readFooters("P-Diagram");
 				if (dr.Read())
 				{
-					// Footers are added to the first page once for each page in the report. The
-					// page name in each component name keeps the names distinct. Only portrait
-					// pages get footers.
+					// Footers are added to each page in the report. The page name in each
+					// component name keeps the names distinct. Only portrait pages get footers.
 					for (int j = 0; j < report.Pages.Count; j++)
 					{
-						if (page.Orientation == StiPageOrientation.Portrait)
+						if (report.Pages[j].Orientation == StiPageOrientation.Portrait)
 						{
 							//left text
 							StiText text;
@@ -1736,7 +1735,7 @@ namespace FMEAWindows
 							text.Font = new Font("Verdana", 8, FontStyle.Regular);
 							text.VertAlignment = StiVertAlignment.Center;
 							text.HorAlignment = StiTextHorAlignment.Left;
-							page.Components.Add(text);
+							report.Pages[j].Components.Add(text);
 							//center text
 							rect = new RectangleD(2.7, 10.3, 2.3, 0.2);
 							text = new StiText(rect);
@@ -1745,7 +1744,7 @@ namespace FMEAWindows
 							text.Font = new Font("Verdana", 8, FontStyle.Regular);
 							text.VertAlignment = StiVertAlignment.Center;
 							text.HorAlignment = StiTextHorAlignment.Center;
-							page.Components.Add(text);
+							report.Pages[j].Components.Add(text);
 							//right text
 							rect = new RectangleD(5.3, 10.3, 2.3, 0.2);
 							text = new StiText(rect);
@@ -1754,7 +1753,7 @@ namespace FMEAWindows
 							text.Font = new Font("Verdana", 8, FontStyle.Regular);
 							text.VertAlignment = StiVertAlignment.Center;
 							text.HorAlignment = StiTextHorAlignment.Right;
-							page.Components.Add(text);
+							report.Pages[j].Components.Add(text);
 						}
 					}
 				}
@@ -1767,7 +1766,7 @@ namespace FMEAWindows
 				{
 					for (int j = 0; j < report.Pages.Count; j++)
 					{
-						if (page.Orientation == StiPageOrientation.Portrait)
+						if (report.Pages[j].Orientation == StiPageOrientation.Portrait)
 						{
 							//left text
 							StiText text;
@@ -1778,7 +1777,7 @@ namespace FMEAWindows
 							text.Font = new Font("Verdana", 8, FontStyle.Regular);
 							text.VertAlignment = StiVertAlignment.Center;
 							text.HorAlignment = StiTextHorAlignment.Left;
-							page.Components.Add(text);
+							report.Pages[j].Components.Add(text);
 							//center text
 							rect = new RectangleD(2.7, 10.3, 2.3, 0.2);
 							text = new StiText(rect);
@@ -1787,7 +1786,7 @@ namespace FMEAWindows
 							text.Font = new Font("Verdana", 8, FontStyle.Regular);
 							text.VertAlignment = StiVertAlignment.Center;
 							text.HorAlignment = StiTextHorAlignment.Center;
-							page.Components.Add(text);
+							report.Pages[j].Components.Add(text);
 							//right text
 							rect = new RectangleD(5.3, 10.3, 2.3, 0.2);
 							text = new StiText(rect);
@@ -1796,7 +1795,7 @@ namespace FMEAWindows
 							text.Font = new Font("Verdana", 8, FontStyle.Regular);
 							text.VertAlignment = StiVertAlignment.Center;
 							text.HorAlignment = StiTextHorAlignment.Right;
-							page.Components.Add(text);
+							report.Pages[j].Components.Add(text);
 						}
 					}
 				}
