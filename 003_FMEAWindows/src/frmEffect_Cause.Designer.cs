@@ -229,22 +229,7 @@ namespace FMEAWindows
         {
             if (!backclick)
                 Settings.Default.FmeaID = "";
-            // Read only: the lock is the editor's.
-            if (Settings.Default.chkvieworeditclick)
-                return;
-            int codeflag = 0;
-            int s = Convert.ToInt32(this.Tag.ToString());
-
-            if (Settings.Default.Database == "AccessDB")
-            {
-                OleDbCommand dcooleDbCommand = con.deletelock(s, codeflag);
-                dcooleDbCommand.ExecuteNonQuery();
-            }//For SQL
-            else if (Settings.Default.Database == "SqlDB")
-            {
-                SqlCommand dcooleDbCommand = sqlcon.deletelock(s, codeflag);
-                dcooleDbCommand.ExecuteNonQuery();
-            }
+            removemasterentry();
         }
 
         private void tsb_derivecp_Click(object sender, EventArgs e)
