@@ -138,6 +138,32 @@ namespace FMEA.Tests
             return grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToList();
         }
 
+        /// <summary>Home ▸ Export to Excel into a new .xlsx, saved through the file dialog, with the desktop's opener a
+        /// script that notes what it was asked to open (as the worksheet's attachment test has it): the saved file, and
+        /// what the opener got.</summary>
+        static string ExportToExcel(frmHomePage home, out string opened)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "fmea-" + Guid.NewGuid().ToString("N") + ".xlsx"), opener = path + ".bin", env = Environment.GetEnvironmentVariable("PATH");
+            Directory.CreateDirectory(opener);
+            File.WriteAllText(Path.Combine(opener, "xdg-open"), "#!/bin/sh\necho \"$1\" > \"$(dirname \"$0\")/opened\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(opener, "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", opener + ":" + env);
+            try
+            {
+                Assert.Single(Drive(() => Ui.Click(home, "btnExcel_Click"), (Action<Form>)(f =>
+                {
+                    object dialog = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = path;
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+                })));
+                for (int i = 0; i < 50 && !File.Exists(Path.Combine(opener, "opened")); i++) System.Threading.Thread.Sleep(100);
+                opened = File.ReadAllText(Path.Combine(opener, "opened")).Trim();
+            }
+            finally { Environment.SetEnvironmentVariable("PATH", env); }
+            Directory.Delete(opener, true);
+            return path;
+        }
+
         [Fact]
         public void LoginOpensMainWindowWithHomePageListingTheFmeas()
         {
@@ -324,25 +350,8 @@ namespace FMEA.Tests
                 foreach (string cell in new[] { "WR-" + database, "Impeller", "Low flow", "Engine overheats", "Worn blade", "96", "Add wear check", "64" })
                     Assert.Contains(cell, text);
 
-            string path = Path.Combine(Path.GetTempPath(), "fmea-" + Guid.NewGuid().ToString("N") + ".xlsx"), opener = path + ".bin", env = Environment.GetEnvironmentVariable("PATH");
-            // The desktop's opener, as the worksheet's attachment test has it: a script that notes what it was asked to open.
-            Directory.CreateDirectory(opener);
-            File.WriteAllText(Path.Combine(opener, "xdg-open"), "#!/bin/sh\necho \"$1\" > \"$(dirname \"$0\")/opened\"\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(opener, "xdg-open")).WaitForExit();
-            Environment.SetEnvironmentVariable("PATH", opener + ":" + env);
-            try
-            {
-                Assert.Single(Drive(() => Ui.Click(home, "btnExcel_Click"), (Action<Form>)(f =>
-                {
-                    object dialog = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = path;
-                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
-                })));
-                for (int i = 0; i < 50 && !File.Exists(Path.Combine(opener, "opened")); i++) System.Threading.Thread.Sleep(100);
-                Assert.Equal(path, File.ReadAllText(Path.Combine(opener, "opened")).Trim());
-            }
-            finally { Environment.SetEnvironmentVariable("PATH", env); }
-            Directory.Delete(opener, true);
+            string path = ExportToExcel(home, out string opened);
+            Assert.Equal(path, opened);
             using (FileStream file = File.OpenRead(path))
             {
                 NPOI.SS.UserModel.ISheet sheet = new NPOI.XSSF.UserModel.XSSFWorkbook(file).GetSheetAt(0);
@@ -706,22 +715,7 @@ namespace FMEA.Tests
             int id = BareSecondMode(db, "XE-" + database, rita);
             frmHomePage home = Home(Login());
             Pick(Field<DataGridView>(home, "dgvFMEA"), "dgv_FmeaID", id);
-            string path = Path.Combine(Path.GetTempPath(), "fmea-" + Guid.NewGuid().ToString("N") + ".xlsx"), opener = path + ".bin", env = Environment.GetEnvironmentVariable("PATH");
-            Directory.CreateDirectory(opener);
-            File.WriteAllText(Path.Combine(opener, "xdg-open"), "#!/bin/sh\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(opener, "xdg-open")).WaitForExit();
-            Environment.SetEnvironmentVariable("PATH", opener + ":" + env);
-            try
-            {
-                Assert.Single(Drive(() => Ui.Click(home, "btnExcel_Click"), (Action<Form>)(f =>
-                {
-                    object dialog = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = path;
-                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
-                })));
-            }
-            finally { Environment.SetEnvironmentVariable("PATH", env); }
-            Directory.Delete(opener, true);
+            string path = ExportToExcel(home, out _);
             var rows = new List<string>();
             using (FileStream file = File.OpenRead(path))
             {
