@@ -695,10 +695,19 @@ namespace FMEA.Tests
             frmHomePage home = Home(Login());
             Pick(Field<DataGridView>(home, "dgvFMEA"), "dgv_FmeaID", id);
             var reports = new List<string>();
-            Action<Form> read = f => { reports.Add(ViewerText(f)); f.Close(); };
+            // The second action row repeats its own cause; the viewer merges repeated cells, so the cells are counted.
+            var causes = new List<int>();
+            Action<Form> read = f =>
+            {
+                reports.Add(ViewerText(f));
+                causes.Add(((frmstimulsoftReport)f).stiViewerControl1.Report.Pages[0].Components.OfType<Stimulsoft.Report.Components.Table.StiTable>().Single()
+                    .Components.OfType<Stimulsoft.Report.Components.Table.StiTableCell>().Count(c => c.Text.Value == "Overload"));
+                f.Close();
+            };
             Drive(() => Ui.Click(home, "btnA3_Click"), read);
             Drive(() => Ui.Click(home, "btnA4_Click"), read);
             Assert.Equal(2, reports.Count);
+            Assert.Equal(new[] { 2, 2 }, causes);
             foreach (string text in reports)
             {
                 Assert.Contains("Add alarm", text);

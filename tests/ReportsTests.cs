@@ -371,6 +371,8 @@ namespace FMEA.Tests
                 int idle = Member(data, "ia1" + s, "Ada Idle"), back = Member(data, "ia2" + s, "Kim West"), early = Member(data, "ia3" + s, "Max Early");
                 DateTime seen = new DateTime(2022, 11, 20, 8, 0, 0);
                 foreach (int u in new[] { idle, back, early }) data.insertAuditTrailDetails(u, f, seen.ToString(), 1).ExecuteNonQuery();
+                // A login in the same second as her last FMEA: she is still listed once.
+                data.insertAuditTrailDetails(idle, seen.ToString(), 0).ExecuteNonQuery();
                 data.insertAuditTrailDetails(back, f, new DateTime(2022, 12, 10, 8, 0, 0).ToString(), 1).ExecuteNonQuery();
                 // The morning after the picked day, before the picker's time of day.
                 data.insertAuditTrailDetails(early, f, new DateTime(2022, 11, 23, 9, 0, 0).ToString(), 1).ExecuteNonQuery();
@@ -381,6 +383,7 @@ namespace FMEA.Tests
                 string text = Shown(form, "stiViewerControl4");
                 form.Close();
                 Assert.Contains(Row("ia1" + s, "Ada Idle", seen.ToShortDateString(), seen.ToShortTimeString(), "Pump R-IA" + s), text);
+                Assert.Equal(2, text.Split(new[] { "ia1" + s }, StringSplitOptions.None).Length);
                 Assert.DoesNotContain("ia2" + s, text);
                 Assert.DoesNotContain("ia3" + s, text);
             }

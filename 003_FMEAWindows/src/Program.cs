@@ -326,6 +326,7 @@ namespace FMEAWindows
                                     {
                                         objIniFile.IniWriteValue("Info", "FileUploadPath", AppDomain.CurrentDomain.BaseDirectory + @"App_Data\FMEAEx6.mdb");
                                         Properties.Settings.Default.FileUploadPath = AppDomain.CurrentDomain.BaseDirectory + @"App_Data\FMEAEx6.mdb";
+                                        objIniFile.IniWriteValue("Info", "dbPath", Properties.Settings.Default.FileUploadPath);
                                         Properties.Settings.Default.FileUploadPath = Properties.Settings.Default.FileUploadPath.Remove(Properties.Settings.Default.FileUploadPath.IndexOf("FMEAEx6.mdb"));
                                     }
                                 }

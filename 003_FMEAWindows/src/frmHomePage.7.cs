@@ -21,7 +21,6 @@ namespace FMEAWindows
         protected void FindInnerFailureMode(int FMID)
         {
             string PEF = "";
-            string PCF = "";
             bool flagCause = false;
             int MaxES = 0;
             

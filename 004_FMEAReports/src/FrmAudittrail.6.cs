@@ -333,8 +333,8 @@ namespace FMEAReports
                         dtatfmeaaccesseddetails.Load(AtFmeaAccessedDetails);
                         foreach (DataRow dr in dtatfmeaaccesseddetails.Rows)
                         {
-                            // One table row is added per audit row. If several entries share the
-                            // same MaxDate, the user appears once for each of them.
+                            // Only the first audit row at MaxDate is written (the loop breaks after
+                            // it), as the AccessDB branch reads one, so the user appears once.
                             SqlDataReader LoginName = sqlcon.readUserDetails(Convert.ToInt32(datrow["UserID"]));
                             DataTable dtloginname = new DataTable();
                             dtloginname.Load(LoginName);
@@ -375,6 +375,7 @@ namespace FMEAReports
                                 setdatacell(dataCell, "", 2, 5.7, dataindex);
                             }
                             rowno++;
+                            break;
                         }
                         AtFmeaAccessedDetails.Close();
                     }
