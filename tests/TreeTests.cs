@@ -747,8 +747,11 @@ namespace FMEA.Tests
             tv.SelectedNode = tv.Nodes[1];
             Assert.Empty(Click(tree, "tsbtnNewFunction_Click", Add("Find cracks")));
             tv.SelectedNode = tv.Nodes[1];
+            Clipboard.SetText("Gauge size\r\n");
+            Assert.Empty(Click(tree, "PasteFunctionsExcel_Click"));
+            tv.SelectedNode = tv.Nodes[1];
             Assert.Empty(Click(tree, "tsbtnNewProcessStep_Click", Add("Pack", "20")));
-            Assert.Equal(new[] { "Hold parts", "No leak", "Cracked", "Find cracks" }, Branch(tree, "Inspect: visual"));
+            Assert.Equal(new[] { "Hold parts", "No leak", "Cracked", "Find cracks", "Gauge size" }, Branch(tree, "Inspect: visual"));
             Assert.Equal(new[] { "Inspect: visual", "Pack" }, Items(tree));
         }
 
@@ -802,6 +805,25 @@ namespace FMEA.Tests
             Assert.True(Settles(main));
             Assert.StartsWith("Read only - FMEA being edited by", main.MdiChildren.OfType<frmFMEATree>().Single().message);
             Assert.Equal(new[] { "A" }, Holders(id));
+
+            // An FMEA I edit, with this one opened read-only after it: its effects and causes take its own state and id.
+            Assert.Empty(Click(main.MdiChildren.OfType<frmFMEATree>().Single(), "btn_closeFMEA_Click"));
+            frmFMEATree mine = Open(database, "Design FMEA", "T-90" + database, "Seal");
+            int mineId = int.Parse(mine.Tag.ToString());
+            Reopen(number, id);
+            Tree(mine).SelectedNode = Tree(mine).Nodes[1].Nodes[0].Nodes[0].Nodes[0].Nodes[0];
+            Assert.Empty(Click(mine, "tsbtnExplore_Click"));
+            Assert.True(Settles(main));
+            int func = db.getFuncID(db.getItemID(mineId, "Seal"), "Hold parts");
+            int fm = db.getFMID(db.getReqID(func, "No leak"), "Cracked");
+            db.CloseConnection();
+            Assert.Equal(fm.ToString(), Settings["FMID"]);
+            Assert.Empty(Click(main.MdiChildren.OfType<frmEffect_Cause>().Single(), "btn_back_Click"));
+            Assert.True(Settles(main));
+            mine = main.MdiChildren.OfType<frmFMEATree>().Single(f => f.Tag.ToString() == mineId.ToString());
+            Assert.StartsWith("You have an Edit Privilege", mine.message);
+            Assert.Empty(Click(mine, "btn_closeFMEA_Click"));
+            Assert.Empty(Holders(mineId));
         }
 
         [Theory]
@@ -834,6 +856,9 @@ namespace FMEA.Tests
             Assert.True(Settles(main));
             Assert.Empty(Click(second, "btn_closeFMEA_Click"));
             Assert.Empty(Holders(id));
+            // The first's effects and causes still work on the first FMEA, under its lock.
+            Assert.Empty(Click(main.MdiChildren.OfType<frmEffect_Cause>().Single(), "tsbtnAddCause_Click"));
+            Assert.Single(Holders(int.Parse(first.Tag.ToString())));
             Assert.StartsWith("You have an Edit Privilege", Reopen("T-73" + database, id).message);
         }
     }

@@ -334,12 +334,12 @@ namespace FMEAWindows
                     {
                         if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
                         {
-                            itemId = con.getItemID(int.Parse(FMEAWindows.Properties.Settings.Default.FmeaID.ToString()), ReplaceSingleQuotes_Underscore(tvFMEA.SelectedNode.Parent.Parent.Parent.Text.ToString()));
+                            itemId = con.getItemID(FMEAID, ReplaceSingleQuotes_Underscore(tvFMEA.SelectedNode.Parent.Parent.Parent.Text.ToString()));
                             con.CloseConnection();
                         }
                         else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
                         {
-                            itemId = sqlcon.getItemID(int.Parse(FMEAWindows.Properties.Settings.Default.FmeaID.ToString()), ReplaceSingleQuotes_Underscore(tvFMEA.SelectedNode.Parent.Parent.Parent.Text.ToString()));
+                            itemId = sqlcon.getItemID(FMEAID, ReplaceSingleQuotes_Underscore(tvFMEA.SelectedNode.Parent.Parent.Parent.Text.ToString()));
                             sqlcon.CloseConnection();
                         }
                     }
@@ -387,6 +387,9 @@ namespace FMEAWindows
                     // added here.
                     selectedFMList.Add(node.Index);
                     FMEAWindows.Properties.Settings.Default.Nodelete = true;
+                    // Effects and causes takes this tree's read-only state, not that of the FMEA
+                    // opened last.
+                    FMEAWindows.Properties.Settings.Default.chkvieworeditclick = message.Contains("Read only");
                     int errorFlag = 0;
                     // A non-empty error label is passed on to the detail screen as flag 1.
                     if (lbl_erormsg.Text == "")
@@ -673,10 +676,9 @@ namespace FMEAWindows
                                 if (txt_FMEAtype.Text == "Process FMEA")
                                 {
                                     // Process step text may read "number: description". Only the
-                                    // part after the colon is compared. Text with no colon, or
-                                    // with more than one, is compared whole, taking the first
-                                    // piece.
-                                    string[] parts = selectedText.Split(new char[] { ':' });
+                                    // part after the first colon is compared. Text with no colon
+                                    // is compared whole.
+                                    string[] parts = selectedText.Split(new char[] { ':' }, 2);
                                     string description = parts.Length == 2 ? parts[1].ToString() : parts[0].ToString();
                                     description = description.Trim();
                                     selectedText = description;
@@ -718,7 +720,7 @@ namespace FMEAWindows
                                 string selectedText = ReplaceSingleQuotes_Underscore(tvFMEA.SelectedNode.Text.ToString());
                                 if (txt_FMEAtype.Text == "Process FMEA")
                                 {
-                                    string[] parts = selectedText.Split(new char[] { ':' });
+                                    string[] parts = selectedText.Split(new char[] { ':' }, 2);
                                     string description = parts.Length == 2 ? parts[1].ToString() : parts[0].ToString();
                                     description = description.Trim();
                                     selectedText = description;

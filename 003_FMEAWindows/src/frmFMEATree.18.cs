@@ -684,8 +684,10 @@ namespace FMEAWindows
                 }
                 }
                 // Clearing FmeaID means later code that reads this setting no longer sees this
-                // FMEA as open.
-                Properties.Settings.Default.FmeaID = "";
+                // FMEA as open; it is left when it holds another FMEA's id (effects and causes
+                // opened from another tree reads it).
+                if (Properties.Settings.Default.FmeaID == fmeaid.ToString())
+                    Properties.Settings.Default.FmeaID = "";
                 }
                 // Nodelete was set for this tree's way to effects and causes only; another tree
                 // closed later releases its own lock.

@@ -452,12 +452,12 @@ namespace FMEAWindows
                                 string strite = Settings.Default.FmeaID;
                                 if (Settings.Default.Database == "AccessDB")
                                 {
-                                    iProcessStepID = con.getItemID(int.Parse(Settings.Default.FmeaID.ToString()), ReplaceSingleQuotes_Underscore(tvFMEA.SelectedNode.Parent.Parent.Parent.Parent.Text.ToString()));
+                                    iProcessStepID = con.getItemID(FMEAID, ReplaceSingleQuotes_Underscore(tvFMEA.SelectedNode.Parent.Parent.Parent.Parent.Text.ToString()));
                                     con.CloseConnection();
                                 }
                                 else if (Settings.Default.Database == "SqlDB")
                                 {
-                                    iProcessStepID = sqlcon.getItemID(int.Parse(Settings.Default.FmeaID.ToString()), ReplaceSingleQuotes_Underscore(tvFMEA.SelectedNode.Parent.Parent.Parent.Parent.Text.ToString()));
+                                    iProcessStepID = sqlcon.getItemID(FMEAID, ReplaceSingleQuotes_Underscore(tvFMEA.SelectedNode.Parent.Parent.Parent.Parent.Text.ToString()));
                                     sqlcon.CloseConnection();
                                 }
                             }
@@ -518,6 +518,9 @@ namespace FMEAWindows
                             selectedFMList.Add(selectedNode.Index);
 
                             Settings.Default.Nodelete = true;
+                            // Effects and causes takes this tree's read-only state, not that of
+                            // the FMEA opened last.
+                            Settings.Default.chkvieworeditclick = message.Contains("Read only");
 
                             // A non-empty error label is treated as unsaved work and passed on as
                             // the text "1", otherwise "0".

@@ -274,13 +274,13 @@ namespace FMEAWindows
 					{
                         if (Properties.Settings.Default.Database == "AccessDB")
 						{
-							itemid = con.getItemID(int.Parse(Properties.Settings.Default.FmeaID.ToString()),
+							itemid = con.getItemID(FMEAID,
 							ReplaceSingleQuotes_Underscore(tvFMEA.SelectedNode.Parent.Parent.Parent.Parent.Text.ToString()));
 							con.CloseConnection();
 						}
                         else if(Properties.Settings.Default.Database == "SqlDB")
 						{
-							itemid = sqlcon.getItemID(int.Parse(Properties.Settings.Default.FmeaID.ToString()),
+							itemid = sqlcon.getItemID(FMEAID,
 							ReplaceSingleQuotes_Underscore(tvFMEA.SelectedNode.Parent.Parent.Parent.Parent.Text.ToString()));
 							sqlcon.CloseConnection();
 						}
@@ -328,6 +328,9 @@ namespace FMEAWindows
 					}
 					selectedFMList.Add(node.Index);
 					Properties.Settings.Default.Nodelete = true;
+					// Effects and causes takes this tree's read-only state, not that of the FMEA
+					// opened last.
+					Properties.Settings.Default.chkvieworeditclick = message.Contains("Read only");
 					int res =0;
 					// An empty error label gives 0 and any text gives 1; the editor receives it
 					// through llb_arg as text.
