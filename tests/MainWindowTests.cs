@@ -756,5 +756,41 @@ namespace FMEA.Tests
             Drive(keyboard, read);
             Assert.Equal(new[] { 2.6, 2.6 }, lefts);
         }
+
+        [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
+        public void LockMessagesShowTheHolderAndTheDocumentWithTheirApostrophes(string database)
+        {
+            Set("Database", database);
+            object db = Db();
+            string suffix = "H4 Pump__s seal " + database, shown = "H4 Pump's seal " + database, now = DateTime.Now.ToString();
+            int fmea = Fmea(db, "T-110");
+            Tools(db, suffix);
+            // Dan holds the locks; his name and the documents' are stored with the quote as "__".
+            int dan = NewUser(db, "h4dan" + database, "H4 Dan O__Brien");
+            Call(db, "InsertLockentry", fmea, 0, dan, now, "dan");
+            Call(db, "InsertLockentry", (int)Call(db, "getPID", "PD " + suffix), 5, dan, now, "dan");
+            Call(db, "InsertLockentry", (int)Call(db, "Read_FEBMaster", "FT " + suffix, 1), 1, dan, now, "dan");
+            MDIFmea main = Login();
+            frmHomePage home = Home(main);
+            Pick(Field<DataGridView>(home, "dgvFMEA"), "dgv_FmeaID", fmea);
+            home.rbtn_openeditfmea_Click(null, EventArgs.Empty);
+            var said = new List<string> { Ui.OpenForms().OfType<frmFMEATree>().Single().message };
+            foreach (string[] tool in new[] { new[] { "dgv_DFMEApdiag", "openpdiag_Click", "PD " }, new[] { "dgv_DFMEAFTA", "opendfta_Click", "FT " } })
+            {
+                Pick(Field<DataGridView>(home, tool[0]), "toolname", tool[2] + shown);
+                List<Form> before = Ui.OpenForms().ToList();
+                said.AddRange(Drive(() => Ui.Click(home, tool[1])));
+                Form f = Ui.OpenForms().Except(before).Single();
+                Drive(() => f.Close(), DialogResult.No);
+                f.Dispose();
+            }
+            Call(db, "deletemasterlock", dan, "dan");
+            Assert.Equal(new[]
+            {
+                "Read only - FMEA being edited by H4 Dan O'Brien Since " + Convert.ToDateTime(now).ToShortDateString(),
+                "This Parameter Diagram 'PD " + shown + "' is being edited by 'H4 Dan O'Brien'.\nOpening read only...",
+                "This Fault Tree Analysis 'FT " + shown + "' is being edited by 'H4 Dan O'Brien'.\nOpening read only...",
+            }, said);
+        }
     }
 }

@@ -674,23 +674,32 @@ namespace FMEA.Tests
         {
             Open(database);
             int ann = NewMember("Ann Lee", "ann@example.com");
+            // A responsible person no longer on the core team is kept too, as Edit Action keeps him when it opens.
+            db.insertNewUser("H4 Raj Patel", "", "", "raj@example.com", "H4 Raj Patel", "pw", "H4 Raj Patel", "User").ExecuteNonQuery();
+            int raj = db.readUserID("H4 Raj Patel");
+            db.CloseConnection();
             int cause = NewCause("Worn bearing", 4, 3);
             string none = db is SqlModule.SqlDBModule ? "1753/01/01" : "1001/01/01";
             db.insertNewAction(cause, fmea, fm, "Fit a sealed bearing", ann, none, "", none, 0, 0, 0, 0, 1, 0).ExecuteNonQuery();
+            db.insertNewAction(cause, fmea, fm, "Check the shaft", raj, none, "", none, 0, 0, 0, 0, 1, 1).ExecuteNonQuery();
             db.CloseConnection();
             ws.CauseBindData();
-            Select(Row("RecAction", "Fit a sealed bearing"));
-            Assert.Empty(With<Form>((f, n) =>
+            foreach (string action in new[] { "Fit a sealed bearing", "Check the shaft" })
             {
-                if (f is frmAdd_EditCauseAction)
+                Select(Row("RecAction", action));
+                Assert.Empty(With<Form>((f, n) =>
                 {
-                    Ui.Click(f, "btn_coreteam_Click");
-                    Press(f, "btn_save");
-                }
-                else if (f is frmAssignCoreTeam)
-                    Press(f, "btn_close");
-            }, () => Ui.Click(ws, "tsbtnEditAction_Click")));
-            Assert.Equal(ann.ToString(), Rows(db.readAction(cause)).Rows[0]["ResponsiblePerson"].ToString());
+                    if (f is frmAdd_EditCauseAction)
+                    {
+                        Ui.Click(f, "btn_coreteam_Click");
+                        Press(f, "btn_save");
+                    }
+                    else if (f is frmAssignCoreTeam)
+                        Press(f, "btn_close");
+                }, () => Ui.Click(ws, "tsbtnEditAction_Click")));
+            }
+            DataTable actions = Rows(db.readAction(cause));
+            Assert.Equal(ann + " " + raj, string.Join(" ", actions.Rows.Cast<DataRow>().Select(r => r["ResponsiblePerson"])));
         }
     }
 }

@@ -767,16 +767,11 @@ namespace FMEAWindows
                     drCrTeam.Close();
                     sqlcon.CloseConnection();
                 }
-                // After a reload, the person chosen before stays selected while still a member;
-                // otherwise the first real member is preselected, e.g. with three members the
-                // selection is index 1. With no members only the placeholder remains and is
-                // selected.
-                if (cmbRespPerson.Items.Contains(chosen))
-                    cmbRespPerson.SelectedItem = chosen;
-                else if (cmbRespPerson.Items.Count > 1)
-                    cmbRespPerson.SelectedItem = cmbRespPerson.Items[1];
-                else if (cmbRespPerson.Items.Count > 0)
-                    cmbRespPerson.SelectedItem = cmbRespPerson.Items[0];
+                // After a reload, the person chosen before stays selected; one no longer on the
+                // core team is added back, as Edit Action does when it opens.
+                if (!cmbRespPerson.Items.Contains(chosen))
+                    cmbRespPerson.Items.Add(chosen);
+                cmbRespPerson.SelectedItem = chosen;
             }
         }
         #endregion

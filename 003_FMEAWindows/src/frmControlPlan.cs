@@ -665,7 +665,7 @@ namespace FMEAWindows
                                     int toolid = Convert.ToInt32(dr1["ToolID"].ToString());
                                     DateTime value = Convert.ToDateTime(dr1["ToolDateTime"].ToString());
                                     int userid = Convert.ToInt32(dr1["ToolUserID"].ToString());
-                                    string name = con.readDisplayName(userid);
+                                    string name = ReplaceUnderscore_SingleQuotes(con.readDisplayName(userid));
 
                                     // Any entry whose ToolID is this plan marks it as being
                                     // edited, even one written by the current user. ToolUserID is
@@ -720,7 +720,7 @@ namespace FMEAWindows
                                     int toolid = Convert.ToInt32(DR["ToolID"].ToString());
                                     DateTime value = Convert.ToDateTime(DR["ToolDateTime"].ToString());
                                     int userid = Convert.ToInt32(DR["ToolUserID"].ToString());
-                                    string name = sqlcon.readDisplayName(userid);
+                                    string name = ReplaceUnderscore_SingleQuotes(sqlcon.readDisplayName(userid));
 
                                     if (toolid == id)
                                     {

@@ -226,7 +226,7 @@ namespace FMEAWindows
                                 int ToolID1 = Convert.ToInt32(dr2["ToolID"].ToString());
                                 DateTime temp2 = Convert.ToDateTime(dr2["ToolDateTime"].ToString());
                                 int User = Convert.ToInt32(dr2["ToolUserID"].ToString());
-                                string tempo = con.readDisplayName(User);
+                                string tempo = ReplaceUnderscore_SingleQuotes(con.readDisplayName(User));
 
                                 // A lock row whose ToolID equals this tree's id means another
                                 // session is editing it; the form opens read-only and no lock is
@@ -235,7 +235,7 @@ namespace FMEAWindows
                                 {
                                     flagclosed = true;
                                     lockedETA = true;
-                                    MessageBox.Show("This Event Tree Analysis '" + con.getFEBName(i) + "' is being edited by '" + tempo.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                    MessageBox.Show("This Event Tree Analysis '" + ReplaceUnderscore_SingleQuotes(con.getFEBName(i)) + "' is being edited by '" + tempo.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     message = "Read only - Event Tree Analysis  being edited by " + tempo.ToString() + " Since " + temp2.ToShortDateString() + " " + temp2.ToShortTimeString() + ".";
                                     break;
                                 }
@@ -338,7 +338,7 @@ namespace FMEAWindows
                                 int ToolID1 = Convert.ToInt32(row["ToolID"].ToString());
                                 DateTime temp2 = Convert.ToDateTime(row["ToolDateTime"].ToString());
                                 int User = Convert.ToInt32(row["ToolUserID"].ToString());
-                                string tempo = sqlcon.readDisplayName(User);
+                                string tempo = ReplaceUnderscore_SingleQuotes(sqlcon.readDisplayName(User));
 
                                 // Same rule as the Access branch: a lock for this tree id makes
                                 // the form read-only and prevents a new lock entry.
@@ -346,7 +346,7 @@ namespace FMEAWindows
                                 {
                                     flagclosed = true;
                                     lockedETA = true;
-                                    MessageBox.Show("This Event Tree Analysis '" + sqlcon.getFEBName(i) + "' is being edited by '" + tempo.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                    MessageBox.Show("This Event Tree Analysis '" + ReplaceUnderscore_SingleQuotes(sqlcon.getFEBName(i)) + "' is being edited by '" + tempo.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     message = "Read only - Event Tree Analysis  being edited by " + tempo.ToString() + " Since " + temp2.ToShortDateString() + " " + temp2.ToShortTimeString() + ".";
                                     break;
                                 }

@@ -57,7 +57,7 @@ namespace FMEAWindows
 									int check_id = System.Convert.ToInt32(rdr2["ToolID"].ToString());
 									DateTime projected_time = System.Convert.ToDateTime(rdr2["ToolDateTime"].ToString());
 									int userid = System.Convert.ToInt32(rdr2["ToolUserID"].ToString());
-									string userName = con.readDisplayName(userid);
+									string userName = ReplaceUnderscore_SingleQuotes(con.readDisplayName(userid));
 									if (check_id == System.Convert.ToInt32(fmeaid))
 									{
 										Properties.Settings.Default.chkvieworeditclick = true;
@@ -118,7 +118,7 @@ namespace FMEAWindows
 									int check_id = System.Convert.ToInt32(lockRow["ToolID"].ToString());
 									DateTime projected_time = System.Convert.ToDateTime(lockRow["ToolDateTime"].ToString());
 									int userid = System.Convert.ToInt32(lockRow["ToolUserID"].ToString());
-									string userName = sqlcon.readDisplayName(userid);
+									string userName = ReplaceUnderscore_SingleQuotes(sqlcon.readDisplayName(userid));
 									// Same rule as the Access path: the first lock on this FMEA
 									// gives read only with the editor's name and the date the lock
 									// was taken.
@@ -192,7 +192,7 @@ namespace FMEAWindows
 											int check_id = System.Convert.ToInt32(rdr2["ToolID"].ToString());
 											DateTime projected_time = System.Convert.ToDateTime(rdr2["ToolDateTime"].ToString());
 											int userid = System.Convert.ToInt32(rdr2["ToolUserID"].ToString());
-											string userName = con.readDisplayName(userid);
+											string userName = ReplaceUnderscore_SingleQuotes(con.readDisplayName(userid));
 											if (check_id == System.Convert.ToInt32(fmeaid))
 											{
 												Properties.Settings.Default.chkvieworeditclick = true;
@@ -267,7 +267,7 @@ namespace FMEAWindows
 											int check_id = System.Convert.ToInt32(lockRow["ToolID"].ToString());
 											DateTime projected_time = System.Convert.ToDateTime(lockRow["ToolDateTime"].ToString());
 											int userid = System.Convert.ToInt32(lockRow["ToolUserID"].ToString());
-											string userName = sqlcon.readDisplayName(userid);
+											string userName = ReplaceUnderscore_SingleQuotes(sqlcon.readDisplayName(userid));
 											if (check_id == System.Convert.ToInt32(fmeaid))
 											{
 												Properties.Settings.Default.chkvieworeditclick = true;
@@ -352,7 +352,7 @@ namespace FMEAWindows
 												int check_id = System.Convert.ToInt32(rdr2["ToolID"].ToString());
 												DateTime projected_time = System.Convert.ToDateTime(rdr2["ToolDateTime"].ToString());
 												int userid = System.Convert.ToInt32(rdr2["ToolUserID"].ToString());
-												string userName = con.readDisplayName(userid);
+												string userName = ReplaceUnderscore_SingleQuotes(con.readDisplayName(userid));
 												if (check_id == System.Convert.ToInt32(fmeaid))
 												{
 													Properties.Settings.Default.chkvieworeditclick = true;
@@ -429,7 +429,7 @@ namespace FMEAWindows
 												int check_id = System.Convert.ToInt32(lockRow["ToolID"].ToString());
 												DateTime projected_time = System.Convert.ToDateTime(lockRow["ToolDateTime"].ToString());
 												int userid = System.Convert.ToInt32(lockRow["ToolUserID"].ToString());
-												string userName = sqlcon.readDisplayName(userid);
+												string userName = ReplaceUnderscore_SingleQuotes(sqlcon.readDisplayName(userid));
 												if (check_id == System.Convert.ToInt32(fmeaid))
 												{
 													Properties.Settings.Default.chkvieworeditclick = true;

@@ -208,13 +208,13 @@ namespace FMEAWindows
                                 int i = Convert.ToInt32(dr_locktab["ToolID"].ToString());
                                 DateTime time = Convert.ToDateTime(dr_locktab["ToolDateTime"].ToString());
                                 int userid = Convert.ToInt32(dr_locktab["ToolUserID"].ToString());
-                                string displayname = con.readDisplayName(userid);
+                                string displayname = ReplaceUnderscore_SingleQuotes(con.readDisplayName(userid));
 
                                 if (i == toolid)
                                 {
                                     flagclosed = true;
                                     lockedFTA = true;
-                                    MessageBox.Show("This Fault Tree Analysis '" + con.getFEBName(toolid) + "' is being edited by '" + displayname.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk); ;
+                                    MessageBox.Show("This Fault Tree Analysis '" + ReplaceUnderscore_SingleQuotes(con.getFEBName(toolid)) + "' is being edited by '" + displayname.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk); ;
                                     message = "Read only - Fault Tree Analysis  being edited by " + displayname.ToString() + " Since " + time.ToShortDateString() + " " + time.ToShortTimeString() + ".";
                                     break;
                                 }
@@ -310,13 +310,13 @@ namespace FMEAWindows
                                 int i = Convert.ToInt32(dr_locktab["ToolID"].ToString());
                                 DateTime time = Convert.ToDateTime(dr_locktab["ToolDateTime"].ToString());
                                 int userid = Convert.ToInt32(dr_locktab["ToolUserID"].ToString());
-                                string displayname = sqlcon.readDisplayName(userid);
+                                string displayname = ReplaceUnderscore_SingleQuotes(sqlcon.readDisplayName(userid));
 
                                 if (i == toolid)
                                 {
                                     flagclosed = true;
                                     lockedFTA = true;
-                                    MessageBox.Show("This Fault Tree Analysis '" + sqlcon.getFEBName(toolid) + "' is being edited by '" + displayname.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk); ;
+                                    MessageBox.Show("This Fault Tree Analysis '" + ReplaceUnderscore_SingleQuotes(sqlcon.getFEBName(toolid)) + "' is being edited by '" + displayname.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk); ;
                                     message = "Read only - Fault Tree Analysis  being edited by " + displayname.ToString() + " Since " + time.ToShortDateString() + " " + time.ToShortTimeString() + ".";
                                     break;
                                 }

@@ -93,7 +93,7 @@ namespace FMEAWindows
                                
                                
                                 // Looked up for every row, including the ones that do not match.
-                                string userName = con.readDisplayName(toolUserID);
+                                string userName = ReplaceUnderscore_SingleQuotes(con.readDisplayName(toolUserID));
                                     
                             
                                 if (toolid == Convert.ToInt32(toolid1))
@@ -164,7 +164,7 @@ namespace FMEAWindows
 
 
 
-                                string userName = sqlcon.readDisplayName(toolUserID);
+                                string userName = ReplaceUnderscore_SingleQuotes(sqlcon.readDisplayName(toolUserID));
 
 
 
@@ -250,7 +250,7 @@ namespace FMEAWindows
 
 
 
-                                        string userName = con.readDisplayName(toolUserID);
+                                        string userName = ReplaceUnderscore_SingleQuotes(con.readDisplayName(toolUserID));
 
 
 
@@ -341,7 +341,7 @@ namespace FMEAWindows
 
 
 
-                                        string userName = sqlcon.readDisplayName(toolUserID);
+                                        string userName = ReplaceUnderscore_SingleQuotes(sqlcon.readDisplayName(toolUserID));
 
                                         if (toolid == Convert.ToInt32(toolid1))
                                         {
@@ -431,7 +431,7 @@ namespace FMEAWindows
 
 
 
-                                            string userName = con.readDisplayName(toolUserID);
+                                            string userName = ReplaceUnderscore_SingleQuotes(con.readDisplayName(toolUserID));
 
 
 
@@ -516,7 +516,7 @@ namespace FMEAWindows
 
 
 
-                                            string userName = sqlcon.readDisplayName(toolUserID);
+                                            string userName = ReplaceUnderscore_SingleQuotes(sqlcon.readDisplayName(toolUserID));
 
 
 

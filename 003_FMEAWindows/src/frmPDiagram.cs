@@ -476,7 +476,7 @@ namespace FMEAWindows
 								int toolid = Convert.ToInt32(dr1["ToolID"].ToString());
 								DateTime toolcreated = Convert.ToDateTime(dr1["ToolDateTime"].ToString());
 								int tooluserid = Convert.ToInt32(dr1["ToolUserID"].ToString());
-								string createdname = con.readDisplayName(tooluserid);
+								string createdname = ReplaceUnderscore_SingleQuotes(con.readDisplayName(tooluserid));
 								if (toolid == pid)
 								{
 									flagclosed = true;
@@ -523,7 +523,7 @@ namespace FMEAWindows
 								int toolid = Convert.ToInt32(dritem["ToolID"].ToString());
 								DateTime toolcreated = Convert.ToDateTime(dritem["ToolDateTime"].ToString());
 								int tooluserid = Convert.ToInt32(dritem["ToolUserID"].ToString());
-								string createdname = sqlcon.readDisplayName(tooluserid);
+								string createdname = ReplaceUnderscore_SingleQuotes(sqlcon.readDisplayName(tooluserid));
 								if (toolid == pid)
 								{
 									flagclosed = true;

@@ -461,7 +461,7 @@ namespace FMEAWindows
                                 int toolid = Convert.ToInt32(dr5["ToolID"].ToString());
                                 DateTime tooldnt = Convert.ToDateTime(dr5["ToolDateTime"].ToString());
                                 int userid = Convert.ToInt32(dr5["ToolUserID"].ToString());
-                                string name = con.readDisplayName(userid);
+                                string name = ReplaceUnderscore_SingleQuotes(con.readDisplayName(userid));
                                 if (toolid == pfcid)
                                 {
                                     flagclosed = true;
@@ -516,7 +516,7 @@ namespace FMEAWindows
                                 int toolid = Convert.ToInt32(row["ToolID"].ToString());
                                 DateTime tooldnt = Convert.ToDateTime(row["ToolDateTime"].ToString());
                                 int userid = Convert.ToInt32(row["ToolUserID"].ToString());
-                                string name = sqlcon.readDisplayName(userid);
+                                string name = ReplaceUnderscore_SingleQuotes(sqlcon.readDisplayName(userid));
                                 if (toolid == pfcid)
                                 {
                                     flagclosed = true;
