@@ -621,7 +621,7 @@ namespace FMEAWindows
                             dgv_PFMEAETA.Rows.Add();
                             dgv_PFMEAETA.Rows[i].Cells["toolname"].Value = PFMEAETAdr["Name"].ToString();
                             userid = Convert.ToInt32(PFMEAETAdr["UserID"].ToString());
-                            dgv_PFMEAETA.Rows[i].Cells["preparedby"].Value = con.readDisplayName(userid);
+                            dgv_PFMEAETA.Rows[i].Cells["preparedby"].Value = ReplaceUnderscore_SingleQuotes(con.readDisplayName(userid));
                             i++;
                         }
                         con.CloseConnection();
@@ -671,7 +671,7 @@ namespace FMEAWindows
                             dgv_PFMEAETA.Rows.Add();
                             dgv_PFMEAETA.Rows[i].Cells["toolname"].Value = row2["Name"].ToString();
                             userid = Convert.ToInt32(row2["UserID"].ToString());
-                            dgv_PFMEAETA.Rows[i].Cells["preparedby"].Value = sqlcon.readDisplayName(userid);
+                            dgv_PFMEAETA.Rows[i].Cells["preparedby"].Value = ReplaceUnderscore_SingleQuotes(sqlcon.readDisplayName(userid));
                             i++;
                         }
                         //closing the table
