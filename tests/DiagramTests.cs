@@ -573,7 +573,7 @@ namespace FMEA.Tests
         class Tool
         {
             public int Type;
-            public string Save;
+            public string Save, SaveAndClose = "btn_SaveandClose_Click";
             public Func<Form> Blank;
             public Action<Form, string> Name = (f, name) => { };
             public Func<string, Form> Open;
@@ -608,7 +608,7 @@ namespace FMEA.Tests
                     Open = name => show(new frmPDiagram(false), name, Call(db, "getPID", name)) },
                 new Tool { Type = 2, Save = "btn_SaveETA_Click", Blank = () => show(new frmETA(false), null, null),
                     Open = name => Open<frmETA>(name, (int)Call(db, "Read_FEBMaster", name, 2)) },
-                new Tool { Type = 1, Save = "btn_SaveFTA_Click", Blank = () => { Diagram d; return FaultTree(out d); },
+                new Tool { Type = 1, Save = "btn_SaveFTA_Click", SaveAndClose = "btn_Close_Click", Blank = () => { Diagram d; return FaultTree(out d); },
                     Open = name => Open<frmFTA>(name, (int)Call(db, "Read_FEBMaster", name, 1)) },
             };
         }
@@ -626,12 +626,12 @@ namespace FMEA.Tests
         public void SaveAndCloseOfADocumentOpenedReadOnlyKeepsTheEditorsLock(string database)
         {
             object db = Db(database);
-            foreach (Tool tool in Tools(database).Where(t => t.Type != 1))
+            foreach (Tool tool in Tools(database))
             {
                 string name = "Held " + tool.Type + " " + database;
                 Form mine = Saved(tool, name), other = null;
                 Assert.Contains("is being edited by", Run(() => other = tool.Open(name)).Single());
-                Assert.Contains("being edited by", Run(() => Ui.Click(other, "btn_SaveandClose_Click")).Single());
+                Assert.Contains("being edited by", Run(() => Ui.Click(other, tool.SaveAndClose)).Single());
                 Assert.False(other.IsDisposed, tool.Save);
                 Assert.True(Locked(db, tool.Type, Convert.ToInt32(mine.Tag)), tool.Save);
                 Run(() => other.Close(), null, DialogResult.No);
@@ -664,13 +664,14 @@ namespace FMEA.Tests
         public void SaveAndCloseRefusedForTheNameKeepsTheLockTillTheEditorCloses(string database)
         {
             object db = Db(database);
-            foreach (Tool tool in Tools(database).Where(t => t.Type == 4 || t.Type == 5))
+            foreach (Tool tool in Tools(database).Where(t => t.Type >= 3))
             {
-                // A new document: refused without a name, then named and saved, then closed.
+                // A new document: refused without a name, then named and saved (saying so), then closed.
                 Form f = tool.Blank();
-                Assert.Contains("Mandatory", Run(() => Ui.Click(f, "btn_SaveandClose_Click")).Single());
+                tool.Name(f, "");
+                Assert.Contains("mandatory", Run(() => Ui.Click(f, "btn_SaveandClose_Click")).Single(), StringComparison.OrdinalIgnoreCase);
                 tool.Name(f, "Named late " + tool.Type + " " + database);
-                Run(() => Ui.Click(f, tool.Save));
+                Assert.StartsWith("Data saved successfully", Run(() => Ui.Click(f, tool.Save)).Single());
                 int id = Convert.ToInt32(f.Tag);
                 Assert.True(Locked(db, tool.Type, id), tool.Save);
                 Run(() => f.Close(), null, DialogResult.No);
@@ -682,11 +683,11 @@ namespace FMEA.Tests
                 f = Saved(tool, name);
                 id = Convert.ToInt32(f.Tag);
                 tool.Name(f, "");
-                Assert.Contains("Mandatory", Run(() => Ui.Click(f, "btn_SaveandClose_Click")).Single());
+                Assert.Contains("mandatory", Run(() => Ui.Click(f, "btn_SaveandClose_Click")).Single(), StringComparison.OrdinalIgnoreCase);
                 Assert.False(f.IsDisposed, tool.Save);
                 Assert.True(Locked(db, tool.Type, id), tool.Save);
                 tool.Name(f, name);
-                Run(() => Ui.Click(f, tool.Save));
+                Assert.StartsWith("Data saved successfully", Run(() => Ui.Click(f, tool.Save)).Single());
                 Run(() => f.Close(), null, DialogResult.No);
                 Assert.False(Locked(db, tool.Type, id), tool.Save);
             }

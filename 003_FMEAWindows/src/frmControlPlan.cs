@@ -1911,34 +1911,16 @@ namespace FMEAWindows
         }
 
         /// <summary>
-        /// The lock is removed before saving and again after a successful save. The second removal
-        /// covers a new plan whose lock the save itself just inserted. flagclosed is set before the
-        /// save so FormClosing does not ask again, and flag suppresses the success message.
+        /// The lock is removed after a successful save, which covers a new plan whose lock the save
+        /// itself just inserted. flagclosed is then set so FormClosing does not ask again, and flag
+        /// suppresses the success message.
         /// </summary>
         private void btn_SaveandClose_Click(object sender, EventArgs e)
         {
-            if (!flagclosed && opennewflag)
-            {
-                int headerID = 3;
-                int id = Convert.ToInt32(this.Tag.ToString());
-                if (Properties.Settings.Default.Database == "AccessDB")
-                {
-                    OleDbCommand cmd_Alllock = con.deletelock(id, headerID);
-                    cmd_Alllock.ExecuteNonQuery();
-                    con.CloseConnection();
-                }
-                else if (Properties.Settings.Default.Database == "SqlDB")
-                {
-                    System.Data.SqlClient.SqlCommand cmd_Alllock = sqlcon.deletelock(id, headerID);
-                    cmd_Alllock.ExecuteNonQuery();
-                    sqlcon.CloseConnection();
-                }
-            }
-            flagclosed = true;
             flag = true;
             btn_SaveCP_Click(sender, e);            
-            // Save sets flagsaveandclose when a check fails. The form then stays open, and the
-            // flag is cleared for the next attempt.
+            // Save sets flagsaveandclose when a check fails. The form then stays open with its
+            // lock, and the flags are cleared for the next attempt.
             if (!flagsaveandclose && opennewflag)
             {
                 int headerID = 3;
@@ -1957,8 +1939,12 @@ namespace FMEAWindows
                 }
             }
             if(!flagsaveandclose)
-            Close();
+            {
+                flagclosed = true;
+                Close();
+            }
             flagsaveandclose = false;
+            flag = false;
 
         }
 

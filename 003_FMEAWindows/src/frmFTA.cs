@@ -2484,6 +2484,7 @@ namespace FMEAWindows
                 if (lockedFTA == true)
                 {
                     MessageBox.Show(message, "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    flagsaveandclose = true;
                 }
                 else
                 {

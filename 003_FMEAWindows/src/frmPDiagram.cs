@@ -1859,13 +1859,14 @@ namespace FMEAWindows
 				}
 			}
 			// A true flagsaveandclose means Save stopped early, so the form stays open with its
-			// lock and the flag is cleared for the next try.
+			// lock and the flags are cleared for the next try.
 			if (flagsaveandclose == false)
 			{
 				flagclosed = true;
 				Close();
 			}
 			flagsaveandclose = false;
+			flags = false;
 		}
 
 		private void btn_SaveAs_Click(object sender, EventArgs e)

@@ -1114,7 +1114,7 @@ namespace FMEAWindows
                     sqlcon.CloseConnection();
                 }
             }
-            // A refused save keeps the form open with its lock; the flag is reset so the next
+            // A refused save keeps the form open with its lock; the flags are reset so the next
             // attempt starts clean. flagclosed stops frmPFC_FormClosing from prompting again.
             if (!flagsaveandclose)
             {
@@ -1122,6 +1122,7 @@ namespace FMEAWindows
                 Close();
             }
             flagsaveandclose = false;
+            flags = false;
         }
 
         /// <summary>
