@@ -664,31 +664,36 @@ namespace FMEA.Tests
         public void SaveAndCloseRefusedForTheNameKeepsTheLockTillTheEditorCloses(string database)
         {
             object db = Db(database);
-            foreach (Tool tool in Tools(database).Where(t => t.Type >= 3))
+            foreach (Tool tool in Tools(database))
             {
-                // A new document: refused without a name, then named and saved (saying so), then closed.
-                Form f = tool.Blank();
-                tool.Name(f, "");
-                Assert.Contains("mandatory", Run(() => Ui.Click(f, "btn_SaveandClose_Click")).Single(), StringComparison.OrdinalIgnoreCase);
-                tool.Name(f, "Named late " + tool.Type + " " + database);
-                Assert.StartsWith("Data saved successfully", Run(() => Ui.Click(f, tool.Save)).Single());
+                // A stored one: refused with its name cleared, it stays open and locked (a tree asks no name once stored).
+                string name = "Renamed " + tool.Type + " " + database;
+                Form f = Saved(tool, name);
                 int id = Convert.ToInt32(f.Tag);
+                if (tool.Type >= 3)
+                {
+                    tool.Name(f, "");
+                    Assert.Contains("mandatory", Run(() => Ui.Click(f, tool.SaveAndClose)).Single(), StringComparison.OrdinalIgnoreCase);
+                    Assert.False(f.IsDisposed, tool.Save);
+                    Assert.True(Locked(db, tool.Type, id), tool.Save);
+                    tool.Name(f, name);
+                    Assert.StartsWith("Data saved successfully", Run(() => Ui.Click(f, tool.Save)).Single());
+                }
+                Run(() => f.Close(), null, DialogResult.No);
+                Assert.False(Locked(db, tool.Type, id), tool.Save);
+
+                // A new document: refused for its name (none, or a tree's taken one), then named and saved (saying so), then closed.
+                f = tool.Blank();
+                tool.Name(f, "");
+                Assert.Contains(tool.Type >= 3 ? "mandatory" : "already name exist", Run(() => Ui.Click(f, tool.SaveAndClose), Caption(name)).Single(), StringComparison.OrdinalIgnoreCase);
+                Assert.False(f.IsDisposed, tool.Save);
+                string late = "Named late " + tool.Type + " " + database;
+                tool.Name(f, late);
+                Assert.StartsWith("Data saved successfully", Run(() => Ui.Click(f, tool.Save), Caption(late)).Single());
+                id = Convert.ToInt32(f.Tag);
                 Assert.True(Locked(db, tool.Type, id), tool.Save);
                 Run(() => f.Close(), null, DialogResult.No);
                 Assert.True(f.IsDisposed, tool.Save);
-                Assert.False(Locked(db, tool.Type, id), tool.Save);
-
-                // A stored one: refused with its name cleared, it stays open and locked.
-                string name = "Renamed " + tool.Type + " " + database;
-                f = Saved(tool, name);
-                id = Convert.ToInt32(f.Tag);
-                tool.Name(f, "");
-                Assert.Contains("mandatory", Run(() => Ui.Click(f, "btn_SaveandClose_Click")).Single(), StringComparison.OrdinalIgnoreCase);
-                Assert.False(f.IsDisposed, tool.Save);
-                Assert.True(Locked(db, tool.Type, id), tool.Save);
-                tool.Name(f, name);
-                Assert.StartsWith("Data saved successfully", Run(() => Ui.Click(f, tool.Save)).Single());
-                Run(() => f.Close(), null, DialogResult.No);
                 Assert.False(Locked(db, tool.Type, id), tool.Save);
             }
         }

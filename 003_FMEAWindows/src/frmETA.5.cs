@@ -600,36 +600,12 @@ namespace FMEAWindows
 
         private void btn_SaveandClose_Click(object sender, EventArgs e)
         {
-            if (flagclosed == false)
-            {
-                // An already stored diagram has its lock released before it is saved.
-                if (opennewflag == true)
-                {
-                    int txtLocktype = 2;
-                    int forId = Convert.ToInt32(this.Tag.ToString());
-                    if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
-                    {
-                        OleDbCommand updateLockStatus = con.deletelock(forId, txtLocktype);
-                        updateLockStatus.ExecuteNonQuery();
-                        con.CloseConnection();
-                    }
-                    else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
-                    {
-                        SqlCommand updateLockStatus = sqlcon.deletelock(forId, txtLocktype);
-                        updateLockStatus.ExecuteNonQuery();
-                        sqlcon.CloseConnection();
-                    }
-                }
-            }
-            // flagclosed is set before saving so FormClosing neither prompts again nor releases
-            // the lock a second time.
-            flagclosed = true;
             // Suppresses the success message for this save.
             flags = true;
             btn_SaveETA_Click(sender, e);
-            // The first save of a new diagram inserts a lock for the new id, so it is released
-            // here. If the save was refused or cancelled, flagsaveandclose is true and the form
-            // stays open.
+            // The lock is released after the save, which covers a new diagram whose first save
+            // inserted a lock for the new id. If the save was refused or cancelled,
+            // flagsaveandclose is true and the form stays open with its lock.
             if (flagsaveandclose == false)
             {
                 if (opennewflag == true)
@@ -651,9 +627,15 @@ namespace FMEAWindows
                 }
             }
             if (flagsaveandclose == false)
+            {
+                // Set before Close so FormClosing neither prompts again nor releases the lock a
+                // second time.
+                flagclosed = true;
                 this.Close();
-            // Reset so the next Save and Close starts with the flag cleared.
+            }
+            // Reset so the next Save and Close starts with the flags cleared.
             flagsaveandclose = false;
+            flags = false;
         }
 
         private void btn_SaveAs_Click(object sender, EventArgs e)

@@ -2670,42 +2670,16 @@ namespace FMEAWindows
           }
 
         /// <summary>
-        /// Releases the lock, saves silently, releases again after a successful save, and closes.
-        /// The form stays open when the save stopped.
+        /// Saves silently, releases the lock after a successful save, and closes.
+        /// The form stays open with its lock when the save stopped.
         /// </summary>
         private void btn_Close_Click(object sender, EventArgs e)
         {
-            // The first release applies only to a tree that was already in the database before
-            // this click.
-            if (flagclosed != true)
-            {
-                if (opennewflag == true)
-                {
-                    int Modid = 1;
-                    int toolid = Convert.ToInt32(this.Tag.ToString());
-
-                    if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
-                    {
-                    OleDbCommand lock_cmd = con.deletelock(toolid, Modid);
-                    lock_cmd.ExecuteNonQuery();
-                    con.CloseConnection();
-                    }
-                    else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
-                    {
-                        SqlCommand lock_cmd = sqlcon.deletelock(toolid, Modid);
-                        lock_cmd.ExecuteNonQuery();
-                        sqlcon.CloseConnection();
-                    }
-                }
-            }
-            // Blocks the save prompt in FormClosing.
-            flagclosed = true;
-
             // Makes the save below silent.
             flag = true;
             btn_SaveFTA_Click(sender, e);
             
-            // The second release covers a tree that was new before this click, whose lock Save has
+            // The release also covers a tree that was new before this click, whose lock Save has
             // just inserted.
             if (flagsaveandclose == false)
             {
@@ -2729,9 +2703,14 @@ namespace FMEAWindows
                 }
             }
             if (flagsaveandclose == false)
+            {
+                // Blocks the save prompt in FormClosing.
+                flagclosed = true;
                 this.Close();
+            }
             // Reset so that the next attempt starts clean.
             flagsaveandclose = false; 
+            flag = false;
         }
 
         /// <summary>
