@@ -398,13 +398,23 @@ namespace FMEA.Tests
         /// <summary>Runs open and returns the type and title of the window it opened, after closing it.</summary>
         static string Opened(Action open, params object[] answers)
         {
+            string seen = null;
+            OpenedWindow(open, null, f => seen = f.GetType().Name + ": " + f.Text, answers);
+            return seen;
+        }
+
+        /// <summary>
+        /// Runs open, hands the window it opened to read and closes it; the messages open showed go to said when given.
+        /// </summary>
+        static void OpenedWindow(Action open, List<string> said, Action<Form> read, params object[] answers)
+        {
             List<Form> before = Ui.OpenForms().ToList();
-            Drive(open, answers);
+            List<string> shown = Drive(open, answers);
+            if (said != null) said.AddRange(shown);
             Form f = Ui.OpenForms().Except(before).Single();
-            string seen = f.GetType().Name + ": " + f.Text;
+            read(f);
             Drive(() => f.Close(), DialogResult.No);
             f.Dispose();
-            return seen;
         }
 
         [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
@@ -589,12 +599,8 @@ namespace FMEA.Tests
             // The id the opened editor works on (its Tag), after closing it.
             Func<Action, object[], string> opened = (open, answers) =>
             {
-                List<Form> before = Ui.OpenForms().ToList();
-                Drive(open, answers);
-                Form f = Ui.OpenForms().Except(before).Single();
-                string id = f.GetType().Name + " " + f.Tag;
-                Drive(() => f.Close(), DialogResult.No);
-                f.Dispose();
+                string id = null;
+                OpenedWindow(open, null, f => id = f.GetType().Name + " " + f.Tag, answers);
                 return id;
             };
             MDIFmea main = Login();
@@ -787,11 +793,7 @@ namespace FMEA.Tests
             foreach (string[] tool in new[] { new[] { "dgv_DFMEApdiag", "openpdiag_Click", "PD " }, new[] { "dgv_DFMEAFTA", "opendfta_Click", "FT " } })
             {
                 Pick(Field<DataGridView>(home, tool[0]), "toolname", tool[2] + shown);
-                List<Form> before = Ui.OpenForms().ToList();
-                said.AddRange(Drive(() => Ui.Click(home, tool[1])));
-                Form f = Ui.OpenForms().Except(before).Single();
-                Drive(() => f.Close(), DialogResult.No);
-                f.Dispose();
+                OpenedWindow(() => Ui.Click(home, tool[1]), said, f => { });
             }
             Call(db, "deletemasterlock", dan, "dan");
             Assert.Equal(new[]
