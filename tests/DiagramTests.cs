@@ -634,7 +634,13 @@ namespace FMEA.Tests
                 Assert.Contains("being edited by", Run(() => Ui.Click(other, tool.SaveAndClose)).Single());
                 Assert.False(other.IsDisposed, tool.Save);
                 Assert.True(Locked(db, tool.Type, Convert.ToInt32(mine.Tag)), tool.Save);
-                Run(() => other.Close(), null, DialogResult.No);
+                // A plain Save refused the same way, then a copy saved as: one Save and Close stores the copy, drops its lock and closes.
+                Assert.Contains("being edited by", Run(() => Ui.Click(other, tool.Save)).Single());
+                Run(() => Ui.Click(other, "btn_SaveAs_Click"), Caption(name + " copy"));
+                int copy = Convert.ToInt32(other.Tag);
+                Run(() => Ui.Click(other, tool.SaveAndClose));
+                Assert.True(other.IsDisposed, tool.Save);
+                Assert.False(Locked(db, tool.Type, copy), tool.Save);
                 Run(() => mine.Close(), null, DialogResult.No);
             }
         }

@@ -652,10 +652,11 @@ namespace FMEA.Tests
         }
 
         [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
-        public void CauseAddedWithAnActionIsListedLast(string database)
+        public void CauseOrActionAddedIsListedLast(string database)
         {
             Open(database);
             db.insertNewCause(fm, "Dirt", "", 3, "", 3, 0, 0).ExecuteNonQuery();
+            NewAction(db.readNewCauseID(fm), "Filter", 0);
             db.insertNewCause(fm, "Wear", "", 2, "", 2, 0, 1).ExecuteNonQuery();
             db.CloseConnection();
             ws.CauseBindData();
@@ -667,6 +668,17 @@ namespace FMEA.Tests
             }, () => Ui.Click(ws, "tsbtnAddCause_Click")));
             DataTable causes = Rows(db.readCause(fm));
             Assert.Equal("Dirt Wear Sand", string.Join(" ", causes.Rows.Cast<DataRow>().Select(r => r["CauseDescription"])));
+
+            // An action added to a cause that has one goes after it, and its row is the one selected.
+            Select(Row("CauseDescription", "Sand"));
+            Assert.Empty(With<frmAdd_EditCauseAction>((f, n) =>
+            {
+                f.txtRecAct.Text = "Flush the strainer";
+                Press(f, "btn_save");
+            }, () => Ui.Click(ws, "tsbtnAddAction_Click")));
+            DataTable actions = Rows(db.readAction(Convert.ToInt32(causes.Rows[2]["CauseID"])));
+            Assert.Equal("Fit a strainer Flush the strainer", string.Join(" ", actions.Rows.Cast<DataRow>().Select(r => r["ReccActionDescription"])));
+            Assert.Equal("Flush the strainer", ws.dgvCauseAction.CurrentRow.Cells["RecAction"].Value);
         }
 
         [Theory, InlineData("AccessDB"), InlineData("SqlDB")]

@@ -1918,9 +1918,10 @@ namespace FMEAWindows
         private void btn_SaveandClose_Click(object sender, EventArgs e)
         {
             flag = true;
+            flagsaveandclose = false;
             btn_SaveCP_Click(sender, e);            
-            // Save sets flagsaveandclose when a check fails. The form then stays open with its
-            // lock, and the flags are cleared for the next attempt.
+            // Save sets flagsaveandclose when a check fails (a plain Save too, so it is cleared
+            // first). The form then stays open with its lock, and the flags are cleared again.
             if (!flagsaveandclose && opennewflag)
             {
                 int headerID = 3;

@@ -600,8 +600,9 @@ namespace FMEAWindows
 
         private void btn_SaveandClose_Click(object sender, EventArgs e)
         {
-            // Suppresses the success message for this save.
+            // Suppresses the success message for this save; a refusal left by a plain Save is cleared.
             flags = true;
+            flagsaveandclose = false;
             btn_SaveETA_Click(sender, e);
             // The lock is released after the save, which covers a new diagram whose first save
             // inserted a lock for the new id. If the save was refused or cancelled,
@@ -633,7 +634,7 @@ namespace FMEAWindows
                 flagclosed = true;
                 this.Close();
             }
-            // Reset so the next Save and Close starts with the flags cleared.
+            // Reset so the next Save starts with the flags cleared.
             flagsaveandclose = false;
             flags = false;
         }

@@ -578,16 +578,16 @@ namespace FMEAWindows
                         //Data entry
                         if (Properties.Settings.Default.Database == "AccessDB")
                         {
-                            // The final argument, 0, is passed as-is to insertNewAction for every
-                            // new action.
-                            OleDbCommand cmd = con.insertNewAction(int.Parse(causeID), int.Parse(fmeaid), int.Parse(fmID), recAct, respPerson, targetDate, actionTaken, actionDate, actionSeverity, actionOccurance, actionDetection, actionRpn, actionStatus, 0);
+                            // The last argument is the grid's current row count, so the action goes
+                            // after the cause's others.
+                            OleDbCommand cmd = con.insertNewAction(int.Parse(causeID), int.Parse(fmeaid), int.Parse(fmID), recAct, respPerson, targetDate, actionTaken, actionDate, actionSeverity, actionOccurance, actionDetection, actionRpn, actionStatus, dgvCauseAction.RowCount);
                             cmd.ExecuteNonQuery();
 
                             con.CloseConnection();
                         }
                         else if(Properties.Settings.Default.Database == "SqlDB")
                         { 
-                            SqlCommand cmd = sqlcon.insertNewAction(int.Parse(causeID), int.Parse(fmeaid), int.Parse(fmID), recAct, respPerson, targetDate, actionTaken, actionDate, actionSeverity, actionOccurance, actionDetection, actionRpn, actionStatus, 0);
+                            SqlCommand cmd = sqlcon.insertNewAction(int.Parse(causeID), int.Parse(fmeaid), int.Parse(fmID), recAct, respPerson, targetDate, actionTaken, actionDate, actionSeverity, actionOccurance, actionDetection, actionRpn, actionStatus, dgvCauseAction.RowCount);
                             cmd.ExecuteNonQuery();
 
                             sqlcon.CloseConnection();

@@ -2675,8 +2675,9 @@ namespace FMEAWindows
         /// </summary>
         private void btn_Close_Click(object sender, EventArgs e)
         {
-            // Makes the save below silent.
+            // Makes the save below silent; a refusal left by a plain Save is cleared.
             flag = true;
+            flagsaveandclose = false;
             btn_SaveFTA_Click(sender, e);
             
             // The release also covers a tree that was new before this click, whose lock Save has

@@ -1838,8 +1838,10 @@ namespace FMEAWindows
 		private void btn_SaveandClose_Click(object sender, System.EventArgs e)
 		{
 			// Drops the lock after a save that went through. Setting flagclosed then stops
-			// FormClosing from asking again, and flags suppresses the success message.
+			// FormClosing from asking again, and flags suppresses the success message. A refusal
+			// left by a plain Save is cleared first.
 			flags = true;
+			flagsaveandclose = false;
 			btn_SavePDiagram_Click(sender, e);
 			if (flagsaveandclose == false && opennewflag)
 			{

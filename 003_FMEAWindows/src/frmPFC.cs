@@ -1090,8 +1090,9 @@ namespace FMEAWindows
         private void btn_SaveandClose_Click(object sender, EventArgs e)
         {
 
-            // flags silences the "saved" message.
+            // flags silences the "saved" message; a refusal left by a plain Save is cleared.
             flags = true;
+            flagsaveandclose = false;
             btn_SavePFC_Click(sender, e);
 
             // The lock is released after saving; a chart saved for the first time by the call
