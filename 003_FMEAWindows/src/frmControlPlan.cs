@@ -1921,7 +1921,7 @@ namespace FMEAWindows
             flagsaveandclose = false;
             btn_SaveCP_Click(sender, e);            
             // Save sets flagsaveandclose when a check fails (a plain Save too, so it is cleared
-            // first). The form then stays open with its lock, and the flags are cleared again.
+            // first). The form then stays open with its lock, and flag is cleared for the next attempt.
             if (!flagsaveandclose && opennewflag)
             {
                 int headerID = 3;
@@ -1944,7 +1944,6 @@ namespace FMEAWindows
                 flagclosed = true;
                 Close();
             }
-            flagsaveandclose = false;
             flag = false;
 
         }

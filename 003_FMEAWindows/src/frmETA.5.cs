@@ -634,8 +634,7 @@ namespace FMEAWindows
                 flagclosed = true;
                 this.Close();
             }
-            // Reset so the next Save starts with the flags cleared.
-            flagsaveandclose = false;
+            // Reset so the next Save shows its message.
             flags = false;
         }
 

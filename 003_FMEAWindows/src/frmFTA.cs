@@ -2710,7 +2710,6 @@ namespace FMEAWindows
                 this.Close();
             }
             // Reset so that the next attempt starts clean.
-            flagsaveandclose = false; 
             flag = false;
         }
 

@@ -1861,13 +1861,12 @@ namespace FMEAWindows
 				}
 			}
 			// A true flagsaveandclose means Save stopped early, so the form stays open with its
-			// lock and the flags are cleared for the next try.
+			// lock and flags is cleared for the next try.
 			if (flagsaveandclose == false)
 			{
 				flagclosed = true;
 				Close();
 			}
-			flagsaveandclose = false;
 			flags = false;
 		}
 

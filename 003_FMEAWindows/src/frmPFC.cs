@@ -1115,14 +1115,13 @@ namespace FMEAWindows
                     sqlcon.CloseConnection();
                 }
             }
-            // A refused save keeps the form open with its lock; the flags are reset so the next
+            // A refused save keeps the form open with its lock; flags is reset so the next
             // attempt starts clean. flagclosed stops frmPFC_FormClosing from prompting again.
             if (!flagsaveandclose)
             {
                 flagclosed = true;
                 Close();
             }
-            flagsaveandclose = false;
             flags = false;
         }
 
