@@ -336,9 +336,18 @@ namespace FMEA.Tests
         public void TableViewListsEveryRowOfTheTree(string database)
         {
             frmFMEATree tree = Open(database, "Design FMEA", "T-49" + database, "Housing", "Rotor");
+            int id = int.Parse(tree.Tag.ToString());
+            int fm = db.getFMID(db.getReqID(db.getFuncID(db.getItemID(id, "Housing"), "Hold parts"), "No leak"), "Cracked");
+            db.insertNewCause(fm, "Worn seal", "Hard seal", 3, "Leak test", 4, 96, 1).ExecuteNonQuery();
+            db.insertNewAction(db.readNewCauseID(fm), id, fm, "Fit a harder seal", 0, "2025/03/01", "", "1001/01/01", 0, 0, 0, 0, 1, 1).ExecuteNonQuery();
+            db.insertNewCause(fm, "Overpressure", "Relief valve", 2, "Burst test", 3, 48, 2).ExecuteNonQuery();
+            db.CloseConnection();
             string shown = null;
             Assert.Empty(Click(tree, "rbtnTableView_Click", f => { shown = ((frmstimulsoftReport)f).stiViewerControl1.Controls.OfType<TextBox>().Single().Text; return DialogResult.OK; }));
             Assert.Contains("\nHousing | Hold parts | No leak | Cracked |", shown);
+            Assert.Contains("| Worn seal |", shown);
+            Assert.Contains("| Fit a harder seal |", shown);
+            Assert.Contains("| Overpressure |", shown);
             Assert.Contains("\nRotor |", shown); // the last row (same branch below: merged as duplicates)
         }
     

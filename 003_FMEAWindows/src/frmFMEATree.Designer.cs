@@ -23,7 +23,7 @@ namespace FMEAWindows
         ArrayList position = new ArrayList();
         Stimulsoft.Report.Components.StiPage page;
         Stimulsoft.Report.Components.Table.StiTable stitable;
-        Stimulsoft.Report.Components.Table.StiTableCell dataCell;
+        Stimulsoft.Report.Components.Table.StiTableCell dataCell = new Stimulsoft.Report.Components.Table.StiTableCell();
 
         public frmFMEATree(bool IsCloud)
         {
