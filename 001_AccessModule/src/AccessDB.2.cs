@@ -593,14 +593,14 @@ namespace AccessModule
         }
 
         /// <summary>
-        /// The same string must match both PrevControl and DetControl, because the two conditions
-        /// are joined by AND. A row where only one control matches is not returned.
+        /// The string may match either PrevControl or DetControl, because the two conditions
+        /// are joined by OR. A row where only one control matches is returned.
         /// </summary>
         public OleDbDataReader searchCauseIDCC(string searchstr)
         {
             OleDbCommand cmd;
             if (con.State == ConnectionState.Closed) con.Open();
-            cmd = new OleDbCommand("SELECT DISTINCT CauseID FROM tblFailureModeCause WHERE PrevControl LIKE @PrevSearchString AND DetControl LIKE @DetSearchString", con);
+            cmd = new OleDbCommand("SELECT DISTINCT CauseID FROM tblFailureModeCause WHERE PrevControl LIKE @PrevSearchString OR DetControl LIKE @DetSearchString", con);
             // Two parameters hold the same value because OLE DB binds by position, so the repeated
             // placeholder needs its own entry.
             cmd.Parameters.Add("@PrevSearchString", OleDbType.VarChar).Value = searchstr ?? "";
