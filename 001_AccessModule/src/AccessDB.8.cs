@@ -33,13 +33,13 @@ namespace AccessModule
 			if (con.State == ConnectionState.Closed)
 				con.Open();
 
-			// MAX over an empty table still returns one row holding NULL, and Convert.ToInt32
-			// throws InvalidCastException on DBNull, so this needs at least one row in
-			// tblPDiagramMaster.
+			// MAX over an empty table still returns one row holding NULL, which is read as 0
+			// here, so an empty tblPDiagramMaster gives 0.
 			OleDbCommand command = new OleDbCommand("SELECT MAX(PID) AS CurrPID FROM tblPDiagramMaster", con);
 
 			//execute the command
-			int result = Convert.ToInt32(command.ExecuteScalar());
+			object max = command.ExecuteScalar();
+			int result = (max == null || max == DBNull.Value) ? 0 : Convert.ToInt32(max);
 			return result;
 		}
 
@@ -811,11 +811,12 @@ namespace AccessModule
 			if (con.State == ConnectionState.Closed)
 				con.Open();
 
-			// As with getMaxPID, an empty tblFEBMaster yields DBNull, and the conversion throws.
+			// As with getMaxPID, an empty tblFEBMaster yields DBNull, which is read as 0.
 			OleDbCommand command = new OleDbCommand("SELECT MAX(FEBID) AS CurrFEBID FROM tblFEBMaster", con);
 
 			//execute the command
-			int result = Convert.ToInt32(command.ExecuteScalar());
+			object max = command.ExecuteScalar();
+			int result = (max == null || max == DBNull.Value) ? 0 : Convert.ToInt32(max);
 			return result;
 		}
 
