@@ -273,7 +273,11 @@ namespace FMEA.Tests
                 Drive(() => Home(main).rbtn_deletefmea_Click(null, EventArgs.Empty), DialogResult.Yes));
             Assert.DoesNotContain("SA-2", Col(list, "FmeaNo"));
             Assert.Equal(0, Rows(db, "readSelectedFMEADetails", copy).Rows.Count);
+            // With every window closed, Save As has nothing to copy and does nothing.
+            Home(main).Close();
+            Assert.Empty(Drive(() => Ui.Click(main, "saveAsFMEA_Click")));
         }
+
 
         [Fact]
         public void DeleteFromTheContextMenuDeletesTheRightClickedRow()

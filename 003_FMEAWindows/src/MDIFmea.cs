@@ -181,6 +181,8 @@ namespace FMEAWindows
         private void saveAsFMEA_Click(object sender, EventArgs e)
         {
             Form ff=this.ActiveMdiChild; 
+            if (ff == null)
+                return;
             if(ff.Name.Equals("frmHomePage"))
             {
                 frmHomePage fa = (frmHomePage)this.ActiveMdiChild;
