@@ -480,9 +480,9 @@ namespace FMEAWindows
 		{
 			Node objNode = null;
 			
-			// A level-1 entry's parent is the level-0 node, which has no parent to insert into, so
-			// those entries stay where they are.
-			if (mobjParent.Level == 1)
+			// A level-1 entry's parent is the level-0 node, which has no parent to insert into, and
+			// level-2 entries (the groups) do not move up either, so both stay where they are.
+			if (mobjParent.Level <= 1)
 			{
 				return ;
 			}
