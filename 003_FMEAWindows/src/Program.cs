@@ -86,8 +86,8 @@ namespace FMEAWindows
                                        System.Windows.Forms.MessageBoxIcon.Asterisk);
                             OpenFileDialog dlg = new OpenFileDialog();
                             dlg.Multiselect = false;
-                            // If the dialog is cancelled, Exit is called but Main goes on and
-                            // still reaches Application.Run below.
+                            // If the dialog is cancelled, Exit is called and Main returns, so
+                            // Application.Run below is not reached.
                             if (dlg.ShowDialog() == DialogResult.OK)
                             {
                                 FileInfo fileInfo = new FileInfo(dlg.FileName);
@@ -124,7 +124,10 @@ namespace FMEAWindows
                                 }
                             }
                             else
+                            {
                                 Application.Exit();
+                                return;
+                            }
                         }
                         else
                         {
@@ -320,7 +323,10 @@ namespace FMEAWindows
                                             }
                                         }
                                         else
+                                        {
                                             Application.Exit();
+                                            return;
+                                        }
                                     }
                                     else
                                     {
@@ -417,7 +423,10 @@ namespace FMEAWindows
                                         }
                                     }
                                     else
+                                    {
                                         Application.Exit();
+                                        return;
+                                    }
                                 }
                                 else
                                 {
