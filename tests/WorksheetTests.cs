@@ -367,7 +367,12 @@ namespace FMEA.Tests
                         Assert.Equal("- Select -,1,2,3,4,5,6,7,8,9", string.Join(",", c.cmbCOccurance.Items.Cast<object>()));
                         c.txtCauseDesc.Text = "Worn bearing";
                         Ui.Click(c, "btn_guidelines_Click");
+                        // The action's rating 10, picked before the scale is read, is not kept where the scale lacks it.
+                        c.cmbOccurance.SelectedItem = "10";
+                        Ui.Click(c, "btn_actionguidelines_Click");
+                        Assert.Equal("6", c.cmbOccurance.SelectedItem.ToString());
                         Press(c, "btn_save");
+
                     }
                     else if (f is frmOcc_DetGuidelines)
                     {

@@ -652,18 +652,18 @@ namespace FMEAWindows
             frmOcc_DetGuidelines dlg = new frmOcc_DetGuidelines(IscloudLogin);
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                // The drop-down handlers reset to the placeholder, so each index is saved and put
-                // back around the rebuild. The rebuilt list must have more items than the saved
-                // index, or the SelectedIndex setter throws.
-                int temp = cmbOccurance.SelectedIndex ;
+                // The drop-down handlers reset to the placeholder, so each selected rating is saved
+                // and matched by its text after the rebuild. If the rebuilt list no longer holds
+                // it, the placeholder stays selected.
+                string temp = Convert.ToString(cmbOccurance.SelectedItem);
                 // The handlers are called directly to make sure the lists hold metadata items
                 // before the guideline values are matched against them.
                 cmbOccurance_DropDown(sender, e);
-                cmbOccurance.SelectedIndex = temp;
+                cmbOccurance.SelectedIndex = Math.Max(0, cmbOccurance.FindStringExact(temp));
 
-                temp = cmbDetection.SelectedIndex;
+                temp = Convert.ToString(cmbDetection.SelectedItem);
                 cmbDetection_DropDown(sender, e);
-                cmbDetection.SelectedIndex = temp;
+                cmbDetection.SelectedIndex = Math.Max(0, cmbDetection.FindStringExact(temp));
 
 
                 // Guideline values are applied after the rebuild so they override the restored
