@@ -457,6 +457,8 @@ namespace FMEAWindows
 
         private void dgvUserMgmt_SelectionChanged(object sender, EventArgs e)
         {
+            if (dgvUserMgmt.CurrentRow == null)
+                return;
             int userkeyid = Convert.ToInt32(dgvUserMgmt.CurrentRow.Tag);
             // Both data layers give the user's row with the same columns.
             System.Data.IDataReader oledbReader = Properties.Settings.Default.Database == "SqlDB" ? (System.Data.IDataReader)sqlcon.readSpecificAdminUserDtls(userkeyid) : con.readSpecificAdminUserDtls(userkeyid);
