@@ -142,7 +142,13 @@ namespace FMEA.Tests
             Assert.Equal(new[] { "Lee" }, Column(users, "colLastName"));
             Click(f, "btn_edituser_Click");
             Get<TextBox>(f, "txtLastName").Text = "Lee-Smith";
+            Get<TextBox>(f, "txtPassword").Text = "new";
+            Assert.Equal(new[] { "Password does not match confirm password." }, Click(f, "btn_saveupdateuser_Click"));
+            Assert.True(new frmLogin(false).CheckUser("ANN" + db, "pw"));
+            Set("UserID", 1);
+            Get<TextBox>(f, "txtPassword").Text = Get<TextBox>(f, "txtConfirmPassword").Text = "pw";
             Assert.Equal(new[] { "updated Successfully" }, Click(f, "btn_saveupdateuser_Click"));
+
             // The list shows every user again, each once.
             dynamic data = Data(db);
             var all = new DataTable();

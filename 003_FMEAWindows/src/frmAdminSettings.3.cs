@@ -246,6 +246,15 @@ namespace FMEAWindows
                         return;
                     }
 
+                    if (txtPassword.Text != txtConfirmPassword.Text)
+                    {
+                        MessageBox.Show("Password does not match confirm password.", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        txtPassword.Text = "";
+                        txtConfirmPassword.Text = "";
+                        txtPassword.Focus();
+                        return;
+                    }
+
                     int userid = Convert.ToInt32(dgvUserMgmt.CurrentRow.Tag.ToString());
                     bool validInput = true;
                     
@@ -357,6 +366,7 @@ namespace FMEAWindows
                         else if (FMEAWindows.Properties.Settings.Default.Database == "SqlDB")
                         {
                             SqlDataReader dr2 = sqlcon.readAdminUserDtls();
+
                             while (dr2.Read())
                             {
                                 dgvUserMgmt.Rows.Add();
