@@ -39,6 +39,7 @@ namespace FMEAWindows
                 // one branch structure.
                 if (counter == 0)
                 {
+                    string original_tag = node.Tag as string;
                     if (flag == 1)
                     {
                         // Create two new node 
@@ -170,6 +171,7 @@ namespace FMEAWindows
                     // it is overwritten here.
                     frmProbability.current_node = node;
                     frmProbability.previous_tag = (string)node.Tag;
+
                     //0-->Add 1-->Edit
                     frmProbability.mainflag = 1;
                     prob.ShowDialog();
@@ -195,9 +197,11 @@ namespace FMEAWindows
                     else
                     {
                         // The flag is cleared first, so the next add starts from false. Then the
-                        // node's children and grandchildren are removed, which undoes the branch
-                        // built above.
+                        // node gets its tag back and its children and grandchildren are removed,
+                        // which undoes the branch built above.
+
                         FMEAWindows.Properties.Settings.Default.confrim = false;
+                        node.Tag = original_tag;
                         node.ToolTip = "Right Click on Node to Add Branch";
                         DiagramLinkCollection deletelink = node.GetAllOutgoingLinks();
                         foreach (DiagramLink tree_link in deletelink)
