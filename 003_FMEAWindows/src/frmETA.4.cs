@@ -752,18 +752,18 @@ namespace FMEAWindows
                                 // "Unknown" branch uses a factor of 3 and a resolution of 100
                                 // instead of 80.
                                 RectangleF cropbounds = new RectangleF(st_width, 0, end_width, mybounds.Height * 1);
-                                st_width = end_width;
-                                // This expression equals mybounds.Width, so from the second page
-                                // on, the crop width is the whole diagram width.
-                                end_width = (mybounds.Width) - (end_width) + (end_width);
+                                st_width = st_width + end_width;
+                                // Every crop keeps a width of 300, so the pages show successive
+                                // slices of the diagram.
+                                end_width = 300;
 
                                 bstiImage1.Image = diagram1.CreateImage(cropbounds, 80);
                                 // The grid is set to points only while the image is rendered, then
                                 // restored to lines for the form.
                                 diagram1.GridStyle = GridStyle.Lines;
                                 // Diagram pages are landscape. The first page keeps its default
-                                // orientation, which decides below which footer coordinates are
-                                // used.
+                                // orientation. Each page's orientation decides below which footer
+                                // coordinates are used.
                                 report.Pages[page1.Name].Orientation = StiPageOrientation.Landscape;
                                 report.Pages[page1.Name].Components.Add(bstiImage1);
                             }
@@ -778,6 +778,7 @@ namespace FMEAWindows
                                 {
                                     for (int i = 0; i < report.Pages.Count; i++)
                                     {
+                                        page = report.Pages[i];
                                         // Portrait footers sit at 10.3 and landscape footers at
                                         // 7.2, matching the page height for each orientation.
                                         if (page.Orientation == StiPageOrientation.Portrait)
@@ -857,6 +858,7 @@ namespace FMEAWindows
                                 {
                                     for (int i = 0; i < report.Pages.Count; i++)
                                     {
+                                        page = report.Pages[i];
                                         if (page.Orientation == StiPageOrientation.Portrait)
                                         {
 
@@ -1232,10 +1234,10 @@ namespace FMEAWindows
                                 // The crop height is three times the diagram height, rendered at
                                 // resolution 100.
                                 RectangleF cropbounds = new RectangleF(st_width, 0, end_width, mybounds.Height * 3);
-                                st_width = end_width;
-                                // This evaluates to the full diagram width, as in the other
+                                st_width = st_width + end_width;
+                                // Every crop keeps a width of 300, as in the other
                                 // branch.
-                                end_width = (mybounds.Width) - (end_width) + (end_width);
+                                end_width = 300;
 
                                 bstiImage1.Image = diagram1.CreateImage(cropbounds, 100);
                                 diagram1.GridStyle = GridStyle.Lines;
@@ -1251,6 +1253,7 @@ namespace FMEAWindows
                                 {
                                     for (int i = 0; i < report.Pages.Count; i++)
                                     {
+                                        page = report.Pages[i];
                                         if (page.Orientation == StiPageOrientation.Portrait)
                                         {
 
@@ -1326,6 +1329,7 @@ namespace FMEAWindows
                                 {
                                     for (int i = 0; i < report.Pages.Count; i++)
                                     {
+                                        page = report.Pages[i];
                                         if (page.Orientation == StiPageOrientation.Portrait)
                                         {
 
