@@ -74,7 +74,7 @@ namespace FMEAWindows
                     {
                         // The clicked cell is selected first because the handlers act on
                         // SelectedCells[0] rather than on the mouse position.
-                        dgvEffect.Rows[hitTestInfo.RowIndex].Cells[hitTestInfo.ColumnIndex].Selected = true;
+                        dgvEffect.Rows[hitTestInfo.RowIndex].Cells[Math.Max(hitTestInfo.ColumnIndex, 0)].Selected = true;
                         contextMenuStrip.Items.Add(toolStripMenuItem);
                         contextMenuStrip.Items.Add(new ToolStripSeparator());
                         contextMenuStrip.Items.Add(toolStripMenuItem2);
@@ -151,7 +151,9 @@ namespace FMEAWindows
                     var hitTestInfo = dgvCauseAction.HitTest(e.X, e.Y);
                     if (hitTestInfo.RowIndex != -1)
                     {
-                        dgvCauseAction.Rows[hitTestInfo.RowIndex].Cells[hitTestInfo.ColumnIndex].Selected = true;
+                        dgvCauseAction.CurrentCell = dgvCauseAction.Rows[hitTestInfo.RowIndex].Cells[Math.Max(hitTestInfo.ColumnIndex, 0)];
+                        dgvCauseAction.Rows[hitTestInfo.RowIndex].Cells[Math.Max(hitTestInfo.ColumnIndex, 0)].Selected = true;
+
                         // Cause rows get cause commands plus Add Action. Action rows get only
                         // action commands. Both get Move Up and Move Down, which decide by row
                         // kind again.
