@@ -746,10 +746,12 @@ namespace FMEAWindows
                     OleDbDataReader effect = con.readCause(FMID1);
                     while (effect.Read())
                         tnde.Nodes[i].Nodes.Add("Cause : " + effect["CauseDescription"].ToString() + "    RPN : " + effect["RPN"].ToString());
+                    effect.Close();
 
                     OleDbDataReader cause = con.readEffect(FMID1);
                     while (cause.Read())
                         tnde.Nodes[i].Nodes.Add("Effect : " + cause["EffectDescription"].ToString() + "    Severity : " + cause["EffSeverity"].ToString());
+                    cause.Close();
                 }
                 else if (Properties.Settings.Default.Database == "SqlDB")
                 {
