@@ -117,7 +117,6 @@ namespace FMEAWindows
                     // stands.
                     OleDbCommand insertCommand = con.insertNewEffect(newFMId, ReplaceSingleQuotes_Underscore(dr1["EffectDescription"].ToString()), Convert.ToInt32(dr1["EffSeverity"]), 0);
                     insertCommand.ExecuteNonQuery();
-                    con.CloseConnection();
                 }
                 con.CloseConnection();
             }
@@ -128,7 +127,6 @@ namespace FMEAWindows
                 {
                     SqlCommand insertCommand = sqlcon.insertNewEffect(newFMId, ReplaceSingleQuotes_Underscore(dr1["EffectDescription"].ToString()), Convert.ToInt32(dr1["EffSeverity"]), 0);
                     insertCommand.ExecuteNonQuery();
-                    sqlcon.CloseConnection();
                 }
                 sqlcon.CloseConnection();
             }
@@ -146,6 +144,7 @@ namespace FMEAWindows
             // copiedFMEA_Type is empty both before anything is copied and after copying from a
             // tree whose type is neither Design nor Process. Both cases are refused here.
             if (copiedFMEA_Type.Equals(string.Empty))
+
             {
                 MessageBox.Show("No data copied.", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
