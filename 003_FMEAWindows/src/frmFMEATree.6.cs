@@ -598,9 +598,9 @@ namespace FMEAWindows
                                 String[] words = null;
                                 char[] delimiter = new char[] { ':' };
 
-                                words = nodetext.Split(delimiter);
+                                words = nodetext.Split(delimiter, 2);
 
-                                String nodetextitem = words[0].ToString();
+                                String nodetextitem = words[words.Length - 1].ToString();
                                 nodetextitem = nodetextitem.Trim();
 
 
@@ -671,8 +671,8 @@ namespace FMEAWindows
                                 {
                                     string editText = ReplaceSingleQuotes_Underscore(edit.txtEdit.Text.ToString());
                                     // SelectedItem is null when no classification is selected. The
-                                    // ToString call then throws, and the catch handles it.
-                                    string comboText = edit.cmbClassificationEdit.SelectedItem.ToString();
+                                    // classification text is then empty.
+                                    string comboText = Convert.ToString(edit.cmbClassificationEdit.SelectedItem);
 
                                     int fmId = 0;
                                     int fmCount = 0;
@@ -705,13 +705,13 @@ namespace FMEAWindows
                                             // The new name and classification are written
                                             // together, keyed by the requirement ID and the old
                                             // failure mode text.
-                                            OleDbCommand dbCmd = con.updateFMDtls(ReplaceSingleQuotes_Underscore(edit.txtEdit.Text.ToString()), edit.cmbClassificationEdit.SelectedItem.ToString(), reqId, ReplaceSingleQuotes_Underscore(tvFMEA.SelectedNode.Text.ToString()));
+                                            OleDbCommand dbCmd = con.updateFMDtls(ReplaceSingleQuotes_Underscore(edit.txtEdit.Text.ToString()), comboText, reqId, ReplaceSingleQuotes_Underscore(tvFMEA.SelectedNode.Text.ToString()));
                                             dbCmd.ExecuteNonQuery();
                                             con.CloseConnection();
                                         }
                                         else if (Properties.Settings.Default.Database == "SqlDB")
                                         {
-                                            SqlCommand dbCmd = sqlcon.updateFMDtls(ReplaceSingleQuotes_Underscore(edit.txtEdit.Text.ToString()), edit.cmbClassificationEdit.SelectedItem.ToString(), reqId, ReplaceSingleQuotes_Underscore(tvFMEA.SelectedNode.Text.ToString()));
+                                            SqlCommand dbCmd = sqlcon.updateFMDtls(ReplaceSingleQuotes_Underscore(edit.txtEdit.Text.ToString()), comboText, reqId, ReplaceSingleQuotes_Underscore(tvFMEA.SelectedNode.Text.ToString()));
                                             dbCmd.ExecuteNonQuery();
                                             sqlcon.CloseConnection();
                                         }
