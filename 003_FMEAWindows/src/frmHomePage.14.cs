@@ -168,7 +168,7 @@ namespace FMEAWindows
 
             // Key value 93 is the Windows context-menu (Apps) key; it builds the same menu a
             // right-click would, placed by the current cell since there is no mouse position.
-            if (e.KeyValue == 93)
+            if (e.KeyValue == 93 && dgvFMEA.CurrentCell != null)
             {
                 ContextMenuStrip strip = new ContextMenuStrip();
                 Image img = (Image)Properties.Resources.ResourceManager.GetObject("edit");
@@ -208,7 +208,7 @@ namespace FMEAWindows
             // per-grid Open/Delete menu at the current cell, as for the analyses grid.
             if (e.KeyCode == Keys.Return) btn_OpenExistingPDiagram_Click(sender, e);
 
-            if (e.KeyValue == 93)
+            if (e.KeyValue == 93 && dgv_DFMEApdiag.CurrentCell != null)
             {
                 ContextMenuStrip strip = new ContextMenuStrip();
                 Image img = (Image)Properties.Resources.ResourceManager.GetObject("edit");
@@ -234,7 +234,7 @@ namespace FMEAWindows
         {
             if (e.KeyCode == Keys.Return) btn_OpenFTA_Click(sender, e);
 
-            if (e.KeyValue == 93)
+            if (e.KeyValue == 93 && dgv_DFMEAFTA.CurrentCell != null)
             {
                 ContextMenuStrip strip = new ContextMenuStrip();
                 Image img = (Image)Properties.Resources.ResourceManager.GetObject("edit");
@@ -260,7 +260,7 @@ namespace FMEAWindows
         {
             if (e.KeyCode == Keys.Return) btn_OpenETA_Click(sender, e);
 
-            if (e.KeyValue == 93)
+            if (e.KeyValue == 93 && dgv_DFMEAETA.CurrentCell != null)
             {
                 ContextMenuStrip strip = new ContextMenuStrip();
                 Image img = (Image)Properties.Resources.ResourceManager.GetObject("edit");
@@ -286,7 +286,7 @@ namespace FMEAWindows
         {
             if (e.KeyCode == Keys.Return) btn_OpenPFC_Click(sender, e);
 
-            if (e.KeyValue == 93)
+            if (e.KeyValue == 93 && dgv_PFMEApfc.CurrentCell != null)
             {
                 ContextMenuStrip strip = new ContextMenuStrip();
                 Image img = (Image)Properties.Resources.ResourceManager.GetObject("edit");
@@ -312,7 +312,7 @@ namespace FMEAWindows
         {
             if (e.KeyCode == Keys.Return) btn_OpenCP_Click(sender, e);
 
-            if (e.KeyValue == 93)
+            if (e.KeyValue == 93 && dgv_PFMEAcp.CurrentCell != null)
             {
                 ContextMenuStrip strip = new ContextMenuStrip();
                 Image img = (Image)Properties.Resources.ResourceManager.GetObject("edit");
@@ -338,7 +338,7 @@ namespace FMEAWindows
         {
             if (e.KeyCode == Keys.Return) btn_OpenFTAP_Click(sender, e);
 
-            if (e.KeyValue == 93)
+            if (e.KeyValue == 93 && dgv_PFMEAFTA.CurrentCell != null)
             {
                 ContextMenuStrip strip = new ContextMenuStrip();
                 Image img = (Image)Properties.Resources.ResourceManager.GetObject("edit");
@@ -364,7 +364,7 @@ namespace FMEAWindows
         {
             if (e.KeyCode == Keys.Return) btn_OpenETAP_Click(sender, e);
 
-            if (e.KeyValue == 93)
+            if (e.KeyValue == 93 && dgv_PFMEAETA.CurrentCell != null)
             {
                 ContextMenuStrip strip = new ContextMenuStrip();
                 Image img = (Image)Properties.Resources.ResourceManager.GetObject("edit");
@@ -458,7 +458,7 @@ namespace FMEAWindows
                 // The menu only appears over a data row; a right-click on the header row or on
                 // empty space gives RowIndex -1 and shows nothing.
                 DataGridView.HitTestInfo hit = dgvFMEA.HitTest(e.X, e.Y);
-                if (hit.RowIndex != -1)
+                if (hit.RowIndex != -1 && hit.ColumnIndex != -1)
                 {
                     // Making the clicked cell current (which selects its row alone) makes the Open,
                     // Delete and report commands act on the row under the mouse, not on whatever row
@@ -522,7 +522,7 @@ namespace FMEAWindows
                 item6.Click += new EventHandler(deletepdiag_Click);
 
                 DataGridView.HitTestInfo hit = dgv_DFMEApdiag.HitTest(e.X, e.Y);
-                if (hit.RowIndex != -1)
+                if (hit.RowIndex != -1 && hit.ColumnIndex != -1)
                 {
                     dgv_DFMEApdiag.CurrentCell = dgv_DFMEApdiag.Rows[hit.RowIndex].Cells[hit.ColumnIndex];
                     strip.Items.Add(item1);
@@ -560,7 +560,7 @@ namespace FMEAWindows
                 item6.Click += new EventHandler(deletedfta_Click);
 
                 DataGridView.HitTestInfo hit = dgv_DFMEAFTA.HitTest(e.X, e.Y);
-                if (hit.RowIndex != -1)
+                if (hit.RowIndex != -1 && hit.ColumnIndex != -1)
                 {
                     dgv_DFMEAFTA.CurrentCell = dgv_DFMEAFTA.Rows[hit.RowIndex].Cells[hit.ColumnIndex];
                     strip.Items.Add(item1);
@@ -599,7 +599,7 @@ namespace FMEAWindows
                 item6.Click += new EventHandler(deletedeta_Click);
 
                 DataGridView.HitTestInfo hit = dgv_DFMEAETA.HitTest(e.X, e.Y);
-                if (hit.RowIndex != -1)
+                if (hit.RowIndex != -1 && hit.ColumnIndex != -1)
                 {
                     dgv_DFMEAETA.CurrentCell = dgv_DFMEAETA.Rows[hit.RowIndex].Cells[hit.ColumnIndex];
                     strip.Items.Add(item1);
@@ -638,7 +638,7 @@ namespace FMEAWindows
                 item6.Click += new EventHandler(deletepfc_Click);
 
                 DataGridView.HitTestInfo hit = dgv_PFMEApfc.HitTest(e.X, e.Y);
-                if (hit.RowIndex != -1)
+                if (hit.RowIndex != -1 && hit.ColumnIndex != -1)
                 {
                     dgv_PFMEApfc.CurrentCell = dgv_PFMEApfc.Rows[hit.RowIndex].Cells[hit.ColumnIndex];
                     strip.Items.Add(item1);
