@@ -31,7 +31,7 @@ namespace FMEAWindows
                 DataGridView.HitTestInfo hitTest = dgv_PFMEAcp.HitTest(e.X, e.Y);
                 // RowIndex is -1 over the column headers or empty space, and no menu is shown
                 // there.
-                if (hitTest.RowIndex != -1)
+                if (hitTest.RowIndex != -1 && hitTest.ColumnIndex != -1)
                 {
                     // A right-click does not move the DataGridView's current row, so the clicked
                     // cell is made current here (selecting its row alone) before the menu opens.
@@ -68,7 +68,7 @@ namespace FMEAWindows
                 ToolStripMenuItem delete = new ToolStripMenuItem("Delete", imgDelete);
                 delete.Click += new EventHandler(deletepfta_Click);
                 DataGridView.HitTestInfo hitTest = dgv_PFMEAFTA.HitTest(e.X, e.Y);
-                if (hitTest.RowIndex != -1)
+                if (hitTest.RowIndex != -1 && hitTest.ColumnIndex != -1)
                 {
                     dgv_PFMEAFTA.CurrentCell = dgv_PFMEAFTA.Rows[hitTest.RowIndex].Cells[hitTest.ColumnIndex];
                     m.Items.Add(open);
@@ -100,7 +100,7 @@ namespace FMEAWindows
                 ToolStripMenuItem delete = new ToolStripMenuItem("Delete", imgDelete);
                 delete.Click += new EventHandler(deletepeta_Click);
                 DataGridView.HitTestInfo hitTest = dgv_PFMEAETA.HitTest(e.X, e.Y);
-                if (hitTest.RowIndex != -1)
+                if (hitTest.RowIndex != -1 && hitTest.ColumnIndex != -1)
                 {
                     dgv_PFMEAETA.CurrentCell = dgv_PFMEAETA.Rows[hitTest.RowIndex].Cells[hitTest.ColumnIndex];
                     m.Items.Add(open);
