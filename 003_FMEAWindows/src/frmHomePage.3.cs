@@ -102,6 +102,7 @@ namespace FMEAWindows
                                     // The message shows the date, but not the time, that the
                                     // existing lock was taken.
                                     MSG = "Read only - FMEA being edited by " + userName.ToString() + " Since " + toolDateTime.ToShortDateString();
+                                    flagtool = 0;
                                     break;
                                 }
                                 else if(toolid!= Convert.ToInt32(toolid1))
@@ -172,6 +173,7 @@ namespace FMEAWindows
                                 {
                                     Properties.Settings.Default.chkvieworeditclick = true;
                                     MSG = "Read only - FMEA being edited by " + userName.ToString() + " Since " + toolDateTime.ToShortDateString();
+                                    flagtool = 0;
                                     break;
                                 }
                                 else if (toolid != Convert.ToInt32(toolid1))
