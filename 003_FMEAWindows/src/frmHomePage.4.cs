@@ -169,8 +169,8 @@ namespace FMEAWindows
                     {
 
                         // For a cloud login the logo is searched for in a "Company Logo" folder
-                        // under the user path. Directory.GetFiles throws if that folder does not
-                        // exist, which ends the whole report through the catch block.
+                        // under the user path. If that folder does not exist, the report is shown
+                        // without a logo.
                         logoPath =Path.Combine(AccessModule.AccessDB.GlobalUserPath, "Company Logo");
 
                         // The order of this list is the priority. The first extension with any
@@ -178,7 +178,7 @@ namespace FMEAWindows
                         string[] extensions = { "*.jpg", "*.png", "*.bmp", "*.gif", "*.ico" };
                         foreach (string ext in extensions)
                         {
-                            string[] LogoFile = Directory.GetFiles(logoPath, ext);
+                            string[] LogoFile = Directory.Exists(logoPath) ? Directory.GetFiles(logoPath, ext) : new string[0];
 
                             if (LogoFile.Length > 0)
                             {
@@ -225,13 +225,13 @@ namespace FMEAWindows
                     if (reader.Read())
                     {
                         Stream filestr;
-                        byte[] data = (byte[])reader["fldvalue"];
+                        byte[] data = reader["fldvalue"] as byte[] ?? new byte[0];
                         // The stream is left open on purpose. GDI+ needs the source stream for as
                         // long as an image loaded from a stream is in use.
                         filestr = new MemoryStream(data);
-                        img = Image.FromStream(filestr);
                         if (filestr.Length != 0)
                         {
+                            img = Image.FromStream(filestr);
                             StiImage ImgComp = new StiImage(new RectangleD((double)0, (double)0, (double)3, (double)0.5));
 
                             ImgComp.Left = (double)0;
