@@ -122,11 +122,10 @@ namespace FMEAWindows
                     string[] imageExtensions = new string[] { "*.jpg", "*.png", "*.bmp", "*.gif", "*.ico" };
 
                     // Patterns are tried in array order, so a .jpg beats a .png in the same
-                    // folder. Directory.GetFiles throws if the folder does not exist, and that
-                    // ends up in the catch.
+                    // folder. A missing folder is not searched, so no logo is drawn.
                     foreach (var pattern in imageExtensions)
                     {
-                        string[] files = Directory.GetFiles(imagePathBegin, pattern);
+                        string[] files = Directory.Exists(imagePathBegin) ? Directory.GetFiles(imagePathBegin, pattern) : new string[0];
                         if (files.Length > 0)
                         {
                             // If no pattern matches, imagePathBegin still holds the folder path.
@@ -141,16 +140,15 @@ namespace FMEAWindows
                 // builds.
                 if (imagePathBegin != "" && File.Exists(imagePathBegin))
                 {
-                    using (Image imgrpt = Image.FromFile(imagePathBegin))
-                    {
-                        StiImage image = new StiImage();
-                        image.Left = 0;
-                        image.Top = 0;
-                        image.Width = 2;
-                        image.Height = 0.6;
-                        image.Image = imgrpt;
-                        db.Components.Add(image);
-                    }
+                    Image imgrpt = Image.FromFile(imagePathBegin);
+                    StiImage image = new StiImage();
+                    image.Left = 0;
+                    image.Top = 0;
+                    image.Width = 2;
+                    image.Height = 0.6;
+                    image.Image = imgrpt;
+                    db.Components.Add(image);
+
                 }
                 #endregion
 
