@@ -87,8 +87,9 @@ namespace FMEAReports
                     // and so on. Within one extension, the first file returned is used.
                     foreach (string extension in imageExtensions)
                     {
-                        // Directory.GetFiles throws if the Company Logo folder does not exist.
-                        string[] files = Directory.GetFiles(directoryPath, extension);
+                        // A missing Company Logo folder is not searched.
+                        string[] files = Directory.Exists(directoryPath) ? Directory.GetFiles(directoryPath, extension) : new string[0];
+
                         if (files.Length > 0)
                         {
                             firstImageFileName = Path.GetFileName(files[0]); // Get the first found image file name
