@@ -221,8 +221,11 @@ namespace FMEAReports
             else if (Iscloud == true)
             {
                 // For a cloud login the logo is whatever image sits in the user's "Company Logo"
-                // folder. Directory.GetFiles throws if that folder does not exist.
+                // folder. If that folder does not exist, the default logo under the application
+                // folder is used.
                 filepath = Path.Combine(AccessDB.GlobalUserPath, @"Company Logo");
+                if (!Directory.Exists(filepath))
+                    return AppDomain.CurrentDomain.BaseDirectory + @"Company Logo\Logo_Only.GIF";
                 string[] imageExtensions = { "*.jpg", "*.png", "*.bmp", "*.gif", "*.ico" };
 
                 string logoFileName = "";
