@@ -69,8 +69,8 @@ namespace FMEAReports
                 // at every call.
                 setdatacell(dataCell, st, 0.6, 2.6, dataindex);
                 // PEF and MaxES are kept in fields so that extra cause rows and action rows can
-                // repeat them. When severity is zero these fields are not reset, so they keep
-                // whatever values they already held.
+                // repeat them. When severity is zero these fields are set to blank so that extra
+                // rows match the first row.
                 PEF = st;
                 setdatacell(dataCell, severity.ToString(), 0.2, 3.2, dataindex);
                 MaxES = severity.ToString();
@@ -78,7 +78,9 @@ namespace FMEAReports
             else
             {
                 setdatacell(dataCell, "", 0.6, 2.6, dataindex);
+                PEF = "";
                 setdatacell(dataCell, "", 0.2, 3.2, dataindex);
+                MaxES = "";
             }
 
             // Classification is written whatever the severity is, so that the first row always has
@@ -205,6 +207,7 @@ namespace FMEAReports
                     // row, so moving this call earlier would repeat the previous cause's values.
                     FindInnerCause(causeid, stitable);
                 }
+                causereader.Close();
             }
             else if(FMEAReports.Properties.Settings.Default.Database == "SqlDB")
             {
@@ -490,6 +493,7 @@ namespace FMEAReports
                             setdatacell(dataCell, "Active", 0.5, 9.9, dataindex);
                     }
                 }
+                actionreader.Close();
             }
             else if(FMEAReports.Properties.Settings.Default.Database == "SqlDB")
             {
