@@ -347,7 +347,7 @@ namespace FMEAUpdateUtility
 							{
 								if(Oldkeyvalue.Equals(serverkeyvalue))
 								{
-									if(Convert.ToInt32(oldversion) <Convert.ToInt32(newversion))
+									if(new Version(oldverurl) < new Version(newverurl))
 									{
 										Change_list.Add(serverkeyvalue);
 									}
@@ -454,7 +454,19 @@ namespace FMEAUpdateUtility
 			string source = SourceFile +@"\"+@"FMEAUpdate.cab";
 			string source1 = "http://www.updates.example/update/FMEA/FMEA6/FMEAUpdate.cab";
 			this.Refresh();
-			download(source1,source);
+			try
+			{
+				download(source1,source);
+			}
+			catch(Exception ex)
+			{
+				pb_download.Visible = false;
+				lbl_dfile.Visible=false;
+				btnCancel.Enabled=true;
+				btnUpdate.Enabled=true;
+				System.Windows.Forms.MessageBox.Show(ex.Message,"FMEA Update Utility",MessageBoxButtons.OK,MessageBoxIcon.Stop);
+				return;
+			}
 			System.Windows.Forms.Application.DoEvents();
 			
 			//----------------Initialte Log File--------
@@ -510,7 +522,7 @@ namespace FMEAUpdateUtility
 							string Relver = Releasever.Replace(".",string.Empty);
 							if(!CIver.Equals(Relver))
 							{
-								if(Convert.ToInt32(CIver) < Convert.ToInt32(Relver))
+								if(new Version(Clientver) < new Version(Releasever))
 								{
 									File.Delete(SourceFile+fname);
 									File.Copy(SourceFile+@"Extraction\FMEAUpdate\"+fname,SourceFile+fname);
