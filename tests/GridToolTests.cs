@@ -235,6 +235,24 @@ namespace FMEA.Tests
             Assert.Contains("1 | 10 | Cut | Saw | 1 | Length |  |  | 50 mm | Rule | 5 | 1/h | SPC | Stop line\n2 | 20 | Bend |", report);
         }
 
+        [Fact]
+        public void ControlPlanWhoseDateSqlDbCannotReadPutsNoRowsUnderThePlanBeforeIt()
+        {
+            var cp = Open(new frmControlPlan(false), "SqlDB");
+            var grid = Grid(cp, "grid_controlplan");
+            grid.Cell(3, 3).Text = "1";
+            grid.Cell(5, 3).Text = "CP bad date";
+            grid.Cell(7, 3).Text = "P-200";
+            grid.Cell(5, 13).Text = "31/31/2024";
+            Row(grid, 16, "10", "Weld");
+            int last = (int)Call("SqlDB", "getMaxCPID");
+            Func<int> rows = () => { var t = new System.Data.DataTable(); t.Load((System.Data.IDataReader)Call("SqlDB", "Read_CPData", last)); return t.Rows.Count; };
+            int before = rows();
+            Assert.DoesNotContain("Data saved successfully.", Run(() => Click(cp, "btn_SaveCP_Click")));
+            Assert.Equal(last, (int)Call("SqlDB", "getMaxCPID"));
+            Assert.Equal(before, rows());
+        }
+
         [Theory, InlineData("AccessDB"), InlineData("SqlDB")]
         public void ControlPlanCoreTeamIsAssignedAndStepsImportedFromProcessFmea(string db)
         {

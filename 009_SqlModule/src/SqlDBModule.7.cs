@@ -73,8 +73,8 @@ namespace SqlModule
             }
             catch (Exception e)
             {
-                // Errors are shown to the user and swallowed; the caller gets no signal that the
-                // insert failed.
+                // Errors are shown to the user and then rethrown after the rollback, so the caller
+                // sees that the insert failed.
                 MessageBox.Show("Exception : " + e.Message);
 
                 try
@@ -89,6 +89,8 @@ namespace SqlModule
 
                     MessageBox.Show("Message:" + exRollback.Message);
                 }
+
+                throw;
             }
         }
 
