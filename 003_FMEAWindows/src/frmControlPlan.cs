@@ -1419,9 +1419,9 @@ namespace FMEAWindows
                     System.IO.Stream strm;
                         byte[] companylogo1 = (byte[])rdr["fldvalue"];
                         strm = new System.IO.MemoryStream(companylogo1);
-                        Img1 = Image.FromStream(strm);                        
                     if (strm.Length != 0)
                     {
+                        Img1 = Image.FromStream(strm);
                         StiImage imageP = new StiImage(new RectangleD(0, 0, 3, 0.5));
                         imageP.Left = 0;
                         imageP.Top = 0;

@@ -572,13 +572,12 @@ namespace FMEAWindows
                                     Stream stream;
                                     byte[] array = (byte[])sqlDataReader["fldvalue"];
                                     stream = new MemoryStream(array);
-                                    img_logo = Image.FromStream(stream);
 
 
-                                    // Image.FromStream has already read the bytes, so an empty
-                                    // array fails there, before this length check.
+                                    // An empty array adds no logo.
                                     if (stream.Length != 0)
                                     {
+                                        img_logo = Image.FromStream(stream);
                                         StiImage stiImage1 = new StiImage(new RectangleD(0, 0, 3, 0.5));
                                         stiImage1.Left = 0;
                                         stiImage1.Top = 0;
@@ -1076,11 +1075,11 @@ namespace FMEAWindows
                                     Stream stream;
                                     byte[] array = (byte[])sqlDataReader["fldvalue"];
                                     stream = new MemoryStream(array);
-                                    img_logo = Image.FromStream(stream);
 
 
                                     if (stream.Length != 0)
                                     {
+                                        img_logo = Image.FromStream(stream);
                                         StiImage stiImage1 = new StiImage(new RectangleD(0, 0, 3, 0.5));
                                         stiImage1.Left = 0;
                                         stiImage1.Top = 0;

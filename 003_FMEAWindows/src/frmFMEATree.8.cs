@@ -130,6 +130,7 @@ namespace FMEAWindows
 							// Directory.GetFiles throws if the folder does not exist, and that
 							// exception ends the whole report through the outer catch.
 							string[] filePaths = Directory.GetFiles(companyLogoFile, format);
+
 							if (filePaths.Length > 0)
 							{
 								companyLogoFile = filePaths[0];
@@ -180,11 +181,11 @@ namespace FMEAWindows
 						Byte[] img = (Byte[])(compdr["fldvalue"]);
 						ms = new System.IO.MemoryStream(img);
 						// Image.FromStream needs its stream to stay open for the life of the
-						// image, which is why the stream is not disposed here. Empty or unreadable
-						// bytes make FromStream throw before the length check below is reached.
-						CompanyLogo = System.Drawing.Image.FromStream(ms);
+						// image, which is why the stream is not disposed here. Empty bytes skip the
+						// logo; unreadable bytes make FromStream throw.
 						if(ms.Length != 0)
 						{
+							CompanyLogo = System.Drawing.Image.FromStream(ms);
 						
 							StiImage imagecompany = new StiImage(new RectangleD(0, 0, 3, 0.5));
 							imagecompany.Left = 0;

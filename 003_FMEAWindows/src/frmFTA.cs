@@ -1901,10 +1901,10 @@ namespace FMEAWindows
                 {
                     byte[] img1 = (byte[])dr["fldvalue"];
                     MemoryStream stream = new MemoryStream(img1);
-                    Image image = Image.FromStream(stream);
 
                     if (stream.Length != 0)
                     {
+                        Image image = Image.FromStream(stream);
                         StiImage lstImage = new StiImage(new RectangleD(0, 0, 3, .5));
                         lstImage.Left = 0;
                         lstImage.Top = 0;

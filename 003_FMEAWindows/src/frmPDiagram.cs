@@ -1508,9 +1508,9 @@ namespace FMEAWindows
 					{
 						byte[] logobytes = (byte[])dr["fldvalue"];
 						Stream stmBLOBData = new MemoryStream(logobytes);
-						System.Drawing.Image img = System.Drawing.Image.FromStream(stmBLOBData);
 						if (stmBLOBData.Length != 0)
 						{
+						    System.Drawing.Image img = System.Drawing.Image.FromStream(stmBLOBData);
 							StiImage Image2 = new StiImage(new RectangleD(0, 0, 3, 0.5));
 							Image2.Left = 0;
 							Image2.Top = 0;

@@ -1286,9 +1286,9 @@ namespace FMEAWindows
                     Stream stream;
                     byte[] bytes = (byte[])dr["fldvalue"];
                     stream = new MemoryStream(bytes);
-                    img = System.Drawing.Image.FromStream(stream);
                     if (stream.Length != 0)
                     {
+                        img = System.Drawing.Image.FromStream(stream);
                         StiImage image = new StiImage(new RectangleD(0, 0, 3, 0.5));
                         image.Left = 0;
                         image.Top = 0;

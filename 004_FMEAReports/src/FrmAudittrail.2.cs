@@ -155,10 +155,10 @@ namespace FMEAReports
                             // companylogo row, rather than as a file path.
                             byte[] imgbyte = (byte[])obj_sdr["fldvalue"];
                             mystream = new MemoryStream(imgbyte);
-                            img = Image.FromStream(mystream);
 
                             if (mystream.Length != 0)
                             {
+                                img = Image.FromStream(mystream);
                                 StiImage simg = new StiImage(new RectangleD(0, 0, 3, 0.50));
                                 simg.Left = 0.0;
                                 simg.Top = 0.0;

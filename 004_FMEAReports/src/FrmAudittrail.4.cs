@@ -144,9 +144,9 @@ namespace FMEAReports
                             System.IO.Stream stream1;
                             byte[] data = (byte[])(dr1["fldvalue"]);
                             stream1 = new MemoryStream(data);
-                            resultImage = Image.FromStream(stream1);
                             if (stream1.Length != 0)
                             {
+                                resultImage = Image.FromStream(stream1);
                                 StiImage image = new StiImage(new RectangleD(0, 0, 3, 0.5));
                                 image.Left = 0;
                                 image.Top = 0;

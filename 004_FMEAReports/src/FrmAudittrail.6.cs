@@ -114,11 +114,10 @@ namespace FMEAReports
                         imgBinaryData = (byte[])CLogodr["fldvalue"];
 
                         blobStream = new MemoryStream(imgBinaryData);
-                        pic = System.Drawing.Image.FromStream(blobStream);
-                        // FromStream has already run by this point, so an empty blob throws there
-                        // and goes to the catch.
+                        // An empty blob adds no logo.
                         if (blobStream.Length != 0)
                         {
+                            pic = System.Drawing.Image.FromStream(blobStream);
                             StiImage picture = new StiImage(new RectangleD(0, 0, 3, 0.5));
                             picture.Left = 0;
                             picture.Top = 0;

@@ -172,9 +172,9 @@ namespace FMEAReports
                         // ends the report in the error box.
                         byte[] logobytes = (byte[])dr7["fldvalue"];
                         str = new MemoryStream(logobytes);
-                        imgcompanylogo = Image.FromStream(str);
                         if (str.Length != 0)
                         {
+                            imgcompanylogo = Image.FromStream(str);
                             StiImage created = new StiImage(new RectangleD(0, 0, 3, 0.5));
                             created.Left = 0;
                             created.Top = 0;
