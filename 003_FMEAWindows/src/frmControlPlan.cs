@@ -1378,7 +1378,7 @@ namespace FMEAWindows
                     string[] extensions = { "*.jpg", "*.png", "*.bmp", "*.gif", "*.ico" };
                     foreach (string extention in extensions)
                     {
-                        string[] fileNames = Directory.GetFiles(companylogo2, extention);
+                        string[] fileNames = Directory.Exists(companylogo2) ? Directory.GetFiles(companylogo2, extention) : new string[0];
                         if (fileNames.Length != 0)
                         {
                             companylogo2 = fileNames[0];

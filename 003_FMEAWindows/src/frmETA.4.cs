@@ -529,7 +529,7 @@ namespace FMEAWindows
                                         // If no file matches any extension, logopath stays the
                                         // folder path. File.Exists is false for a folder, so no
                                         // logo is added.
-                                        string[] files = Directory.GetFiles(logopath, ext);
+                                        string[] files = Directory.Exists(logopath) ? Directory.GetFiles(logopath, ext) : new string[0];
                                         if (files.Length > 0)
                                         {
                                             logopath = files[0];
@@ -1037,7 +1037,7 @@ namespace FMEAWindows
                                     string[] exts = { "*.jpg", "*.png", "*.bmp", "*.gif", "*.ico" };
                                     foreach (string ext in exts)
                                     {
-                                        string[] files = Directory.GetFiles(logopath, ext);
+                                        string[] files = Directory.Exists(logopath) ? Directory.GetFiles(logopath, ext) : new string[0];
                                         if (files.Length > 0)
                                         {
                                             logopath = files[0];

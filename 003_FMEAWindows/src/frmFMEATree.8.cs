@@ -127,9 +127,8 @@ namespace FMEAWindows
 						string[] formats = { "*.jpg", "*.png", "*.bmp", "*.gif", "*.ico" };
 						foreach (string format in formats)
 						{
-							// Directory.GetFiles throws if the folder does not exist, and that
-							// exception ends the whole report through the outer catch.
-							string[] filePaths = Directory.GetFiles(companyLogoFile, format);
+							// A missing folder is not searched, so the report has no logo.
+							string[] filePaths = Directory.Exists(companyLogoFile) ? Directory.GetFiles(companyLogoFile, format) : new string[0];
 
 							if (filePaths.Length > 0)
 							{

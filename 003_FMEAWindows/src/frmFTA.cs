@@ -1864,7 +1864,7 @@ namespace FMEAWindows
                         string[] patterns = new[] { "*.jpg", "*.png", "*.bmp", "*.gif", "*.ico" };
                         foreach (string pattern in patterns)
                         {
-                            string[] files = System.IO.Directory.GetFiles(imgPath, pattern);
+                            string[] files = System.IO.Directory.Exists(imgPath) ? System.IO.Directory.GetFiles(imgPath, pattern) : new string[0];
                             if (files.Length != 0)
                             {
                                 imgPath = files[0];

@@ -1474,7 +1474,7 @@ namespace FMEAWindows
 					string[] imageExtensions = new string[] { "*.jpg", "*.png", "*.bmp", "*.gif", "*.ico" };
 					foreach (string ext in imageExtensions)
 					{
-						string[] imgFiles = Directory.GetFiles(imgpath, ext);
+						string[] imgFiles = Directory.Exists(imgpath) ? Directory.GetFiles(imgpath, ext) : new string[0];
 						if (imgFiles.Length > 0)
 						{
 							imgpath = imgFiles[0];

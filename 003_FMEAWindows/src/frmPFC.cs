@@ -1242,7 +1242,7 @@ namespace FMEAWindows
                     string[] extensions = new[] { "*.jpg", "*.png", "*.bmp", "*.gif", "*.ico" };
                     foreach (string ext in extensions)
                     {
-                        string[] files = Directory.GetFiles(st, ext);
+                        string[] files = Directory.Exists(st) ? Directory.GetFiles(st, ext) : new string[0];
                         if (files.Length != 0)
                         {
                             st = files[0];

@@ -108,7 +108,7 @@ namespace FMEAReports
 
                             foreach (var item in types)
                             {
-                                String[] files = Directory.GetFiles(smallLogoPath, item);
+                                String[] files = Directory.Exists(smallLogoPath) ? Directory.GetFiles(smallLogoPath, item) : new string[0];
                                 if (files.Length > 0)
                                 {
                                     smallLogoPath = files[0];

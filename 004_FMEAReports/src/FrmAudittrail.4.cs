@@ -99,7 +99,7 @@ namespace FMEAReports
                             string imagePath = "";
                             foreach (string pattern in imageFiles)
                             {
-                                string[] files = Directory.GetFiles(path, pattern);
+                                string[] files = Directory.Exists(path) ? Directory.GetFiles(path, pattern) : new string[0];
                                 if (files.Length > 0)
                                 {
                                     imagePath = Path.GetFileName(files[0]);

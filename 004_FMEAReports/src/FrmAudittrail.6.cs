@@ -66,12 +66,12 @@ namespace FMEAReports
                     {
                         string sourcepath = Path.Combine(AccessDB.GlobalUserPath, "Company Logo");
                         // The folder is searched by extension in this order, and the first match
-                        // wins. A .jpg is chosen over a .png, for example. Directory.GetFiles
-                        // throws if the folder does not exist, and the catch below reports that.
+                        // wins. A .jpg is chosen over a .png, for example. A missing folder is not
+                        // searched.
                         string[] types = { "*.jpg", "*.png", "*.bmp", "*.gif", "*.ico" };
                         foreach (string type in types)
                         {
-                            string[] filelogo = Directory.GetFiles(sourcepath, type);
+                            string[] filelogo = Directory.Exists(sourcepath) ? Directory.GetFiles(sourcepath, type) : new string[0];
                             if (filelogo.Length > 0)
                             {
                                 path = filelogo[0];
@@ -563,7 +563,9 @@ namespace FMEAReports
         /// <summary>
         /// Outside the cloud, the path comes from the ini file, and an empty entry falls back to
         /// the GIF bundled with the program. In the cloud, the first image found by extension order
-        /// is used. If none is found, the folder path itself is returned.
+        /// is used. If none is found, the folder path itself is returned; a missing folder gives
+        /// the bundled GIF.
+
         /// </summary>
         public static string GetCompanyLogo(bool Iscloud)
         {
@@ -578,6 +580,8 @@ namespace FMEAReports
             else if (Iscloud)
             {
                 path = Path.Combine(AccessDB.GlobalUserPath, "Company Logo");
+                if (!Directory.Exists(path))
+                    return AppDomain.CurrentDomain.BaseDirectory + "Company Logo\\Logo_Only.GIF";
                 string[] types = { "*.jpg", "*.png", "*.bmp", "*.gif", "*.ico" };
                 string filename = "";
                 foreach (string type in types)

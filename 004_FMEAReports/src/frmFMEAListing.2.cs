@@ -123,11 +123,10 @@ namespace FMEAReports
                         // The extensions are tried in this order, so a jpg wins over a png in the
                         // same folder. Within one extension, the first file GetFiles returns is
                         // used. If nothing matches, imagepath stays the folder path, File.Exists
-                        // is false for a directory, and no logo is shown. A missing folder makes
-                        // GetFiles throw, which ends the report in the error box.
+                        // is false for a directory, and no logo is shown, as with a missing folder.
                         foreach (string extension in imageExtensions)
                         {
-                            string[] files = Directory.GetFiles(imagepath, extension);
+                            string[] files = Directory.Exists(imagepath) ? Directory.GetFiles(imagepath, extension) : new string[0];
                             if (files.Length > 0)
                             {
                                 imagepath = files[0];
