@@ -22,10 +22,11 @@ namespace SqlModule
             // Every method here shares one connection, con, and opens it only if it is Closed. A
             // reader left open on con blocks the next command unless MARS is enabled, so callers
             // must close each returned reader before the next call.
-            SqlCommand search = new SqlCommand("SELECT DISTINCT CauseID FROM tblFailureModeCause WHERE PrevControl LIKE @PrevControl AND DetControl LIKE @DetControl", con);
+            SqlCommand search = new SqlCommand("SELECT DISTINCT CauseID FROM tblFailureModeCause WHERE PrevControl LIKE @PrevControl OR DetControl LIKE @DetControl", con);
 
-            // Both LIKE parameters get the same pattern, so a cause matches only if both its
-            // prevention and detection controls match. The caller supplies any % or _ wildcards.
+            // Both LIKE parameters get the same pattern, so a cause matches if either its
+            // prevention or its detection control matches. The caller supplies any % or _ wildcards.
+
             search.Parameters.Add("@PrevControl", SqlDbType.NVarChar).Value = searchstr;
             search.Parameters.Add("@DetControl", SqlDbType.NVarChar).Value = searchstr;
 
