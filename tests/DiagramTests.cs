@@ -378,9 +378,11 @@ namespace FMEA.Tests
             Mouse(view, Mid(Text(d, "Fire")), Mid(Text(d, "Fire")));
             Assert.Equal(new[] { "Probability of Previous Branch is 0\nYou cannot add the Branch." }, Run(() => Ui.Click(eta, "btn_Addbranch_Click")));
             Mouse(view, Mid(Text(d, "Safe")), Mid(Text(d, "Safe")));
+            object safe = Text(d, "Safe").Tag;
             Run(() => Ui.Click(eta, "btn_Addbranch_Click"), f => Ui.Field<Button>(f, "btn_Cancel").PerformClick());
             Assert.Equal(7, d.Nodes.Count);
-            Assert.Null(Text(d, "Safe").Tag);
+            Assert.Equal(safe, Text(d, "Safe").Tag);
+
 
             Mouse(view, Mid(Text(d, "Trip")), Mid(Text(d, "Trip")));
             Ui.Click(eta, "copyTextToolStripMenuItem_Click");

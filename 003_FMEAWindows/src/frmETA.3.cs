@@ -41,6 +41,7 @@ namespace FMEAWindows
                     // of Yes/No children under one event.
                     if (countlinks == 0)
                     {
+                        string original_tag = Current_node.Tag as string;
                         // First Branch you can draw two event nodes
                         if (flag == 1)
                         {
@@ -180,9 +181,10 @@ namespace FMEAWindows
                         else
                         {
                             Settings.Default.confrim = false;
-                            // Clearing the tag returns the node to the unbranched state that the
-                            // add and edit handlers check for.
-                            Current_node.Tag = null;
+                            // The node gets back the tag it had before the add, so a stored
+                            // probability and id survive.
+                            Current_node.Tag = original_tag;
+
                             Current_node.ToolTip = ("Right Click on Node to Add Branch");
                             // removing branches
                             foreach (DiagramLink link3 in Current_node.GetAllOutgoingLinks())
