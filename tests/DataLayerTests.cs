@@ -26,10 +26,10 @@ namespace FMEAWindows.Tests
             if (!File.Exists(script))
             {
                 string dir = AppDomain.CurrentDomain.BaseDirectory;
-                while (!File.Exists(Path.Combine(dir, "003_FMEAWindows", "App_Data", "FMEAEx6.sql")))
+                while (!File.Exists(Path.Combine(dir, "FMEAWindows", "App_Data", "FMEAEx6.sql")))
                     dir = Path.GetDirectoryName(dir.TrimEnd('/', '\\'));
                 Directory.CreateDirectory(appData);
-                File.Copy(Path.Combine(dir, "003_FMEAWindows", "App_Data", "FMEAEx6.sql"), script);
+                File.Copy(Path.Combine(dir, "FMEAWindows", "App_Data", "FMEAEx6.sql"), script);
             }
             // Where AccessDB will look (under xunit on Mono, BaseDirectory has no trailing slash).
             string mdb = DataProviders.SqliteStandIn.LocalPath(AccessDB.getDBPath(false));
