@@ -108,7 +108,7 @@ namespace FMEAWindows
                 t.Font = new Font("Microsoft Sans Serif", 7, FontStyle.Bold);
                 db.Components.Add(t);
 
-                #region "919 - Layout Changes"
+                #region "Layout Changes"
                 string imagePathBegin = "";
                 // A local install takes the logo path from the ini file. A cloud login instead
                 // searches a "Company Logo" folder under the user path.
