@@ -163,10 +163,10 @@ namespace FMEAWindows
 
                     // Event tag layout is yes#no#id. With the counter at 20, the parent's tag ends
                     // in "#20".
-                    backup.Tag = txt_probabilityofYes.Text.ToString().ToString() + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString();
+                    backup.Tag = txt_probabilityofYes.Text + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString();
                     // Appending 1.ToString() joins text rather than adding, so with the counter at
                     // 20 this tag ends in "201".
-                    current_node.Tag = txt_probabilityofYes.Text.ToString().ToString() + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString()+1.ToString();
+                    current_node.Tag = txt_probabilityofYes.Text + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString()+1.ToString();
                    
 					current_node.Text = txt_nextevent.Text;
                     
@@ -181,10 +181,10 @@ namespace FMEAWindows
 
 						 // Branch tag layout is unique_id#branch probability#counter, e.g.
 						 // "9#30#21".
-						 tempYes.Tag= unique_id.ToString().ToString() + "#" + txt_probabilityofYes.Text.ToString()+ "#" + Properties.Settings.Default.unique_id.ToString();
+						 tempYes.Tag= unique_id.ToString() + "#" + txt_probabilityofYes.Text.ToString()+ "#" + Properties.Settings.Default.unique_id.ToString();
                          Properties.Settings.Default.unique_id = Properties.Settings.Default.unique_id + 1;
 
-						 tempNo.Tag= unique_id.ToString().ToString() + "#" + txt_probabilityofNo.Text.ToString()+ "#" + Properties.Settings.Default.unique_id.ToString();
+						 tempNo.Tag= unique_id.ToString() + "#" + txt_probabilityofNo.Text.ToString()+ "#" + Properties.Settings.Default.unique_id.ToString();
 
 						// "Impact" is the light-gray placeholder. Any other text turns black.
 						if(txt_descriptionYes.Text!="Impact")
@@ -253,9 +253,9 @@ namespace FMEAWindows
                         // No in 24.
                         Properties.Settings.Default.unique_id = Properties.Settings.Default.unique_id + 1;
 
-                         current_node.Tag = txt_probabilityofYes.Text.ToString().ToString() + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString();
+                         current_node.Tag = txt_probabilityofYes.Text + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString();
                          Properties.Settings.Default.unique_id = Properties.Settings.Default.unique_id + 1;
-						backup1.Tag = txt_probabilityofYes.Text.ToString().ToString() + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString();
+						backup1.Tag = txt_probabilityofYes.Text + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString();
 						backup1.Text = txt_nextevent.Text;
 
 							ShapeNode tempYes = d1collection[0].Destination as ShapeNode;
@@ -264,10 +264,10 @@ namespace FMEAWindows
 							tempNo.Text = txt_descriptionNo.Text;
                             Properties.Settings.Default.unique_id = Properties.Settings.Default.unique_id + 1;
 
-							 tempYes.Tag= unique_id.ToString().ToString() + "#" + txt_probabilityofYes.Text.ToString() + "#" + Properties.Settings.Default.unique_id.ToString();
+							 tempYes.Tag= unique_id.ToString() + "#" + txt_probabilityofYes.Text.ToString() + "#" + Properties.Settings.Default.unique_id.ToString();
                              Properties.Settings.Default.unique_id = Properties.Settings.Default.unique_id + 1;
 
-							 tempNo.Tag= unique_id.ToString().ToString() + "#" + txt_probabilityofNo.Text.ToString() + "#" + Properties.Settings.Default.unique_id.ToString(); 
+							 tempNo.Tag= unique_id.ToString() + "#" + txt_probabilityofNo.Text.ToString() + "#" + Properties.Settings.Default.unique_id.ToString(); 
 
 							if(txt_descriptionYes.Text!="Impact")
 								tempYes.TextColor=Color.Black;
@@ -323,9 +323,9 @@ namespace FMEAWindows
                             // 22, Yes in 23 and No in 24. previousnode_nextnode must be set before
                             // this path runs.
                             Properties.Settings.Default.unique_id = Properties.Settings.Default.unique_id + 1;
-							previousnode_nextnode.Tag = txt_probabilityofYes.Text.ToString().ToString() + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString();
+							previousnode_nextnode.Tag = txt_probabilityofYes.Text + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString();
                             Properties.Settings.Default.unique_id = Properties.Settings.Default.unique_id + 1;
-							current_node.Tag = txt_probabilityofYes.Text.ToString().ToString() + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString();
+							current_node.Tag = txt_probabilityofYes.Text + "#" + txt_probabilityofNo.Text + "#" + Properties.Settings.Default.unique_id.ToString();
 							current_node.Text = txt_nextevent.Text;
 
 
@@ -335,10 +335,10 @@ namespace FMEAWindows
 							tempNo.Text = txt_descriptionNo.Text;
                             Properties.Settings.Default.unique_id = Properties.Settings.Default.unique_id + 1;
 
-							tempYes.Tag= unique_id.ToString().ToString() + "#" + txt_probabilityofYes.Text.ToString()+ "#" + Properties.Settings.Default.unique_id.ToString();
+							tempYes.Tag= unique_id.ToString() + "#" + txt_probabilityofYes.Text.ToString()+ "#" + Properties.Settings.Default.unique_id.ToString();
                             Properties.Settings.Default.unique_id = Properties.Settings.Default.unique_id + 1;
 
-							 tempNo.Tag= unique_id.ToString().ToString() + "#" + txt_probabilityofNo.Text.ToString()+ "#" + Properties.Settings.Default.unique_id.ToString();
+							 tempNo.Tag= unique_id.ToString() + "#" + txt_probabilityofNo.Text.ToString()+ "#" + Properties.Settings.Default.unique_id.ToString();
 						 
 							if(txt_descriptionYes.Text!="Impact")
 								tempYes.TextColor=Color.Black;
