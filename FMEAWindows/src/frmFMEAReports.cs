@@ -743,27 +743,27 @@ namespace FMEAWindows
                 tnde.Nodes.Add(FMDesc1, FMDesc1, 4, 4);
                 if (Properties.Settings.Default.Database == "AccessDB")
                 {
-                    OleDbDataReader effect = con.readCause(FMID1);
-                    while (effect.Read())
-                        tnde.Nodes[i].Nodes.Add("Cause : " + effect["CauseDescription"].ToString() + "    RPN : " + effect["RPN"].ToString());
-                    effect.Close();
-
-                    OleDbDataReader cause = con.readEffect(FMID1);
+                    OleDbDataReader cause = con.readCause(FMID1);
                     while (cause.Read())
-                        tnde.Nodes[i].Nodes.Add("Effect : " + cause["EffectDescription"].ToString() + "    Severity : " + cause["EffSeverity"].ToString());
+                        tnde.Nodes[i].Nodes.Add("Cause : " + cause["CauseDescription"].ToString() + "    RPN : " + cause["RPN"].ToString());
                     cause.Close();
+
+                    OleDbDataReader effect = con.readEffect(FMID1);
+                    while (effect.Read())
+                        tnde.Nodes[i].Nodes.Add("Effect : " + effect["EffectDescription"].ToString() + "    Severity : " + effect["EffSeverity"].ToString());
+                    effect.Close();
                 }
                 else if (Properties.Settings.Default.Database == "SqlDB")
                 {
-                        SqlDataReader effect = sqlcon.readCause(FMID1);
-                        while (effect.Read())
-                            tnde.Nodes[i].Nodes.Add("Cause : " + effect["CauseDescription"].ToString() + "    RPN : " + effect["RPN"].ToString());
-                        effect.Close();
-
-                        SqlDataReader cause = sqlcon.readEffect(FMID1);
+                        SqlDataReader cause = sqlcon.readCause(FMID1);
                         while (cause.Read())
-                            tnde.Nodes[i].Nodes.Add("Effect : " + cause["EffectDescription"].ToString() + "    Severity : " + cause["EffSeverity"].ToString());
+                            tnde.Nodes[i].Nodes.Add("Cause : " + cause["CauseDescription"].ToString() + "    RPN : " + cause["RPN"].ToString());
                         cause.Close();
+
+                        SqlDataReader effect = sqlcon.readEffect(FMID1);
+                        while (effect.Read())
+                            tnde.Nodes[i].Nodes.Add("Effect : " + effect["EffectDescription"].ToString() + "    Severity : " + effect["EffSeverity"].ToString());
+                        effect.Close();
                 }
 
             }
