@@ -165,7 +165,7 @@ namespace FMEAReports
             if (e.KeyCode == Keys.Return)
                 btn_open_Click(sender, e);
             // Besides Enter, this key value shows the same one-item Open menu at the current cell.
-            if (e.KeyValue == 93)
+            if (e.KeyCode == Keys.Apps)
             {
                 ContextMenuStrip ObjMenu = new ContextMenuStrip();
                 System.Drawing.Image objimage = FMEAReports.Properties.Resources.edit;

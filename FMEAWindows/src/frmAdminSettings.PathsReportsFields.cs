@@ -523,7 +523,7 @@ namespace FMEAWindows
         /// </summary>
         private void txtCustomFields_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Return)
             {
                 btn_addcustomfields_Click(sender, e);
                 e.Handled = true;
@@ -640,9 +640,9 @@ namespace FMEAWindows
 
         private void dgvCustomFields_KeyDown(object sender, KeyEventArgs e)
         {
-            // Key code 93 is the Windows context-menu key. It opens the same Edit and Delete menu
+            // Keys.Apps is the Windows context-menu key. It opens the same Edit and Delete menu
             // that a right click does, placed near the current cell.
-            if (e.KeyValue == 93)
+            if (e.KeyCode == Keys.Apps)
             {
                 ContextMenuStrip contextMenuStrip1 = new ContextMenuStrip();
                 Image aimg = (Image)Properties.Resources.ResourceManager.GetObject("edit");

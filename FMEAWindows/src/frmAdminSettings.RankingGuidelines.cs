@@ -448,7 +448,7 @@ namespace FMEAWindows
 
         private void txtSearchforUser_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Return)
             {
                 btn_search_Click(sender, e);
                 e.Handled = true;

@@ -2468,11 +2468,11 @@ namespace FMEAWindows
         }
 
         /// <summary>
-        /// Key code 93 opens the same row menu at the active cell, again only on data rows.
+        /// The Apps key opens the same row menu at the active cell, again only on data rows.
         /// </summary>
         private void grid_controlplan_KeyDown(object Sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 93)
+            if (e.KeyCode == Keys.Apps)
             {
                 Rectangle rec = grid_controlplan.ActiveCell.Bounds;
                 if(grid_controlplan.ActiveCell.Row>15)

@@ -554,9 +554,9 @@ namespace FMEAWindows
 				}
 			}
 
-			// Key value 93 is the Apps (context menu) key. It builds at the keyboard the same menu
+			// Keys.Apps is the context-menu key. It builds at the keyboard the same menu
 			// a right-click would show.
-			if (e.KeyValue == 93)
+			if (e.KeyCode == Keys.Apps)
 			{
 				ContextMenuStrip contextmenu = new ContextMenuStrip();                   
 
@@ -729,7 +729,7 @@ namespace FMEAWindows
 			if (e.KeyCode == Keys.Return)
 				btn_viewattach_Click(sender, e);
 
-			if (e.KeyValue == 93)
+			if (e.KeyCode == Keys.Apps)
 			{
 				try
 				{
@@ -786,7 +786,7 @@ namespace FMEAWindows
 			}
 
 			// The effect menu is always the same. It does not depend on which row is current.
-			if (e.KeyValue == 93)
+			if (e.KeyCode == Keys.Apps)
 			{
 				ContextMenuStrip contextmenu = new ContextMenuStrip();
                      

@@ -13,9 +13,9 @@ namespace FMEAWindows
         {
             try
             {
-                // 93 is the Windows application (menu) key. It opens the same menus a right click
+                // Keys.Apps is the Windows application (menu) key. It opens the same menus a right click
                 // would.
-                if (e.KeyValue == (int)93) //For menu key
+                if (e.KeyCode == Keys.Apps) //For menu key
                 {
                     // When this setting is on, the menu key opens no menu at all.
                     if (!Settings.Default.chkvieworeditclick)
@@ -753,7 +753,7 @@ namespace FMEAWindows
         {
             try
             {
-                if (e.KeyValue == (int)93) //For menu key
+                if (e.KeyCode == Keys.Apps) //For menu key
                 {
                     ContextMenuStrip mymnuFMEA1 = new ContextMenuStrip();
                     ToolStripMenuItem menucheckIn = new ToolStripMenuItem("Check-In");

@@ -162,13 +162,13 @@ namespace FMEAWindows
         private void dgvFMEA_KeyDown(object sender, KeyEventArgs e)
         {
             // Enter opens the selected analysis through the same handler as the Open button. The
-            // context-menu check below runs as well, though Enter and key 93 can never both match
+            // context-menu check below runs as well, though Enter and the Apps key can never both match
             // one key event.
             if (e.KeyCode == Keys.Return) { rbtn_openeditfmea_Click(sender, e); }
 
-            // Key value 93 is the Windows context-menu (Apps) key; it builds the same menu a
+            // Keys.Apps is the Windows context-menu key; it builds the same menu a
             // right-click would, placed by the current cell since there is no mouse position.
-            if (e.KeyValue == 93 && dgvFMEA.CurrentCell != null)
+            if (e.KeyCode == Keys.Apps && dgvFMEA.CurrentCell != null)
             {
                 ContextMenuStrip strip = new ContextMenuStrip();
                 Image img = (Image)Properties.Resources.ResourceManager.GetObject("edit");
@@ -204,11 +204,11 @@ namespace FMEAWindows
 
         private void dgv_DFMEApdiag_KeyDown(object sender, KeyEventArgs e)
         {
-            // Each grid's Enter key goes to its own Open button handler, and key 93 shows a
+            // Each grid's Enter key goes to its own Open button handler, and the Apps key shows a
             // per-grid Open/Delete menu at the current cell, as for the analyses grid.
             if (e.KeyCode == Keys.Return) btn_OpenExistingPDiagram_Click(sender, e);
 
-            if (e.KeyValue == 93 && dgv_DFMEApdiag.CurrentCell != null)
+            if (e.KeyCode == Keys.Apps && dgv_DFMEApdiag.CurrentCell != null)
             {
                 ContextMenuStrip strip = new ContextMenuStrip();
                 Image img = (Image)Properties.Resources.ResourceManager.GetObject("edit");
@@ -234,7 +234,7 @@ namespace FMEAWindows
         {
             if (e.KeyCode == Keys.Return) btn_OpenFTA_Click(sender, e);
 
-            if (e.KeyValue == 93 && dgv_DFMEAFTA.CurrentCell != null)
+            if (e.KeyCode == Keys.Apps && dgv_DFMEAFTA.CurrentCell != null)
             {
                 ContextMenuStrip strip = new ContextMenuStrip();
                 Image img = (Image)Properties.Resources.ResourceManager.GetObject("edit");
@@ -260,7 +260,7 @@ namespace FMEAWindows
         {
             if (e.KeyCode == Keys.Return) btn_OpenETA_Click(sender, e);
 
-            if (e.KeyValue == 93 && dgv_DFMEAETA.CurrentCell != null)
+            if (e.KeyCode == Keys.Apps && dgv_DFMEAETA.CurrentCell != null)
             {
                 ContextMenuStrip strip = new ContextMenuStrip();
                 Image img = (Image)Properties.Resources.ResourceManager.GetObject("edit");
@@ -286,7 +286,7 @@ namespace FMEAWindows
         {
             if (e.KeyCode == Keys.Return) btn_OpenPFC_Click(sender, e);
 
-            if (e.KeyValue == 93 && dgv_PFMEApfc.CurrentCell != null)
+            if (e.KeyCode == Keys.Apps && dgv_PFMEApfc.CurrentCell != null)
             {
                 ContextMenuStrip strip = new ContextMenuStrip();
                 Image img = (Image)Properties.Resources.ResourceManager.GetObject("edit");
@@ -312,7 +312,7 @@ namespace FMEAWindows
         {
             if (e.KeyCode == Keys.Return) btn_OpenCP_Click(sender, e);
 
-            if (e.KeyValue == 93 && dgv_PFMEAcp.CurrentCell != null)
+            if (e.KeyCode == Keys.Apps && dgv_PFMEAcp.CurrentCell != null)
             {
                 ContextMenuStrip strip = new ContextMenuStrip();
                 Image img = (Image)Properties.Resources.ResourceManager.GetObject("edit");
@@ -338,7 +338,7 @@ namespace FMEAWindows
         {
             if (e.KeyCode == Keys.Return) btn_OpenFTAP_Click(sender, e);
 
-            if (e.KeyValue == 93 && dgv_PFMEAFTA.CurrentCell != null)
+            if (e.KeyCode == Keys.Apps && dgv_PFMEAFTA.CurrentCell != null)
             {
                 ContextMenuStrip strip = new ContextMenuStrip();
                 Image img = (Image)Properties.Resources.ResourceManager.GetObject("edit");
@@ -364,7 +364,7 @@ namespace FMEAWindows
         {
             if (e.KeyCode == Keys.Return) btn_OpenETAP_Click(sender, e);
 
-            if (e.KeyValue == 93 && dgv_PFMEAETA.CurrentCell != null)
+            if (e.KeyCode == Keys.Apps && dgv_PFMEAETA.CurrentCell != null)
             {
                 ContextMenuStrip strip = new ContextMenuStrip();
                 Image img = (Image)Properties.Resources.ResourceManager.GetObject("edit");

@@ -577,7 +577,7 @@ namespace FMEAWindows
 		private void txt_DFMEApdiagsearch_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			// Enter runs the search, and Handled stops the key from also reaching the text box.
-			if(e.KeyChar == (char)13)
+			if(e.KeyChar == (char)Keys.Return)
 			{
 				btn_DFMEApdiagfindnow_Click(sender,e);
 				e.Handled = true;

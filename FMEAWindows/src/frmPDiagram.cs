@@ -2091,7 +2091,7 @@ namespace FMEAWindows
 			}
 			// Opens the context menu from the keyboard, with the same enable rules as
 			// grid1_MouseDown, placed beside the active cell.
-			if (e.KeyValue == 93)
+			if (e.KeyCode == Keys.Apps)
 			{
 				int currentrow = grid1.ActiveCell.Row;
 				this.grid1.ContextMenuStrip = null;

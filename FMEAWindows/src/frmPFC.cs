@@ -1896,9 +1896,9 @@ namespace FMEAWindows
 
         private void grid_PFC_KeyDown(object Sender, KeyEventArgs e)
         {
-            // 93 is the Windows Apps (menu) key; on the symbol column of a data row it opens the
+            // Keys.Apps is the Windows menu key; on the symbol column of a data row it opens the
             // symbol menu at the active cell.
-            if (e.KeyValue == 93)
+            if (e.KeyCode == Keys.Apps)
             {
                 Rectangle dispRect;
                 dispRect = new Rectangle();

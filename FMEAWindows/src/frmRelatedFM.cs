@@ -692,7 +692,7 @@ namespace FMEAWindows
         {
             // Enter runs the search. Marking the key handled stops the text box from processing it
             // any further.
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Return)
             {
                 pbSearch_Click(sender, e);
                 e.Handled = true;
@@ -707,7 +707,7 @@ namespace FMEAWindows
         {
             // Dropping Enter keeps typed line breaks out of the narration. Pasted text does not
             // pass through here.
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Return)
                 e.Handled = true;
         }
         /// <summary>
