@@ -99,7 +99,7 @@ namespace FMEAWindows
 
                 // This one band carries the whole header block: title, date, logo and study
                 // details. PrintOnAllPages repeats that block at the top of every printed page.
-                RectangleD r2 = new RectangleD(0, 0, (double)10, 0.2);
+                RectangleD r2 = new RectangleD(0, 0, 10, 0.2);
                 StiDataBand databand = new StiDataBand(r2);
 
                 databand.DataSourceName = "FMEA Report";
@@ -120,7 +120,7 @@ namespace FMEAWindows
                 }
                 if (flagA4 == true)
                 {
-                    txtdata = new StiText(new RectangleD((double)0, (double)0, (double)10, (double)0.5));
+                    txtdata = new StiText(new RectangleD(0, 0, 10, 0.5));
 
                 }
 
@@ -200,9 +200,9 @@ namespace FMEAWindows
                             // different object from the one the using disposes.
                             using (img = Image.FromFile(logoPath))
                             {
-                                StiImage ImgComp = new StiImage(new RectangleD((double)0, (double)0, (double)3, (double)0.5));
-                                ImgComp.Left = (double)0;
-                                ImgComp.Top = (double)0;
+                                StiImage ImgComp = new StiImage(new RectangleD(0, 0, 3, 0.5));
+                                ImgComp.Left = 0;
+                                ImgComp.Top = 0;
                                 double h = (double)img.Height;
                                 double w = (double)img.Width;
 
@@ -232,10 +232,10 @@ namespace FMEAWindows
                         if (filestr.Length != 0)
                         {
                             img = Image.FromStream(filestr);
-                            StiImage ImgComp = new StiImage(new RectangleD((double)0, (double)0, (double)3, (double)0.5));
+                            StiImage ImgComp = new StiImage(new RectangleD(0, 0, 3, 0.5));
 
-                            ImgComp.Left = (double)0;
-                            ImgComp.Top = (double)0;
+                            ImgComp.Left = 0;
+                            ImgComp.Top = 0;
                             double h = (double)img.Height;
                             double w = (double)img.Width;
                             // Only images wider than 200 or taller than 50 are reduced. Smaller
@@ -353,7 +353,7 @@ namespace FMEAWindows
                         }
                         if (flagA4 == true)
                         {
-                            txtdata = new StiText(new RectangleD((double)0, (double)0.5, (double)5, (double)0.5));
+                            txtdata = new StiText(new RectangleD(0, 0.5, 5, 0.5));
                         }
                         // Process studies label the subject "Item :" and design studies
                         // "System/Sub-System/Component :". The value that follows starts further
@@ -374,7 +374,7 @@ namespace FMEAWindows
                             }
                             if (flagA4 == true)
                             {
-                                txtdata = new StiText(new RectangleD((double)0.3, (double)0.5, (double)5, (double)0.5));
+                                txtdata = new StiText(new RectangleD(0.3, 0.5, 5, 0.5));
                             }
                             txtdata.Text = ReplaceUnderscore_SingleQuotes(reader["SystemName"].ToString());
                             txtdata.Font = new System.Drawing.Font("Verdana", 8, System.Drawing.FontStyle.Underline);
@@ -391,7 +391,7 @@ namespace FMEAWindows
                             }
                             if (flagA4 == true)
                             {
-                                txtdata = new StiText(new RectangleD((double)1.7, (double)0.5, (double)5, (double)0.5));
+                                txtdata = new StiText(new RectangleD(1.7, 0.5, 5, 0.5));
                             }
                             txtdata.Text = ReplaceUnderscore_SingleQuotes(reader["SystemName"].ToString());
                             txtdata.Font = new System.Drawing.Font("Verdana", 8, System.Drawing.FontStyle.Underline);
@@ -490,11 +490,11 @@ namespace FMEAWindows
                         if (flagA4 == true)
                         {
 
-                            txtdata = new StiText(new RectangleD((double)0, 0.7, (double)5, (double)0.5));
+                            txtdata = new StiText(new RectangleD(0, 0.7, 5, 0.5));
                             txtdata.Text = "Model Year(s)/Program(s) :";
                             databand.Components.Add(txtdata);
 
-                            txtdata = new StiText(new RectangleD((double)1.4, 0.7, (double)5, (double)0.5));
+                            txtdata = new StiText(new RectangleD(1.4, 0.7, 5, 0.5));
                             txtdata.Text = ReplaceUnderscore_SingleQuotes(reader["ModelYearProgram"].ToString());
                             txtdata.Font = new System.Drawing.Font("Verdana", 8, System.Drawing.FontStyle.Underline);
                             databand.Components.Add(txtdata);
@@ -583,7 +583,7 @@ namespace FMEAWindows
                         }
                         if (flagA4 == true)
                         {
-                            txtdata = new StiText(new RectangleD((double)0, (double)0.5, (double)5, (double)0.5));
+                            txtdata = new StiText(new RectangleD(0, 0.5, 5, 0.5));
                         }
                         if (fmeatype == "P")
                             txtdata.Text = "Item :";
@@ -603,7 +603,7 @@ namespace FMEAWindows
                             }
                             if (flagA4 == true)
                             {
-                                txtdata = new StiText(new RectangleD((double)0.3, (double)0.5, (double)5, (double)0.5));
+                                txtdata = new StiText(new RectangleD(0.3, 0.5, 5, 0.5));
 
                             }
                             txtdata.Text = ReplaceUnderscore_SingleQuotes(reader["SystemName"].ToString());
@@ -621,7 +621,7 @@ namespace FMEAWindows
                             }
                             if (flagA4 == true)
                             {
-                                txtdata = new StiText(new RectangleD((double)1.7, (double)0.5, (double)5, (double)0.5));
+                                txtdata = new StiText(new RectangleD(1.7, 0.5, 5, 0.5));
 
                             }
                             txtdata.Text = ReplaceUnderscore_SingleQuotes(reader["SystemName"].ToString());
@@ -712,11 +712,11 @@ namespace FMEAWindows
                         if (flagA4 == true)
                         {
 
-                            txtdata = new StiText(new RectangleD((double)0, 0.7, (double)5, (double)0.5));
+                            txtdata = new StiText(new RectangleD(0, 0.7, 5, 0.5));
                             txtdata.Text = "Model Year(s)/Program(s) :";
                             databand.Components.Add(txtdata);
 
-                            txtdata = new StiText(new RectangleD((double)1.4, 0.7, (double)5, (double)0.5));
+                            txtdata = new StiText(new RectangleD(1.4, 0.7, 5, 0.5));
                             txtdata.Text = ReplaceUnderscore_SingleQuotes(reader["ModelYearProgram"].ToString());
                             txtdata.Font = new System.Drawing.Font("Verdana", 8, System.Drawing.FontStyle.Underline);
                             databand.Components.Add(txtdata);
