@@ -237,6 +237,7 @@ namespace FMEAWindows
                                     lockedETA = true;
                                     MessageBox.Show("This Event Tree Analysis '" + ReplaceUnderscore_SingleQuotes(con.getFEBName(i)) + "' is being edited by '" + tempo.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     message = "Read only - Event Tree Analysis  being edited by " + tempo.ToString() + " Since " + temp2.ToShortDateString() + " " + temp2.ToShortTimeString() + ".";
+                                    flag1 = 0;
                                     break;
                                 }
                                 // Set by any lock row for a different tree; a lock for this tree
@@ -246,8 +247,8 @@ namespace FMEAWindows
                                     flag1 = 1;
                                 }
                             }
-                            // flag1 stays 0 only when no row was read, so a match found on the
-                            // first row (which breaks out) never inserts a lock.
+                            // flag1 is cleared by a match, so a lock for this tree read after
+                            // rows for other trees never inserts a second lock.
                             if (flag1 == 1)
                             {
                                 DateTime Today = DateTime.Now;
@@ -348,6 +349,7 @@ namespace FMEAWindows
                                     lockedETA = true;
                                     MessageBox.Show("This Event Tree Analysis '" + ReplaceUnderscore_SingleQuotes(sqlcon.getFEBName(i)) + "' is being edited by '" + tempo.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     message = "Read only - Event Tree Analysis  being edited by " + tempo.ToString() + " Since " + temp2.ToShortDateString() + " " + temp2.ToShortTimeString() + ".";
+                                    flag1 = 0;
                                     break;
                                 }
                                 if (ToolID1 != i)

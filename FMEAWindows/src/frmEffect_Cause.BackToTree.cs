@@ -62,6 +62,7 @@ namespace FMEAWindows
 									{
 										Properties.Settings.Default.chkvieworeditclick = true;
 										message = "Read only - FMEA being edited by " + userName.ToString() + " Since " + projected_time.ToShortDateString();
+										f1 = 0;
 										break;
 									}
 									else
@@ -73,8 +74,8 @@ namespace FMEAWindows
 
 									}
 								}
-								// f1 stays 0 when the first row read belongs to this FMEA, so no
-								// lock is inserted on top of another user's lock.
+								// f1 is cleared when a row belongs to this FMEA, so no lock is
+								// inserted on top of another user's lock.
 								if (f1 == 1)
 								{
 									DateTime addedon_time = System.DateTime.Now;
@@ -126,6 +127,7 @@ namespace FMEAWindows
 									{
 										Properties.Settings.Default.chkvieworeditclick = true;
 										message = "Read only - FMEA being edited by " + userName.ToString() + " Since " + projected_time.ToShortDateString();
+										f1 = 0;
 										break;
 									}
 									else
