@@ -325,8 +325,11 @@ namespace FMEA.Tests
             // A blank name is not taken: the dialog comes again.
             Click(f, "btn_editcustomfields_Click", d => { ((frmEditCustomFields)d).txtEditCustomField.Text = shown++ == 0 ? "" : "Plant's site"; d.DialogResult = DialogResult.OK; });
             Assert.Equal(2, shown);
-            Select(fields, r => r.Cells[0].Value.Equals("Customer"));
-            Assert.Equal(new[] { "Are you sure you want to delete the field 'Customer' ?" }, Click(f, "btn_deletecustomfields_Click"));
+            // Delete from the menu of a right click on a row that is not the current one.
+            Select(fields, r => r.Cells[0].Value.Equals("Plant's site"));
+            Rectangle at = fields.GetCellDisplayRectangle(0, Column(fields, "colCustomFields").IndexOf("Customer"), false);
+            f.GetType().GetMethod("dgvCustomFields_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { fields, new MouseEventArgs(MouseButtons.Right, 1, at.X + 2, at.Y + 2, 0) });
+            Assert.Equal(new[] { "Are you sure you want to delete the field 'Customer' ?" }, Run(() => ReportsTests.MenuItem("Delete").PerformClick()));
             Assert.Equal(new[] { "Plant's site" }, Column(fields, "colCustomFields"));
 
             var dialog = new frmNewFMEA(false);

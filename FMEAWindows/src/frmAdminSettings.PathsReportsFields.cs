@@ -677,12 +677,12 @@ namespace FMEAWindows
                 ToolStripMenuItem deleteMenuItem = new ToolStripMenuItem("Delete", aimg);
                 deleteMenuItem.Click += new EventHandler(this.deletecustomhgeaderfields_Click);
 
-                // The clicked cell is selected first, so that the edit and delete handlers act on
-                // the row under the mouse. Clicks outside any row show no menu.
+                // The clicked cell is made current first, so that the edit and delete handlers act
+                // on the row under the mouse. Clicks outside any row show no menu.
                 DataGridView.HitTestInfo hitTestInfo = dgvCustomFields.HitTest(e.X, e.Y);
                 if (hitTestInfo.RowIndex != -1)
                 {
-                    dgvCustomFields.Rows[hitTestInfo.RowIndex].Cells[hitTestInfo.ColumnIndex].Selected = true;
+                    dgvCustomFields.CurrentCell = dgvCustomFields.Rows[hitTestInfo.RowIndex].Cells[hitTestInfo.ColumnIndex];
                     contextMenuStrip1.Items.Add(editMenuItem);
                     contextMenuStrip1.Items.Add(deleteMenuItem);
                     contextMenuStrip1.Show(dgvCustomFields, new Point(e.X, e.Y));
