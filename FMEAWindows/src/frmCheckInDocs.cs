@@ -111,7 +111,7 @@ namespace FMEAWindows
                     name = fileinfo.Name;
                     string extn = fileinfo.Extension;
 
-                    while (System.IO.File.Exists(frmAdminSettings.Generalguidelinedocpath + name))
+                    while (System.IO.File.Exists(frmAdminSettings.Templatepath + name))
                     {
                         if (MessageBox.Show("File already exist in common data pool.\nDo you want to rename this file?", "FMEA Executive", MessageBoxButtons.YesNo) == DialogResult.Yes)
                         {
