@@ -684,6 +684,12 @@ namespace FMEA.Tests
                     Assert.Contains("mandatory", Run(() => Ui.Click(f, tool.SaveAndClose)).Single(), StringComparison.OrdinalIgnoreCase);
                     Assert.False(f.IsDisposed, tool.Save);
                     Assert.True(Locked(db, tool.Type, id), tool.Save);
+                    // Closed with Yes to saving: refused the same way, the close is given up.
+                    if (f is frmControlPlan) Ui.Click(f, "grid_controlplan_Click");
+                    if (f is frmPFC) Ui.Field<TextBox>(f, "txt_Department").Text = "Paint";
+                    Assert.Contains("mandatory", Run(() => f.Close()).Last(), StringComparison.OrdinalIgnoreCase);
+                    Assert.False(f.IsDisposed, tool.Save);
+                    Assert.True(Locked(db, tool.Type, id), tool.Save);
                     tool.Name(f, name);
                     Assert.StartsWith("Data saved successfully", Run(() => Ui.Click(f, tool.Save)).Single());
                 }

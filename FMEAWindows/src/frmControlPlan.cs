@@ -2239,7 +2239,10 @@ namespace FMEAWindows
             switch (result3)
             {
                 case DialogResult.Yes:
+                    flagsaveandclose = false;
                     btn_SaveCP_Click(sender, e);
+                    // A save that stopped keeps the form open with its lock and the edits.
+                    if (flagsaveandclose) { e.Cancel = true; break; }
                     if (Properties.Settings.Default.Database == "AccessDB")
                     {
                         OleDbCommand cmd_Alllock = con.deletelock(toolid, typeid);

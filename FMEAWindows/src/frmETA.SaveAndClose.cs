@@ -35,8 +35,11 @@ namespace FMEAWindows
                         {
                             case DialogResult.Yes:
                                 // The save runs first and the lock is released afterwards, so the
-                                // lock is still held while the row is written.
+                                // lock is still held while the row is written. A save that
+                                // stopped keeps the form open with its lock and the edits.
+                                flagsaveandclose = false;
                                 this.btn_SaveETA_Click(sender, e);
+                                if (flagsaveandclose) { e.Cancel = true; break; }
                                 if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
                                 {
                                     OleDbCommand updateLockStatus = con.deletelock(forId, txtLocktype);

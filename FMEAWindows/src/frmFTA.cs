@@ -1766,7 +1766,10 @@ namespace FMEAWindows
                         switch (save)
                         {
                             case DialogResult.Yes:
+                                flagsaveandclose = false;
                                 btn_SaveFTA_Click(sender, e);
+                                // A save that stopped keeps the form open with its lock and the edits.
+                                if (flagsaveandclose) { e.Cancel = true; break; }
                                 if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
                                 {
                                     OleDbCommand lock_cmd = con.deletelock(toolid, Modid);

@@ -2247,7 +2247,10 @@ namespace FMEAWindows
 				switch (MessageBox.Show("Do you want to save the changes?", "P-diagram", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning))
 				{
 					case DialogResult.Yes:
+						flagsaveandclose = false;
 						btn_SavePDiagram_Click(sender, e);
+						// A save that stopped keeps the form open with its lock and the edits.
+						if (flagsaveandclose) { e.Cancel = true; break; }
 						if (Settings.Default.Database == "AccessDB")
 						{
 							OleDbCommand cmd = con.deletelock(pdiagid, process);

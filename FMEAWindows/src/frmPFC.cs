@@ -2053,7 +2053,10 @@ namespace FMEAWindows
             switch (MessageBox.Show("Do you want to save the changes?", "Process Flow Chart", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning))
             {
                 case DialogResult.Yes:
+                    flagsaveandclose = false;
                     btn_SavePFC_Click(sender, e);
+                    // A save that stopped keeps the form open with its lock and the edits.
+                    if (flagsaveandclose) { e.Cancel = true; break; }
                     if (FMEAWindows.Properties.Settings.Default.Database == "AccessDB")
                     {
                         OleDbCommand Cmd = con.deletelock(toolid, typeid);
