@@ -382,6 +382,10 @@ namespace FMEA.Tests
             Run(() => Ui.Click(eta, "btn_Addbranch_Click"), f => Ui.Field<Button>(f, "btn_Cancel").PerformClick());
             Assert.Equal(7, d.Nodes.Count);
             Assert.Equal(safe, Text(d, "Safe").Tag);
+            // A new branch whose Yes outcome is left empty: that outcome, not the new event, shows "Impact".
+            Mouse(view, Mid(Text(d, "Safe")), Mid(Text(d, "Safe")));
+            Run(() => Ui.Click(eta, "btn_Addbranch_Click"), Probability("Valve shuts", "50", "50", "", "Leak"));
+            Assert.Equal("Impact", ((ShapeNode)Text(d, "Valve shuts").OutgoingLinks[0].Destination).Text);
 
 
             Mouse(view, Mid(Text(d, "Trip")), Mid(Text(d, "Trip")));

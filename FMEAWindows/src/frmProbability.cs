@@ -406,10 +406,12 @@ namespace FMEAWindows
 
 				
 			}
-			// An empty description puts "Impact" back on that branch's child.
+			// An empty description puts "Impact" back on that branch's child. After a new branch
+			// current_node's only link leads to the edited event, whose links lead to Yes and No.
 			if(txt_descriptionYes.Text=="")
 			{
                 DiagramLinkCollection d1collection = current_node.GetAllOutgoingLinks();
+                if (d1collection.Count == 1) d1collection = (d1collection[0].Destination as ShapeNode).GetAllOutgoingLinks();
                 ShapeNode tempYes = d1collection[0].Destination as ShapeNode;
 				tempYes.Text="Impact";
 				tempYes.TextColor=Color.LightGray;
@@ -418,6 +420,7 @@ namespace FMEAWindows
 			if(txt_descriptionNo.Text=="")
 			{
                 DiagramLinkCollection d1collection = current_node.GetAllOutgoingLinks();
+                if (d1collection.Count == 1) d1collection = (d1collection[0].Destination as ShapeNode).GetAllOutgoingLinks();
                 ShapeNode tempNo = d1collection[1].Destination as ShapeNode;
 				tempNo.Text="Impact";
 				tempNo.TextColor=Color.LightGray;
