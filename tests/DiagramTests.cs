@@ -180,6 +180,9 @@ namespace FMEA.Tests
             Assert.Equal(new[] { "probability of a fault tree upto selected node is  0.31400000." }, Calculate(fta, top));
             Assert.Equal(new[] { "probability of a fault tree upto selected node is  0.02000000." }, Calculate(fta, Node(d, "Output Event", 1)));
             Assert.Equal(new[] { "Probability of a selected node is 0.2." }, Calculate(fta, Node(d, "Output Event1", 1)));
+            // Calculate from the menu on a gate does nothing, as the button is disabled there.
+            Mouse(Ui.Field<DiagramView>(fta, "diagramView1"), Mid(Node(d, "AND Gate")), Mid(Node(d, "AND Gate")));
+            Assert.Empty(Run(() => Ui.Click(fta, "calculateToolStripMenuItem_Click")));
             Assert.Equal("ans", top.Tag);
             fta.Dispose();
         }
@@ -386,6 +389,10 @@ namespace FMEA.Tests
             Mouse(view, Mid(Text(d, "Safe")), Mid(Text(d, "Safe")));
             Run(() => Ui.Click(eta, "btn_Addbranch_Click"), Probability("Valve shuts", "50", "50", "", "Leak"));
             Assert.Equal("Impact", ((ShapeNode)Text(d, "Valve shuts").OutgoingLinks[0].Destination).Text);
+            // A new branch whose event is left empty: that event shows "Next Event".
+            Mouse(view, Mid(Text(d, "Leak")), Mid(Text(d, "Leak")));
+            Run(() => Ui.Click(eta, "btn_Addbranch_Click"), Probability("", "50", "50", "Shut", "Open"));
+            Assert.Equal("Next Event", ((ShapeNode)Text(d, "Leak").OutgoingLinks[0].Destination).Text);
 
 
             Mouse(view, Mid(Text(d, "Trip")), Mid(Text(d, "Trip")));
@@ -495,7 +502,13 @@ namespace FMEA.Tests
             d = Ui.Field<Diagram>(eta, "diagram1");
             Assert.Equal(shape, Shape(d));
             Assert.True(Locked(db, 2, id));
-            Mouse(Ui.Field<DiagramView>(eta, "diagramView1"), Mid(Text(d, "Fire")), Mid(Text(d, "Fire")));
+            // The reopened root with its text cleared shows the root's placeholder again.
+            var view = Ui.Field<DiagramView>(eta, "diagramView1");
+            Mouse(view, Mid(d.Nodes[0]), Mid(d.Nodes[0]));
+            Call(eta, "diagramView1_KeyDown", view, new KeyEventArgs(Keys.F2));
+            Type(view, "");
+            Assert.Equal("Basic Event", ((ShapeNode)d.Nodes[0]).Text);
+            Mouse(view, Mid(Text(d, "Fire")), Mid(Text(d, "Fire")));
             string said = null;
             Run(() => Ui.Click(eta, "btn_EvaluateprobabilityofSelectedNode_Click"), f => { said = Ui.Field<Label>(f, "lbl_probability").Text; f.Close(); });
             Assert.Equal("Probability of the selected node : 18 %", said);
@@ -710,6 +723,13 @@ namespace FMEA.Tests
                 Assert.StartsWith("Data saved successfully", Run(() => Ui.Click(f, tool.Save), Caption(late)).Single());
                 id = Convert.ToInt32(f.Tag);
                 Assert.True(Locked(db, tool.Type, id), tool.Save);
+                if (tool.Type >= 3)
+                {
+                    // Renamed to the name another stored one has: refused, as a new one is.
+                    tool.Name(f, name);
+                    Assert.Contains("already name exist", Run(() => Ui.Click(f, tool.Save)).Single(), StringComparison.OrdinalIgnoreCase);
+                    tool.Name(f, late);
+                }
                 Run(() => f.Close(), null, DialogResult.No);
                 Assert.True(f.IsDisposed, tool.Save);
                 Assert.False(Locked(db, tool.Type, id), tool.Save);

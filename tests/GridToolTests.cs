@@ -148,6 +148,9 @@ namespace FMEA.Tests
             Click(pfc, "deleteRowToolStripMenuItem_Click");
             string[] rows = { "10|Tool wear|Turn||Shaft", "20|Heat|Harden||", "25|Tool wear|Turn||Shaft", "||||" };
             Assert.Equal(rows, Rows(grid, 2, 5));
+            // Deleting the blank spare row does not cost the last step on save.
+            grid.Range(5, 1, 5, 5).SelectCells();
+            Click(pfc, "deleteRowToolStripMenuItem_Click");
             Assert.Equal(new[] { "Data saved successfully." }, Run(() => Click(pfc, "btn_SavePFC_Click")));
             Click(pfc, "btn_Closewithoutsaving_Click");
 

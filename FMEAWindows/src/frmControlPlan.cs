@@ -1109,6 +1109,19 @@ namespace FMEAWindows
                             flagsaveandclose = true;
                             return;
                         }
+                        // A name that another stored plan has is refused, as for a new plan.
+                        IDataReader named = Properties.Settings.Default.Database == "AccessDB" ? (IDataReader)con.Read_CPMaster(ReplaceSingleQuotes_Underscore(Cplanno.Trim())) : sqlcon.Read_CPMaster(ReplaceSingleQuotes_Underscore(Cplanno.Trim()));
+                        while (named.Read())
+                        {
+                            if (Convert.ToInt32(named["CPID"]) != toolid)
+                            {
+                                named.Close();
+                                MessageBox.Show("Already name exist.", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                flagsaveandclose = true;
+                                return;
+                            }
+                        }
+                        named.Close();
                         // With "Owner can edit", only the owner stored with the plan may save.
                         // With "All can edit", the check is skipped.
                         if (cb_priviledge.SelectedIndex == 0)
@@ -1273,6 +1286,7 @@ namespace FMEAWindows
             }
             catch (Exception exc)
             {
+                flagsaveandclose = true;
                 MessageBox.Show(exc.Message, "FMEA Exceutive", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }

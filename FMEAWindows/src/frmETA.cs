@@ -577,6 +577,9 @@ namespace FMEAWindows
             // root, yellow Next Event, or Impact otherwise.
             if (e.EditControl.Text == "")
             {
+                // After a file has been opened, the first node in the collection is the root.
+                if (opennewflag == true)
+                    basic_node = (ShapeNode)diagram1.Nodes[0];
 
                 if (node1 == basic_node)
                 {

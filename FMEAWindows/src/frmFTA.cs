@@ -1202,8 +1202,9 @@ namespace FMEAWindows
                                                             // box. The walk pushes the gate right after adding
                                                             // the box, and the stack pops it next, so lst[k - 1]
                                                             // is the box that receives the result. NodeSelected
-                                                            // disables Calculate for gates, so a selected gate
-                                                            // does not start the walk and k is at least 1 here.
+                                                            // disables Calculate (button and menu item) for gates,
+                                                            // so a selected gate does not start the walk and k
+                                                            // is at least 1 here.
                                                             ShapeNode pas1 = (ShapeNode)lst[k - 1];
                                                             pas1.Tag = valans;
                                                             lst.RemoveAt(k - 1);
@@ -2983,7 +2984,9 @@ namespace FMEAWindows
 
         private void calculateToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            btn_calculate_Click(sender, e);
+            // Follows the button, which NodeSelected disables for gates.
+            if (btn_calculate.Enabled)
+                btn_calculate_Click(sender, e);
         }
 
         /// <summary>

@@ -468,8 +468,8 @@ namespace FMEAWindows
 						OleDbDataReader dr1 = con.Read_Alllock(process, pid);
 						if (dr.Read())
 						{
-							// This int shadows the bool field flags. It only records that some
-							// lock row belongs to a different diagram.
+							// This int shadows the bool field flags. It records that some lock row
+							// belongs to a different diagram; a row for this diagram clears it.
 							int flags = 0;
 							while (dr1.Read())
 							{
@@ -483,6 +483,7 @@ namespace FMEAWindows
 									lockedpdiag = true;
 									MessageBox.Show("This Parameter Diagram '" + ReplaceUnderscore_SingleQuotes(con.getPdiagName(pid)) + "' is being edited by '" + createdname.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 									message = "Read only - Parameter Diagram  being edited by " + createdname.ToString() + " Since " + toolcreated.ToShortDateString() + " " + toolcreated.ToShortTimeString() + ".";
+									flags = 0;
 									break;
 								}
 								else if (toolid != pid)
@@ -530,6 +531,7 @@ namespace FMEAWindows
 									lockedpdiag = true;
 									MessageBox.Show("This Parameter Diagram '" + ReplaceUnderscore_SingleQuotes(sqlcon.getPdiagName(pid)) + "' is being edited by '" + createdname.ToString() + "'.\nOpening read only...", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 									message = "Read only - Parameter Diagram  being edited by " + createdname.ToString() + " Since " + toolcreated.ToShortDateString() + " " + toolcreated.ToShortTimeString() + ".";
+									flags = 0;
 									break;
 								}
 								else if (toolid != pid)
@@ -1187,6 +1189,20 @@ namespace FMEAWindows
 						flagsaveandclose = true;
 						return;
 					}
+					// A name that another stored diagram has is refused, as for a new diagram.
+					IDataReader named = Settings.Default.Database == "AccessDB" ? (IDataReader)con.Read_PdiagramMaster(ReplaceSingleQuotes_Underscore(txt_pdiagramname.Text.Trim())) : sqlcon.Read_PdiagramMaster(ReplaceSingleQuotes_Underscore(txt_pdiagramname.Text.Trim()));
+					while (named.Read())
+					{
+						if (Convert.ToInt32(named["PID"]) != pid)
+						{
+							named.Close();
+							this.Cursor = Cursors.Default;
+							MessageBox.Show("Already name exist", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+							flagsaveandclose = true;
+							return;
+						}
+					}
+					named.Close();
 					// A non-owner is stopped only when the stored privilege is also 0.
 					if (cb_priviledge.SelectedIndex == 0)
 					{
@@ -1253,8 +1269,8 @@ namespace FMEAWindows
 						if (Settings.Default.Database == "AccessDB")
 						{
 							// Detail rows are deleted and rebuilt from the tree on every save. An
-							// exception during the rebuild is only shown, and the rows inserted up
-							// to that point remain.
+							// exception during the rebuild is shown, the rows inserted up to that
+							// point remain, and Save and Close keeps the form open.
 							OleDbCommand cmd = con.updateMasterPDiagram(pid, ReplaceSingleQuotes_Underscore(name), imagebyte, privelege);
 							cmd.ExecuteNonQuery();
 							con.CloseConnection();
@@ -1343,6 +1359,7 @@ namespace FMEAWindows
 					catch (Exception sp)
 					{
 						MessageBox.Show(sp.Message);
+						flagsaveandclose = true;
 					}
 					if (Settings.Default.Database == "AccessDB")
 						this.Text = "Parameter Diagram - " + ReplaceUnderscore_SingleQuotes(con.getPdiagName(Convert.ToInt32(this.Tag)));

@@ -906,6 +906,19 @@ namespace FMEAWindows
                             flagsaveandclose = true;
                             return;
                         }
+                        // A name that another stored chart has is refused, as for a new chart.
+                        IDataReader named = FMEAWindows.Properties.Settings.Default.Database == "AccessDB" ? (IDataReader)con.Read_PFCMaster(ReplaceSingleQuotes_Underscore(txt_PFCName.Text.Trim())) : sqlcon.Read_PFCMaster(ReplaceSingleQuotes_Underscore(txt_PFCName.Text.Trim()));
+                        while (named.Read())
+                        {
+                            if (Convert.ToInt32(named["PFCID"]) != pfcid)
+                            {
+                                named.Close();
+                                MessageBox.Show("Already name exist.", "FMEA Executive", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                flagsaveandclose = true;
+                                return;
+                            }
+                        }
+                        named.Close();
                         // The owner check runs only while the combo says "Owner can edit". It
                         // compares the stored privilege and owner: a user who is not the owner may
                         // not save a chart stored as owner-only. With "All can edit" selected, the
@@ -2013,8 +2026,16 @@ namespace FMEAWindows
 
         private void deleteRowToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Removes the selected rows; a right click selects a whole row first.
+            // Removes the selected rows; a right click selects a whole row first. A blank spare
+            // row is put back at the bottom when the last row left has text, as saving leaves
+            // out the last row.
             grid_PFC.Selection.DeleteByRow();
+            int last = grid_PFC.Rows - 1;
+            if (grid_PFC.Cell(last, 1).Text + grid_PFC.Cell(last, 2).Text + grid_PFC.Cell(last, 3).Text + grid_PFC.Cell(last, 5).Text != "")
+            {
+                grid_PFC.Rows = last + 2;
+                grid_PFC.Cell(last + 1, 4).SetImage("white");
+            }
         }
 
         private void grid_PFC_EditRow(object Sender, FlexCell.Grid.EditRowEventArgs e)

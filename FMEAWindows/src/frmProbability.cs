@@ -404,6 +404,14 @@ namespace FMEAWindows
                     current_node.TextColor = Color.LightGray;
                 }
 
+                // After a new branch the edited event is current_node's only child.
+                if (current_node.GetAllOutgoingLinks().Count == 1)
+                {
+                    ShapeNode eventnode = current_node.GetAllOutgoingLinks()[0].Destination as ShapeNode;
+                    eventnode.Text = "Next Event";
+                    eventnode.TextColor = Color.LightGray;
+                }
+
 				
 			}
 			// An empty description puts "Impact" back on that branch's child. After a new branch
