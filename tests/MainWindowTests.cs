@@ -439,6 +439,18 @@ namespace FMEA.Tests
                 Pick(grid, "toolname", name);
                 Assert.EndsWith(" - " + name, Opened(() => Ui.Click(home, tab[2])));
             }
+            // A double click opens the document while a new, unsaved editor of its kind is open.
+            foreach (string[] tab in new[] { ToolTabs[0], ToolTabs[2], ToolTabs[3] })
+            {
+                DataGridView grid = Field<DataGridView>(home, tab[0]);
+                List<Form> before = Ui.OpenForms().ToList();
+                Ui.Click(home, tab[1]);
+                Form blank = Ui.OpenForms().Except(before).Single();
+                blank.MdiParent = home.MdiParent;   // as the active main window makes it
+                MethodInfo open = home.GetType().GetMethod(tab[0] + (tab[0] == "dgv_DFMEAETA" ? "_CellDoubleClick_1" : "_CellDoubleClick"), BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.EndsWith(" - " + grid.Rows[0].Cells["toolname"].Value, Opened(() => open.Invoke(home, new object[] { grid, new DataGridViewCellEventArgs(0, 0) })));
+                Drive(() => blank.Close(), DialogResult.No);
+            }
             foreach (string[] tab in ToolTabs.Take(5))
             {
                 DataGridView grid = Field<DataGridView>(home, tab[0]);

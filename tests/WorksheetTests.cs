@@ -303,6 +303,9 @@ namespace FMEA.Tests
         public void DialogsRefuseEmptyRequiredFields()
         {
             Open();
+            // The context-menu key on the empty effect and cause grids shows no menu and does not fail.
+            foreach (string grid in new[] { "dgvEffect", "dgvCauseAction" })
+                ws.GetType().GetMethod(grid + "_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(ws, new object[] { null, new KeyEventArgs(Keys.Apps) });
             const string blank = "Fields marked * should not be blank...";
             // Each dialog is saved once with its required field empty, then cancelled.
             Action<Form, int> saveThenCancel = (f, n) =>

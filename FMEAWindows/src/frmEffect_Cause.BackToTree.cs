@@ -557,8 +557,8 @@ namespace FMEAWindows
 			}
 
 			// Keys.Apps is the context-menu key. It builds at the keyboard the same menu
-			// a right-click would show.
-			if (e.KeyCode == Keys.Apps)
+			// a right-click would show, at the current cell; an empty grid has none.
+			if (e.KeyCode == Keys.Apps && dgvCauseAction.CurrentCell != null)
 			{
 				ContextMenuStrip contextmenu = new ContextMenuStrip();                   
 
@@ -787,8 +787,9 @@ namespace FMEAWindows
 				}
 			}
 
-			// The effect menu is always the same. It does not depend on which row is current.
-			if (e.KeyCode == Keys.Apps)
+			// The effect menu is always the same. It does not depend on which row is current, but
+			// it opens at the current cell, so an empty grid shows none.
+			if (e.KeyCode == Keys.Apps && dgvEffect.CurrentCell != null)
 			{
 				ContextMenuStrip contextmenu = new ContextMenuStrip();
                      

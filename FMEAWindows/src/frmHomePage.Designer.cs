@@ -118,7 +118,7 @@ namespace FMEAWindows
 
                 foreach (Form childForm in MdiParent.MdiChildren)
                 {
-                    if (childForm.Name == "frmETA")
+                    if (childForm.Name == "frmETA" && childForm.Tag != null)
                     {
                         if (childForm.Tag != null)
                         {
@@ -486,7 +486,7 @@ namespace FMEAWindows
                         newForm.Tag = sqlcon.getPID(ReplaceSingleQuotes_Underscore(dgv_DFMEApdiag.Rows[e.RowIndex].Cells["toolname"].Value.ToString()));
                     foreach (Form childForm in MdiParent.MdiChildren)
                     {
-                        if (childForm.Name == "frmPDiagram")
+                        if (childForm.Name == "frmPDiagram" && childForm.Tag != null)
                         {
                             if (Convert.ToInt32(newForm.Tag.ToString()) == Convert.ToInt32(childForm.Tag.ToString()))
                             {
@@ -545,7 +545,7 @@ namespace FMEAWindows
                         newForm.Tag = sqlcon.Read_FEBMaster(ReplaceSingleQuotes_Underscore(dgv_DFMEAETA.Rows[e.RowIndex].Cells["toolname"].Value.ToString()), id);
                     foreach (Form childForm in MdiParent.MdiChildren)
                     {
-                        if (childForm.Name == "frmETA")
+                        if (childForm.Name == "frmETA" && childForm.Tag != null)
                         {
                             if (Convert.ToInt32(newForm.Tag.ToString()) == Convert.ToInt32(childForm.Tag.ToString()))
                             {
@@ -579,7 +579,7 @@ namespace FMEAWindows
                         newForm.Tag = sqlcon.getPFID(ReplaceSingleQuotes_Underscore(ReplaceSingleQuotes_Underscore(dgv_PFMEApfc.Rows[e.RowIndex].Cells["toolname"].Value.ToString())));
                     foreach (Form childForm in MdiParent.MdiChildren)
                     {
-                        if(childForm.Name=="frmPFC")
+                        if (childForm.Name == "frmPFC" && childForm.Tag != null)
                         {
                             if (Convert.ToInt32(newForm.Tag.ToString()) == Convert.ToInt32(childForm.Tag.ToString()))
                             {
