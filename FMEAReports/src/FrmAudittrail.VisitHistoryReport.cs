@@ -326,10 +326,10 @@ namespace FMEAReports
                                     if (obj_rd1.Read())
                                     {
                                         setdatacell(dataCell, ReplaceUnderscore_SingleQuotes(obj_rd1["DisplayName"].ToString()), 2.5, 4.9, dataindex);
-                                        obj_rd1.Close();
                                     }
                                     else
                                         setdatacell(dataCell, "", 2.0, 4.4, dataindex);
+                                    obj_rd1.Close();
 
                                     record++;
                                 }
@@ -380,10 +380,10 @@ namespace FMEAReports
                                     if (obj_rd1.Read())
                                     {
                                         setdatacell(dataCell, ReplaceUnderscore_SingleQuotes(obj_rd1["DisplayName"].ToString()), 2.5, 4.9, dataindex);
-                                        obj_rd1.Close();
                                     }
                                     else
                                         setdatacell(dataCell, "", 2.0, 4.4, dataindex);
+                                    obj_rd1.Close();
 
                                     record++;
                                 }

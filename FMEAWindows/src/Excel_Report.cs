@@ -212,6 +212,12 @@ namespace FMEAWindows
                             System.Diagnostics.Process.Start(DLG.FileName);
                     }
                 }
+                else
+                {
+                    // A cancelled save closes the workbook unsaved and quits Excel.
+                    WorkBook.Close(false, Type.Missing, Type.Missing);
+                    EXCEL_APP.Quit();
+                }
             }
             catch (Exception ex)
             {
@@ -520,8 +526,8 @@ namespace FMEAWindows
                         if (Alive)
                         {
                             // Merges the previous function's group from its first row down to the
-                            // current row before the new group starts.
-                            Sheet.get_Range(Sheet.Cells[Row_Start, Column_Start], Sheet.Cells[Row_Action, Column_Start]).Merge(Type.Missing);
+                            // row above the current one, where the new group starts.
+                            Sheet.get_Range(Sheet.Cells[Row_Start, Column_Start], Sheet.Cells[Row_Action - 1, Column_Start]).Merge(Type.Missing);
                         }
                         // The new group starts at the current row counter, so it lines up with the
                         // row this result occupies.
@@ -537,17 +543,18 @@ namespace FMEAWindows
                 }
                 rdr.Close();
 
-                // An existing file is deleted first, so SaveAs does not stop on an overwrite
-                // prompt.
-                if (System.IO.File.Exists(@"C:\Users\Admin\Desktop\temp.xlsx"))
-                    System.IO.File.Delete(@"C:\Users\Admin\Desktop\temp.xlsx");
+                // The file goes to the current user's desktop. An existing file is deleted
+                // first, so SaveAs does not stop on an overwrite prompt.
+                string temp = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "temp.xlsx");
+                if (System.IO.File.Exists(temp))
+                    System.IO.File.Delete(temp);
 
-                WorkBook.SaveAs(@"C:\Users\Admin\Desktop\temp.xlsx", Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                WorkBook.SaveAs(temp, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                 WorkBook.Close(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
                 EXCEL_APP.Quit();
-                if (System.IO.File.Exists(@"C:\Users\Admin\Desktop\temp.xlsx"))
+                if (System.IO.File.Exists(temp))
                 {
-                    System.Diagnostics.Process.Start(@"C:\Users\Admin\Desktop\temp.xlsx");
+                    System.Diagnostics.Process.Start(temp);
                 }
             }
             catch (Exception ex)

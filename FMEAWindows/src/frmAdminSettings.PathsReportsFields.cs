@@ -137,10 +137,11 @@ namespace FMEAWindows
                     {
                         // The value is mapped to a UNC form. A path with no "\\" in it, such as a
                         // local drive folder, is ignored without any message, because the folder
-                        // must be reachable from other machines.
+                        // must be reachable from other machines. The UNC form is what is stored.
                         string uncpath = ResolveToUNC(txtBrowseGeneralGuidelinedoc.Text);
                         if (uncpath.Contains(@"\\"))
                         {
+                            txtBrowseGeneralGuidelinedoc.Text = uncpath;
                             // An empty stored path means the pool is being set for the first time.
                             // Then nothing is moved and no restart is needed, so only the row is
                             // saved (see the else branch).
