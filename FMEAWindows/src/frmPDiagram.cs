@@ -1270,7 +1270,7 @@ namespace FMEAWindows
 						{
 							// Detail rows are deleted and rebuilt from the tree on every save. An
 							// exception during the rebuild is shown, the rows inserted up to that
-							// point remain, and Save and Close keeps the form open.
+							// point remain, no success is shown, and Save and Close keeps the form open.
 							OleDbCommand cmd = con.updateMasterPDiagram(pid, ReplaceSingleQuotes_Underscore(name), imagebyte, privelege);
 							cmd.ExecuteNonQuery();
 							con.CloseConnection();
@@ -1360,6 +1360,8 @@ namespace FMEAWindows
 					{
 						MessageBox.Show(sp.Message);
 						flagsaveandclose = true;
+						this.Cursor = Cursors.Default;
+						return;
 					}
 					if (Settings.Default.Database == "AccessDB")
 						this.Text = "Parameter Diagram - " + ReplaceUnderscore_SingleQuotes(con.getPdiagName(Convert.ToInt32(this.Tag)));
