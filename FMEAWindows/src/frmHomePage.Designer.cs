@@ -118,7 +118,7 @@ namespace FMEAWindows
 
                 foreach (Form childForm in MdiParent.MdiChildren)
                 {
-                    if (childForm.Name == "frmETA" && childForm.Tag != null)
+                    if (childForm.Name == "frmETA")
                     {
                         if (childForm.Tag != null)
                         {
